@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+public class ThrowAwayFaceItem : MonoBehaviour
+{
+
+    public ItemType thelastUsedItem;
+
+    public void ThrowAway()
+    {
+        thelastUsedItem.GoBackToPosition();
+    }
+
+}

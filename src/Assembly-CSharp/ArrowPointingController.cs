@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ArrowPointingController : MonoBehaviour
+{
+    private SAMaster master;
+    public ArrowCommands ArrowC;
+
+    private void Awake()
+    {
+        this.master = ((Component) this).GetComponent<SAMaster>();
+    }
+
+    public void PlayAllPressed()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BasicButtonClass
+{
+    public GameObject Buttongameobject;
+    public string Title;
+}

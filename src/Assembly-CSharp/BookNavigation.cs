@@ -1,0 +1,6 @@
+using ReadWriteCsv;
+using TMPro;
+using UIEffectNamespace;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;

@@ -1,0 +1,6 @@
+using ReadWriteCsv;
+using System.Runtime.CompilerServices;
+using TMPro;
+using UIEffectNamespace;
+using UnityEngine;
+using UnityEngine.Video;

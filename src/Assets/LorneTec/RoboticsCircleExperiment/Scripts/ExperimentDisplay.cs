@@ -1,0 +1,8 @@
+using UnityEngine;
+using TMPro;
+
+public class ExperimentDisplay : MonoBehaviour
+{
+
+    public TMP_Text displayText;
+}

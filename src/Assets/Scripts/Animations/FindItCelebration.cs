@@ -1,0 +1,8 @@
+using UnityEngine;
+using TMPro;
+
+public class FindItCelebration : MonoBehaviour
+{
+    public TMP_Text messageTXT;
+
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ChangeMyImageFillPerscent : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+    
+    void Update()
+    {
+
+    }
+}

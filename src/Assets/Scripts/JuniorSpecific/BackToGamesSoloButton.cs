@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class BackToGamesSoloButton : MonoBehaviour, IPointerDownHandler
+{
+    GameMaster master;
+    Vector2 EndPosition;
+    public float finalX;
+
+    private void Awake()
+    {
+        //move off screen
+        EndPosition = ((RectTransform)transform).anchoredPosition;
+        ((RectTransform)transform).anchoredPosition += Vector2.left * 600;
+
+        //move button to final position
+        LeanTween.moveX(((RectTransform)transform), finalX, 1.4f).setEaseOutCirc();
+    }
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        master = GameObject.FindGameObjectWithTag("GameMaster").GetComponent<GameMaster>();
+        master.LoadSceneByPath("Assets/Scenes/Prejunior/Games.unity");
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class MainMenuVideoPlayer : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+    public class UnitIndexLogic : MonoBehaviour, IInteractiveModuleLogic
+    {
+        public bool Check(bool isCheckPressed, bool playSound)
+        {
+            return false;
+        }
+
+        public bool hasShowAll()
+        {
+            return false;
+        }
+
+        public void ReInstatePlayerSelections()
+        {
+            
+        }
+
+        public bool ShouldCheckReActivate()
+        {
+            return false;
+        }
+
+        public void ShowAll(bool isShowAllPressed)
+        {
+            
+        }
+
+        public void TasksToStopWhenSceneUnloads()
+        {
+            
+        }
+
+        public Modules ReturnModuleType()
+        {
+            return Modules.UnitIndex;
+        }
+
+        public void PassGameMaster(GameMaster theGameMaster)
+        {
+            
+        }
+
+        public void StartCelebration()
+        {
+            
+        }
+    }

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class RevealCursor : MonoBehaviour, IPointerDownHandler
+{
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        CursorControllerStatic.CursorToDefault();
+        CursorControllerStatic.Show();
+    }
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class CurtainsAnimation : MonoBehaviour, ITransitionAnimation
+{
+    private float enterTime = 1f;
+
+    public GameObject plane1;
+    public GameObject plane2;
+
+    public LeanTweenType tweeentype;
+    public LeanTweenType tweeentype2;
+
+    public void ExecuteSceneTransitionAnimationEnter()
+    {
+        plane1.transform.localPosition = new Vector3(-2000, 93, 0);
+        plane2.transform.localPosition = new Vector3(2000, 93, 0);
+
+        LeanTween.move(plane1.GetComponent<RectTransform>(), new Vector3(-900, 60,0), 0.55f).setEase(tweeentype);
+        LeanTween.move(plane2.GetComponent<RectTransform>(), new Vector3(1000, 60, 0), 0.55f).setEase(tweeentype);
+
+        LTSeq seq = LeanTween.sequence(true);
+        seq.append(0.2f);
+        seq.append(LeanTween.rotateAround(plane1.GetComponent<RectTransform>(), Vector3.back, -4, 0.25f));
+    }
+
+    public void ExecuteSceneTransitionAnimationExit()
+    {
+        LeanTween.move(plane1.GetComponent<RectTransform>(), new Vector3(-2000, 60, 0), 0.45f).setEase(tweeentype2);
+        LeanTween.move(plane2.GetComponent<RectTransform>(), new Vector3(2000, 60, 0), 0.45f).setEase(tweeentype2).setOnComplete(DisableTheAnimation);
+        LeanTween.rotateAround(plane1.GetComponent<RectTransform>(), Vector3.back, 4, 0.25f);
+    }
+
+    public void DisableTheAnimation()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public float ReturnLengthOfEnterAnimation()
+    {
+        return enterTime;
+    }
+}

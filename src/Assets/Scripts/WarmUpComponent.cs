@@ -1,0 +1,8 @@
+using UnityEngine;
+using TMPro;
+
+public class WarmUpComponent : MonoBehaviour
+{
+    public TMP_Text entry;
+
+}

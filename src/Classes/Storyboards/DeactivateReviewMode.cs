@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DeactivateReviewMode: MonoBehaviour
+{
+    void Start()
+    {
+        BookNavigation.isReviewMode = false;
+    }
+}

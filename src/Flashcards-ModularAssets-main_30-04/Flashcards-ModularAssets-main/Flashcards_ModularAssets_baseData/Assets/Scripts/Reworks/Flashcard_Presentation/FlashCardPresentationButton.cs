@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+
+public class FlashCardPresentationButton : MonoBehaviour, IPointerDownHandler,IPointerEnterHandler,IPointerExitHandler, IScrollHandler
+{
+    public FlashcardsPresentationManager manager;
+    public FlashCardStatus flashCardStatus;
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        if (flashCardStatus != FlashCardStatus.main)
+        {
+            GetComponent<Image>().raycastTarget = false;
+            manager.CardPressed(flashCardStatus);
+        }
+    }
+
+    public void OnPointerEnter(PointerEventData eventData)
+    {
+        if (flashCardStatus != FlashCardStatus.main)
+        {
+            transform.localScale = Vector3.one * 0.45f;
+            CursorControllerStatic.CursorToFinger();
+
+        }
+    }
+
+    public void OnPointerExit(PointerEventData eventData)
+    {
+        if (flashCardStatus != FlashCardStatus.main)
+        {
+            transform.localScale = Vector3.one * 0.4f;
+            CursorControllerStatic.CursorToDefault();
+        }
+    }
+
+    public void OnScroll(PointerEventData eventData)
+    {
+        GetComponent<Image>().raycastTarget = false;
+
+        if (flashCardStatus == FlashCardStatus.main)
+        {
+            if (eventData.scrollDelta.y > 0f)
+            {
+                manager.MainCardScrolled(FlashCardStatus.next);
+            }
+
+            else if (eventData.scrollDelta.y < 0f)
+            {
+                manager.MainCardScrolled(FlashCardStatus.previous);
+
+
+            }
+        }
+    }
+}

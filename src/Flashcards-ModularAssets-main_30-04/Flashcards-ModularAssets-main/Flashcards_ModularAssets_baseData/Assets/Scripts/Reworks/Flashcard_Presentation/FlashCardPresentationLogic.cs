@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class FlashCardPresentationLogic : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

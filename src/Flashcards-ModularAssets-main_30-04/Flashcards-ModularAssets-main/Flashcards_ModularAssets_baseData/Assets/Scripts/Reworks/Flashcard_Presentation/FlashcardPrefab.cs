@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class FlashcardPrefab : MonoBehaviour
+{
+
+    void Start()
+    {
+        
+    }
+
+    
+    void Update()
+    {
+        
+    }
+}

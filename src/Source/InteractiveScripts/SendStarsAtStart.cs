@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SendStarsAtStart : MonoBehaviour
+{
+    void Start()
+    {
+        GetComponent<StarMovement>().SwarmTarget();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DestroyMeOnPlay : MonoBehaviour
+{
+    void Start()
+    {
+        Destroy(gameObject);
+    }
+}
