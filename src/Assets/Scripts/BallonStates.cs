@@ -1,0 +1,9 @@
+public enum BallonStates
+{
+    HoveringDown,
+    goingUp,
+    HoveringUp,
+    goingDown,
+    GoOffScreen,
+    ComeOnScreen
+}

@@ -1,0 +1,6 @@
+public enum ComponentAlignment
+{
+    List,
+    OneRow,
+    TwoTwo
+}

@@ -1,0 +1,6 @@
+// what a scene does with the words VoiceRecognition hears
+public interface IVoiceActions
+{
+    string[] ReturnTheVoiceWords();
+    void ExecuteWordCommands(string voiceCommand);
+}

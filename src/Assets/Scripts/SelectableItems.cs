@@ -1,0 +1,12 @@
+// the main menu's items
+public enum SelectableItems
+{
+    LargeTentLesson,
+    SmallTentGames,
+    CarouselPhonics,
+    CartFlashCards,
+    BoxPosters,
+    DroneVideos,
+    BallonCelebrations,
+    SignStories
+}

@@ -1,0 +1,6 @@
+public enum WordSearchTab
+{
+    Search,
+    Letter,
+    Lesson
+}

@@ -1,0 +1,7 @@
+public enum DrawTools
+{
+    Pen,
+    Marker,
+    Eraser,
+    Nothing
+}

@@ -1,0 +1,6 @@
+public enum DrawTypes
+{
+    Pen,
+    HighlightMarker,
+    Erasor
+}

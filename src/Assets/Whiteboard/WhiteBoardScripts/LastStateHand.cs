@@ -1,0 +1,5 @@
+public enum LastStateHand
+{
+    outside,
+    inside
+}

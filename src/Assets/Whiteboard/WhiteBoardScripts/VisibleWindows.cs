@@ -1,0 +1,7 @@
+public enum VisibleWindows
+{
+    Module,
+    Painting,
+    Book,
+    Tent
+}

@@ -1,0 +1,7 @@
+// the three cards of the carousel
+public enum FlashCardStatus
+{
+    previous,
+    main,
+    next
+}

@@ -1,0 +1,8 @@
+public enum DroneStates
+{
+    flyToHoveringPoint,
+    idleHovering,
+    selectedHovering,
+    flyingFromVideoToMenu,
+    flyingFromMenuToVideo
+}

@@ -1,0 +1,7 @@
+public enum FaceItems
+{
+    Eyes,
+    Nose,
+    Mouth,
+    Ears
+}

@@ -1,0 +1,26 @@
+public enum Modules
+{
+    NoneSelected,
+    Tent,
+    MainMenu,
+    Contents,
+    UnitIndex,
+    LessonIndex,
+    ReviewIndex,
+    GrammarReference,
+    Videos,
+    DragAndDrop,
+    Circle,
+    Match,
+    Coloring,
+    CrossOff,
+    ShowLogic,
+    StaticDisplay,
+    WarmUp,
+    Write,
+    ShortWriting,
+    SampleAnswers,
+    OralSummary,
+    TickTheTrueSentences,
+    TickMultipleSentences
+}
