@@ -81,15 +81,18 @@ public class Commands
                     Say("usage: mouse X Y");
                     return;
                 }
+                EventDelivery.EnsureEventSystem();
                 EventDelivery.MoveTo(new Vector2(Number(args[0]), Number(args[1])));
                 StandIn.Frame();
                 break;
             }
             case "press":
+                EventDelivery.EnsureEventSystem();
                 EventDelivery.Press(Button(rest));
                 StandIn.Frame();
                 break;
             case "release":
+                EventDelivery.EnsureEventSystem();
                 EventDelivery.Release(Button(rest));
                 StandIn.Frame();
                 break;
@@ -109,7 +112,7 @@ public class Commands
                 Scroll(rest);
                 break;
             case "say":
-                PhraseRecognitionSystem.Hear(rest);
+                PhraseRecognitionSystem.Hear(Unquote(rest));
                 StandIn.Frame();
                 break;
             case "call":

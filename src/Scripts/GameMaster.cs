@@ -407,7 +407,7 @@ public class GameMaster : MonoBehaviour
         if (LoadingPageComplete)
         {
             int buildIndex = -1;
-            if (pageManager.IsTask)
+            if (pageManager != null && pageManager.IsTask)
             {
                 if (!BookNavigation.isReviewMode)
                 {
@@ -433,7 +433,7 @@ public class GameMaster : MonoBehaviour
                     buildIndex = 2;
                 }
             }
-            LoadAndUnload(SceneUtility.GetScenePathByBuildIndex(buildIndex));
+            if (buildIndex != -1) LoadAndUnload(SceneUtility.GetScenePathByBuildIndex(buildIndex));
         }
     }
     public void LoadNextScene()

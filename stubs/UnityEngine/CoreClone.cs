@@ -307,7 +307,7 @@ namespace UnityEngine
                     {
                         newTarget = Map.TryGetValue(o, out object mapped) ? mapped : o;
                     }
-                    else if (target != null && target.GetType().IsDefined(typeof(CompilerGeneratedAttribute), false))
+                    else if (IsClosure(target) && ReachesCopied(target, 0))
                     {
                         newTarget = Copy(target);
                     }
@@ -320,6 +320,22 @@ namespace UnityEngine
                 object result = changed ? Delegate.Combine(parts) : d;
                 Map[d] = result;
                 return (Delegate)result;
+            }
+
+            private static bool IsClosure(object o) => o != null && o.GetType().IsDefined(typeof(CompilerGeneratedAttribute), false);
+
+            // Whether a closure holds (directly or through an outer closure) an object of the original hierarchy.
+            private bool ReachesCopied(object closure, int depth)
+            {
+                foreach (FieldInfo f in FieldsOf(closure.GetType()))
+                {
+                    object v = f.GetValue(closure);
+                    if (v != null && (Map.ContainsKey(v) || (depth < 4 && IsClosure(v) && ReachesCopied(v, depth + 1))))
+                    {
+                        return true;
+                    }
+                }
+                return false;
             }
         }
     }

@@ -386,17 +386,21 @@ namespace UnityEngine
             return new AnimatorStateInfo(layerIndex == stateLayer ? stateName : "", stateTime, speed);
         }
 
-        // A new animator (also a copy made by Instantiate) starts from its defaults.
+        // A new animator (also a copy made by Instantiate) starts from its defaults, and so does one disabled and enabled
+        // again, as Unity does unless told to keep its state.
         void Awake()
         {
-            parameters.Clear();
-            stateName = "";
-            stateTime = 0f;
+            Rebind();
         }
 
         void OnEnable()
         {
             MediaClock.Add(this);
+        }
+
+        void OnDisable()
+        {
+            Rebind();
         }
 
         internal void Advance(float dt)
@@ -423,21 +427,10 @@ namespace UnityEngine
         public float normalizedTime => time / DefaultLength;
         public float length => DefaultLength;
         public float speed => stateSpeed;
-        public int shortNameHash => Animator.StringToHash(name ?? "");
 
         public bool IsName(string name)
         {
             return !string.IsNullOrEmpty(this.name) && (this.name == name || name.EndsWith("." + this.name));
-        }
-    }
-
-    public partial class Animator
-    {
-        public static int StringToHash(string name)
-        {
-            int hash = 0;
-            foreach (char c in name) hash = hash * 31 + c;
-            return hash;
         }
     }
 
@@ -462,8 +455,6 @@ namespace UnityEngine
         public override int width { get => w; set { } }
         public override int height { get => h; set { } }
         public TextureFormat format { get; private set; }
-        public int mipmapCount => 1;
-        public bool isReadable => true;
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
         {
@@ -570,14 +561,6 @@ namespace UnityEngine
 
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable)
         {
-        }
-
-        public bool Reinitialize(int width, int height)
-        {
-            w = width;
-            h = height;
-            pixels = new Color32[width * height];
-            return true;
         }
 
         internal void SetImage(int width, int height, Color32[] data)
@@ -893,7 +876,6 @@ namespace UnityEngine
         public Color GetColor(string name) { return colors.TryGetValue(name, out Color v) ? v : (name == "_Color" ? Color.white : new Color(0f, 0f, 0f, 0f)); }
         public void SetTexture(string name, Texture value) { textures[name] = value; }
         public Texture GetTexture(string name) { return textures.TryGetValue(name, out Texture v) ? v : null; }
-        public bool HasProperty(string name) { return floats.ContainsKey(name) || colors.ContainsKey(name) || textures.ContainsKey(name); }
     }
 
     public partial class Mesh
@@ -903,15 +885,6 @@ namespace UnityEngine
         public Vector2[] uv2 { get; set; } = new Vector2[0];
         public Color32[] colors32 { get; set; } = new Color32[0];
         public int[] triangles { get; set; } = new int[0];
-
-        public void Clear()
-        {
-            vertices = new Vector3[0];
-            uv = new Vector2[0];
-            uv2 = new Vector2[0];
-            colors32 = new Color32[0];
-            triangles = new int[0];
-        }
     }
 
     public partial class TextAsset
@@ -936,7 +909,6 @@ namespace UnityEngine
         }
 
         public byte[] bytes => (byte[])content.Clone();
-        public long dataSize => content.Length;
 
         public string text
         {
@@ -1335,11 +1307,6 @@ namespace UnityEngine.Audio
         public bool GetFloat(string name, out float value)
         {
             return values.TryGetValue(name, out value);
-        }
-
-        public bool ClearFloat(string name)
-        {
-            return values.Remove(name);
         }
     }
 

@@ -288,6 +288,15 @@ namespace UnityEngine
 
     public static partial class Application
     {
+        static Application()
+        {
+            StandIn.OnReset += () =>
+            {
+                StandIn.QuitRequested = false;
+                targetFrameRate = -1;
+            };
+        }
+
         public static string persistentDataPath => StandIn.PersistentDataPath;
         public static bool isEditor => false;
         public static bool isPlaying => true;
@@ -825,11 +834,7 @@ namespace UnityEngine.Windows.Speech
 
     public static partial class PhraseRecognitionSystem
     {
-        public delegate void StatusDelegate(SpeechSystemStatus status);
-
         internal static readonly List<PhraseRecognizer> running = new List<PhraseRecognizer>();
-
-        public static event StatusDelegate OnStatusChanged;
 
         static PhraseRecognitionSystem()
         {
@@ -837,7 +842,6 @@ namespace UnityEngine.Windows.Speech
             {
                 running.Clear();
                 Status = SpeechSystemStatus.Running;
-                OnStatusChanged = null;
             };
         }
 
@@ -848,13 +852,11 @@ namespace UnityEngine.Windows.Speech
         {
             foreach (PhraseRecognizer r in running.ToArray()) r.Stop();
             Status = SpeechSystemStatus.Stopped;
-            OnStatusChanged?.Invoke(Status);
         }
 
         public static void Restart()
         {
             Status = SpeechSystemStatus.Running;
-            OnStatusChanged?.Invoke(Status);
         }
 
         // Stand-in: what the microphone hears (the Player's `say` command). Every running recognizer that knows the phrase fires.

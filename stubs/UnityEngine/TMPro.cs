@@ -572,7 +572,7 @@ namespace TMPro
                             else if (name == "link" && !closing)
                             {
                                 string id = cut >= 0 && body[cut] == '=' ? body.Substring(cut + 1).Trim().Trim('"', '\'') : string.Empty;
-                                open = new ParsedLink { id = id, idStart = i + 1 + tag.IndexOf('=') + 1, first = chars.Count };
+                                open = new ParsedLink { id = id, idStart = id.Length > 0 ? s.IndexOf(id, i, StringComparison.Ordinal) : close, first = chars.Count };
                                 links.Add(open);
                             }
                             else if (name == "link" && open != null)
@@ -942,7 +942,6 @@ namespace TMPro
 
     public partial class TextMeshPro
     {
-        public int sortingOrder;
     }
 
     public static partial class TMP_TextUtilities
@@ -1234,6 +1233,10 @@ namespace TMPro
             }
             originalText = editing.text;
             editing.Activate();
+            if (EventSystem.current != null && EventSystem.current.currentSelectedGameObject != gameObject)
+            {
+                EventSystem.current.SetSelectedGameObject(gameObject);
+            }
         }
 
         public void DeactivateInputField(bool clearSelection = false)

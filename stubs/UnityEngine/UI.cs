@@ -1636,11 +1636,15 @@ namespace UnityEngine.UI
 
         public void ActivateInputField()
         {
-            if (!isActiveAndEnabled || !IsInteractable())
+            if (!isActiveAndEnabled || !IsInteractable() || editing.focused)
             {
                 return;
             }
             editing.Activate();
+            if (EventSystem.current != null && EventSystem.current.currentSelectedGameObject != gameObject)
+            {
+                EventSystem.current.SetSelectedGameObject(gameObject);
+            }
         }
 
         public void DeactivateInputField()

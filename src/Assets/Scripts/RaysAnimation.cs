@@ -54,7 +54,7 @@ public class RaysAnimation : MonoBehaviour, ITransitionAnimation
             float randomTime = Random.Range(0.4f, 1.3f);
             LeanTween.moveLocalX(theBeamCopy.transform.GetChild(0).gameObject, 0, randomTime).setEaseInOutCirc();
         }
-        LeanTween.moveLocalX(theBeam, 0, 0.7f).setDelay(0.3f).setEaseInOutCirc();
+        LeanTween.moveLocalX(theBeam.transform.GetChild(0).gameObject, 0, 0.7f).setDelay(0.3f).setEaseInOutCirc();
     }
 
     public void ExecuteSceneTransitionAnimationExit()

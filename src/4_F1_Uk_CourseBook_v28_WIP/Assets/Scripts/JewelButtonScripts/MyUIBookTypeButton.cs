@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using TMPro;
 
 [RequireComponent(typeof(HandCursorUI2))]
-public class MyUIBookTypeButton : MonoBehaviour, IInteractiveButton
+public class MyUIBookTypeButton : MonoBehaviour, IInteractiveButton, IPointerEnterHandler, IPointerExitHandler, IPointerClickHandler
 {
     [SerializeField] public Sprite courseBook;
     [SerializeField] public Sprite workBook;

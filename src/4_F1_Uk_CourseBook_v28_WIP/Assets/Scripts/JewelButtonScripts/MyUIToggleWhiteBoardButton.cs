@@ -7,7 +7,7 @@ using Coffee.UIEffects;
 
 
 [RequireComponent(typeof(HandCursorUI2))]
-public class MyUIToggleWhiteBoardButton : MonoBehaviour, IInteractiveButton
+public class MyUIToggleWhiteBoardButton : MonoBehaviour, IInteractiveButton, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler
 {
     public int ID;
     [HideInInspector]
