@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -37,11 +36,11 @@ public static class BuildList
             StandIn.RegisterScene(lesson1, () => LessonScene.Build(book, 1, "Task 1"));
             if (book == "Coursebook")
             {
-                StandIn.RegisterScene(BookPage(book, "Unit 1/Lesson 1/Task 1"), () => ShowTaskScene.Build(book, lesson1));
+                StandIn.RegisterScene(BookPage(book, "Unit 1/Lesson 1/Task 1"), () => ShowTaskScene.Build(lesson1));
             }
             else
             {
-                StandIn.RegisterScene(BookPage(book, "Unit 1/Lesson 1/Task 1"), () => StaticTaskScene.Build(book, lesson1));
+                StandIn.RegisterScene(BookPage(book, "Unit 1/Lesson 1/Task 1"), () => StaticTaskScene.Build(lesson1));
             }
             StandIn.RegisterScene(BookPage(book, "Unit 1/Lesson 2/Lesson 2"), () => LessonScene.Build(book, 2));
             StandIn.RegisterScene(BookPage(book, "Grammar Reference"), () => GrammarReferenceScene.Build(book));
@@ -51,6 +50,7 @@ public static class BuildList
         {
             StandIn.RegisterScene(Reviews(book), () => ReviewsScene.Build(book));
         }
+        WordPages.Register();
     }
 
     // DESIGN's `load PATH|INDEX`: a page (the main menu and after) through GameMaster.LoadSceneByPath once the UI
@@ -80,6 +80,12 @@ public static class BuildList
             gameMaster.LoadSceneByPath(SceneUtility.GetScenePathByBuildIndex(index));
             return;
         }
+        // Play starts afresh: the book's static state as a new start has it
+        BookNavigation.LoadedModulePath = null;
+        BookNavigation.goStraightToTent = false;
+        BookNavigation.isGameMode = false;
+        BookNavigation.isReviewMode = false;
+        BookNavigation.lessonIndexOfLastTask = -1;
         SceneManager.LoadScene(index, LoadSceneMode.Single);
     }
 }

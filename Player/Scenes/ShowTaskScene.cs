@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -6,7 +5,7 @@ using UnityEngine.UI;
 // Its solo buttons: the next task and back to the lesson.
 public static class ShowTaskScene
 {
-    public static void Build(string book, string lessonPath)
+    public static void Build(string lessonPath)
     {
         Page page = Page.Begin("Task 1: Look and say", true, true);
         page.Task(lessonPath, 0, 0);

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -6,7 +5,7 @@ using UnityEngine.UI;
 // shows them all. Its solo buttons: reload, reset and back to the lesson.
 public static class StaticTaskScene
 {
-    public static void Build(string book, string lessonPath)
+    public static void Build(string lessonPath)
     {
         Page page = Page.Begin("Task 1: Read and write", true, true);
         page.Task(lessonPath, 0, 0);

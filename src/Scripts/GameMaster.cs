@@ -433,7 +433,7 @@ public class GameMaster : MonoBehaviour
                     buildIndex = 2;
                 }
             }
-            if (buildIndex != -1) LoadAndUnload(SceneUtility.GetScenePathByBuildIndex(buildIndex));
+            LoadAndUnload(SceneUtility.GetScenePathByBuildIndex(buildIndex));
         }
     }
     public void LoadNextScene()

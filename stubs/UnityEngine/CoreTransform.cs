@@ -263,7 +263,24 @@ namespace UnityEngine
         public Vector2 sizeDelta
         {
             get => m_SizeDelta;
-            set => m_SizeDelta = value;
+            set => Resize(value);
+        }
+
+        // A new size: OnRectTransformDimensionsChange reaches the object's enabled components, as in Unity.
+        void Resize(Vector2 size)
+        {
+            if (size == m_SizeDelta)
+            {
+                return;
+            }
+            m_SizeDelta = size;
+            foreach (Component c in m_GameObject.m_Components.ToArray())
+            {
+                if (c.m_EnabledCalled && !c.m_Destroyed)
+                {
+                    StandIn.Send(c, "OnRectTransformDimensionsChange");
+                }
+            }
         }
 
         public Vector2 pivot
@@ -292,8 +309,8 @@ namespace UnityEngine
             set
             {
                 Vector2 offset = value - offsetMin;
-                m_SizeDelta -= offset;
                 anchoredPosition += Vector2.Scale(offset, Vector2.one - m_Pivot);
+                Resize(m_SizeDelta - offset);
             }
         }
 
@@ -303,8 +320,8 @@ namespace UnityEngine
             set
             {
                 Vector2 offset = value - offsetMax;
-                m_SizeDelta += offset;
                 anchoredPosition += Vector2.Scale(offset, m_Pivot);
+                Resize(m_SizeDelta + offset);
             }
         }
 
@@ -312,7 +329,7 @@ namespace UnityEngine
         {
             Vector2 s = m_SizeDelta;
             s[(int)axis] = size;
-            m_SizeDelta = s;
+            Resize(s);
         }
 
         public void GetLocalCorners(Vector3[] fourCornersArray)

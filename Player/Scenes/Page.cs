@@ -34,7 +34,12 @@ public class Page
         page.content = page.area;
         if (isTask && showToolBars)
         {
-            GameObject zoom = Kit.Ui("ZoomArea", page.area, 0f, 0f, 1920f, 1080f);
+            // GameMaster moves the page area's bottom edge (offsetMin) as the toolbars show: its pivot is its top edge,
+            // so that the page stays where it is
+            RectTransform areaRect = (RectTransform)page.area;
+            areaRect.pivot = new Vector2(0.5f, 1f);
+            areaRect.anchoredPosition = new Vector2(0f, 540f);
+            GameObject zoom = Kit.Ui("ZoomArea", page.area, 0f, -540f, 1920f, 1080f);
             zoom.AddComponent<NonDrawingGraphic>().raycastTarget = false;
             DraggableZoom draggableZoom = zoom.AddComponent<DraggableZoom>();
             draggableZoom.gameMaster = Object.FindObjectOfType<GameMaster>();
@@ -43,9 +48,10 @@ public class Page
             page.content = scrolled.transform;
             page.manager.DrawAreaScrolable = DrawArea("DrawAreaScrolable", scrolled.transform);
             page.manager.DrawAreaStatic = DrawArea("DrawAreaStatic", zoom.transform);
-            GameObject scrollBar = Kit.Image("GameCanvasScrollBar", page.gameCanvas.transform, 940f, 0f, 40f, 900f).gameObject;
+            GameObject scrollBar = Kit.Image("GameCanvasScrollBar", page.gameCanvas.transform, 940f, 450f, 40f, 900f).gameObject;
+            ((RectTransform)scrollBar.transform).pivot = new Vector2(0.5f, 1f);
             Scrollbar bar = scrollBar.AddComponent<Scrollbar>();
-            bar.handleRect = Kit.Image("Handle", scrollBar.transform, 0f, 300f, 40f, 300f).rectTransform;
+            bar.handleRect = Kit.Image("Handle", scrollBar.transform, 0f, -150f, 40f, 300f).rectTransform;
             page.manager.GameCanvasScrollBar = scrollBar;
             page.manager.ScrollAreaRect = (RectTransform)zoom.transform;
         }
