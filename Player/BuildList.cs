@@ -51,6 +51,13 @@ public static class BuildList
             StandIn.RegisterScene(Reviews(book), () => ReviewsScene.Build(book));
         }
         WordPages.Register();
+        CircleAndColourPages.Register();
+        DragAndDropPages.Register();
+        GameScenes.Register();
+        MatchShowReadPages.Register();
+        ChoicePages.Register();
+        FlashcardScenes.Register();
+        MenuScenes.Register();
     }
 
     // DESIGN's `load PATH|INDEX`: a page (the main menu and after) through GameMaster.LoadSceneByPath once the UI

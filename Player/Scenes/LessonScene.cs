@@ -12,5 +12,6 @@ public static class LessonScene
         {
             page.TaskLink(tasks[i], BuildList.BookPage(book, "Unit 1/Lesson " + lesson + "/" + tasks[i]), 0f, 150f - 200f * i);
         }
+        LessonIndexScene.Add(page, book, lesson);
     }
 }

@@ -454,6 +454,7 @@ public static class UIScene
             image.raycastTarget = false;
         }
         Kit.Ui("Trail", go.transform, 0f, 0f, 10f, 10f);
+        CircleAndColourPages.CursorBlobs(cursor);
         cursor.selectedCursor = Kit.Sprite("Cursor airplanes");
         cursor.handCursor = Kit.Sprite("Cursor hand");
         cursor.handDragCursor = Kit.Sprite("Cursor drag hand");

@@ -73,8 +73,8 @@ public static class WordPages
         });
         m.englishToggle = ShowHide(m, window.transform, "English", 0, -300f);
         m.greekToggle = ShowHide(m, window.transform, "Greek", 1, 200f);
-        m.content_Container = Kit.Ui("Rows", window.transform, -940f, 380f, 1400f, 9000f);
-        TopLeft(m.content_Container);
+        GameObject viewport = TopLeft(Kit.Ui("Viewport", window.transform, -940f, 380f, 1400f, 860f)).gameObject;
+        m.content_Container = TopLeft(Kit.Ui("Rows", viewport.transform, 0f, 0f, 1400f, 9000f)).gameObject;
         for (int i = 0; i < 90; i++)
         {
             Row(m, m.content_Container.transform, i);
@@ -113,6 +113,7 @@ public static class WordPages
         WordListComponent c = row.AddComponent<WordListComponent>();
         c.wordListManager = m;
         c.id = i + 1;
+        m.WordListEntries.Add(c);
         Kit.Image("Speaker", row.transform, 40f, -50f, 70f, 70f).gameObject.AddComponent<WordListSpeakerButton>();
         c.EnglishText = Kit.Text("English", row.transform, "", 373f, -48f, 480f, 100f);
         RowToggle(c, row.transform, "English toggle", true, 660f);
@@ -144,10 +145,10 @@ public static class WordPages
         GameObject window = Kit.Inactive(Kit.Ui("WordSearch", page.content, 0f, 0f, 1900f, 1000f));
         Transform w = window.transform;
 
-        s.scrollArea = Kit.Ui("ScrollArea", w, -400f, -100f, 600f, 700f);
+        s.scrollArea = TopLeft(Kit.Ui("ScrollArea", w, -700f, 250f, 600f, 700f)).gameObject;
         s.scrollAreaRect = (RectTransform)s.scrollArea.transform;
         s.wordSearchScrollBar = Kit.Image("ScrollBar", w, -80f, -100f, 30f, 700f).gameObject;
-        RectTransform container = TopLeft(Kit.Ui("Container", s.scrollArea.transform, -300f, 350f, 600f, 700f));
+        RectTransform container = TopLeft(Kit.Ui("Container", s.scrollArea.transform, 0f, 0f, 600f, 700f));
         s.WordSearch_Container = container;
         s.wordSearcContainer = container;
         for (int i = 0; i < s.WordSearchBlocks.Length; i++)
@@ -171,13 +172,13 @@ public static class WordPages
         speakerButton.onClick.AddListener(s.speaker.SpeakerClicked);
         Kit.Inactive(speakerButton.gameObject);
 
-        MyTabButton search = Tab(w, "Search tab", -700f, s.ResetTheSearchTab);
+        MyTabButton search = Tab(w, "SearchTab", -700f, s.ResetTheSearchTab);
         Image field = Kit.Image("Input", search.transform, 300f, -100f, 600f, 70f);
         s.wordInput = field.gameObject.AddComponent<TMP_InputField>();
         s.wordInput.textComponent = Kit.Text("Text", field.transform, "", 0f, 0f, 580f, 60f);
         s.wordInput.onValueChanged.AddListener(_ => s.ValueChangedInSearchInputField());
 
-        MyTabButton letter = Tab(w, "Letter tab", -500f, s.ResetTheAlphabetTab);
+        MyTabButton letter = Tab(w, "LetterTab", -500f, s.ResetTheAlphabetTab);
         s.AlphabetStrip = Kit.Ui("Alphabet", letter.transform, 100f, -100f, 1040f, 50f).transform;
         for (int i = 0; i < 26; i++)
         {
@@ -187,7 +188,7 @@ public static class WordPages
             text.gameObject.AddComponent<Button>().onClick.AddListener(() => s.LoadTheAlphabetList(index));
         }
 
-        MyTabButton lesson = Tab(w, "Lesson tab", -300f, s.ResetTheLessonTab);
+        MyTabButton lesson = Tab(w, "LessonTab", -300f, s.ResetTheLessonTab);
         GameObject units = Kit.Ui("Units", lesson.transform, 0f, -100f, 500f, 100f);
         s.unitRollDowns = new RectTransform[2];
         for (int u = 0; u < 2; u++)
@@ -247,22 +248,22 @@ public static class WordPages
             float x = 400f * k;
             if (k == 2)
             {
-                Kit.Image("Sound", row.transform, x + 40f, -50f, 60f, 60f).gameObject.AddComponent<PlaySound>();
+                Kit.Image(columns[k] + " sound", row.transform, x + 40f, -50f, 60f, 60f, "Sound").gameObject.AddComponent<PlaySound>();
             }
             else if (k < 2)
             {
-                Kit.Image("Sound", row.transform, x + 40f, -50f, 60f, 60f).gameObject.AddComponent<PlaySoundIrregularVerbs>();
+                Kit.Image(columns[k] + " sound", row.transform, x + 40f, -50f, 60f, 60f, "Sound").gameObject.AddComponent<PlaySoundIrregularVerbs>();
             }
-            GameObject eye = Kit.Ui("Eye", row.transform, x + 110f, -50f, 60f, 60f);
+            GameObject eye = Kit.Ui(columns[k] + " eye", row.transform, x + 110f, -50f, 60f, 60f);
             eye.AddComponent<RawImage>().texture = eyeOpen;
             eye.AddComponent<EyeController>().target = Kit.Text(columns[k], row.transform, "", x + 270f, -50f, 240f, 80f).gameObject;
         }
 
-        GameObject viewport = Kit.Image("Viewport", page.content, 0f, 200f, 1600f, 100f).gameObject;
+        GameObject viewport = TopLeft(Kit.Image("Viewport", page.content, -800f, 250f, 1600f, 100f).gameObject).gameObject;
         ScrollRect scroll = viewport.AddComponent<ScrollRect>();
         scroll.horizontal = false;
         scroll.movementType = ScrollRect.MovementType.Unrestricted;
-        RectTransform verbs = TopLeft(Kit.Ui("Verbs", viewport.transform, -800f, 50f, 1600f, 100f * Verbs.Length));
+        RectTransform verbs = TopLeft(Kit.Ui("Verbs", viewport.transform, 0f, 0f, 1600f, 100f * Verbs.Length));
         scroll.content = verbs;
         InfiniteScrollerForIrregularVerbs scroller = verbs.gameObject.AddComponent<InfiniteScrollerForIrregularVerbs>();
         scroller.scrollable = (RectTransform)viewport.transform;
@@ -304,11 +305,11 @@ public static class WordPages
         Kit.Ui("Sound", simpleRow.transform);
         Kit.Ui("Eye", simpleRow.transform);
         Kit.Text("Infinitive", simpleRow.transform, "", 300f, -50f, 400f, 80f);
-        GameObject simpleViewport = Kit.Image("SimpleViewport", page.content, -500f, -150f, 600f, 100f).gameObject;
+        GameObject simpleViewport = TopLeft(Kit.Image("SimpleViewport", page.content, -800f, -100f, 600f, 100f).gameObject).gameObject;
         ScrollRect simpleScroll = simpleViewport.AddComponent<ScrollRect>();
         simpleScroll.horizontal = false;
         simpleScroll.movementType = ScrollRect.MovementType.Unrestricted;
-        RectTransform simpleVerbs = TopLeft(Kit.Ui("SimpleVerbs", simpleViewport.transform, -300f, 50f, 600f, 100f * Verbs.Length));
+        RectTransform simpleVerbs = TopLeft(Kit.Ui("SimpleVerbs", simpleViewport.transform, 0f, 0f, 600f, 100f * Verbs.Length));
         simpleScroll.content = simpleVerbs;
         SmartContentContainerManager smart = simpleVerbs.gameObject.AddComponent<SmartContentContainerManager>();
         smart.scrollable = (RectTransform)simpleViewport.transform;

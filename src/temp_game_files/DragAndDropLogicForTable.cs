@@ -303,7 +303,7 @@ public class DragAndDropLogicForTable : MonoBehaviour, IInteractiveModuleLogic
                     buttonUsageCounter[lastClickedSlot.selectedID] -= 1;
                     if (buttonUsageCounter[lastClickedSlot.selectedID] + 1 == numberOfSlots)
                     {
-                        ChangeToBlue(Buttons[lastClickedSlot.selectedID].gameObject);
+                        ChangeToBlue(Buttons[FindCorrectButtonIndex(lastClickedSlot.selectedID)].gameObject);
                     }
                 }
             }

@@ -221,7 +221,7 @@ public class BallonCelebrationsActions : MonoBehaviour, IObjectSpecificActions
 
     public IEnumerator ActionsToPerformOnMouseEnter()
     {
-        if (myBallonState != BallonStates.goingDown || myBallonState != BallonStates.HoveringDown)
+        if (myBallonState != BallonStates.goingDown && myBallonState != BallonStates.HoveringDown)
         {
             CancelMovement();
         }
@@ -235,7 +235,7 @@ public class BallonCelebrationsActions : MonoBehaviour, IObjectSpecificActions
 
         if (GetComponent<PolygonCollider2D>().enabled)
         {
-            if (myBallonState != BallonStates.goingDown || myBallonState != BallonStates.HoveringDown)
+            if (myBallonState != BallonStates.goingDown && myBallonState != BallonStates.HoveringDown)
             {
                 if (isHigh)
                 {

@@ -18,6 +18,7 @@ public class CircleComponent : MonoBehaviour
         //check how many clicked
         for (int i = 0; i < Slots.Count; i++)
         {
+            if (Slots[i].TryGetComponent(out CircleTheWord word)) Slots[i].isSelected = word.isSelected; // a circled word counts as its slot
             if (Slots[i].isSelected)
             {
                 numberOfClickedSlots++;

@@ -113,7 +113,7 @@ public class MainMenuManager : MonoBehaviour
                 }
                 break;
             case SelectableItems.SignStories:
-                
+                lockAllControls = false;
                 break;
         }
     }

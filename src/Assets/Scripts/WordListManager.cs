@@ -312,7 +312,7 @@ public class WordListManager : MonoBehaviour
     {
         if (id != lastPhotoUsed && lastPhotoUsed != -1)
         {
-            LeanTween.value(blinds2, 536.73f, 50.2f, BlindsMovementDuration).setOnUpdate(UpdateHeight).setEase(easeType);
+            LeanTween.value(blinds2, 700f, 50.2f, BlindsMovementDuration).setOnUpdate(UpdateHeight).setEase(easeType);
             PhotoGlow.GetComponent<Image>().color = new Color(1, 1, 1, 0);
             lastPhotoUsed = -1;
         }
@@ -402,7 +402,7 @@ public class WordListManager : MonoBehaviour
     public void HideImage()
     {
         lastPhotoUsed = -1;
-        LeanTween.value(blinds2, 536.73f, 50.2f, BlindsMovementDuration).setOnUpdate(UpdateHeight).setEase(easeType);
+        LeanTween.value(blinds2, 700f, 50.2f, BlindsMovementDuration).setOnUpdate(UpdateHeight).setEase(easeType);
         PhotoGlow.GetComponent<Image>().color = new Color(1, 1, 1, 0);
         
         

@@ -494,7 +494,7 @@ public class WordSearchManager : MonoBehaviour
                 theTextBlock.text = theTextBlock.text.Insert(startingIndex, "<color=blue>");
 
                 endingIndex = theTextBlock.text.IndexOf("</link>", startingIndex);
-                theTextBlock.text = theTextBlock.text.Insert(endingIndex, "</color>");
+                theTextBlock.text = theTextBlock.text.Insert(endingIndex, "</color=blue>");
 
                 // this just let's me save it to a string and write it here later if I need to
                 theTextFromBlock = theTextBlock;
@@ -509,7 +509,7 @@ public class WordSearchManager : MonoBehaviour
                 isCursorHand = false;
 
                 theTextBlock.text = theTextBlock.text.Replace("<color=blue>", string.Empty);
-                theTextBlock.text = theTextBlock.text.Replace("</color>", string.Empty);
+                theTextBlock.text = theTextBlock.text.Replace("</color=blue>", string.Empty);
 
                 SelectedWordID = -1;
 

@@ -132,7 +132,7 @@ public class TrueOrFalseLogic : MonoBehaviour, IInteractiveModuleLogic
                 }
             }
         }
-        return false;
+        return errorCounter == 0;
     }
 
     public void ShowAll(bool showAllPressed)

@@ -97,13 +97,13 @@ public class ShowLogic : MonoBehaviour, IInteractiveModuleLogic
 
     public void TilePlessed(int stepIndex, Transform tileParent)
     {
-        lastClickedTile = tileParent.GetChild(1).GetComponent<Image>();
+        Image tile = lastClickedTile = tileParent.GetChild(1).GetComponent<Image>();
 
         if (stepMade == stepIndex - 1)
         {
             audioSource.clip = Correct;
             ItemsToShow[stepMade].SetActive(true);
-            LeanTween.value(tileParent.GetChild(1).gameObject, SetColorCallback, Color.green, Color.white, 0.55f);
+            LeanTween.value(tileParent.GetChild(1).gameObject, c => tile.color = new Color(c.r, c.g, c.b, 1f), Color.green, Color.white, 0.55f);
             stepMade++;
 
             if (stepMade == ItemsToShow.Count)
@@ -114,7 +114,7 @@ public class ShowLogic : MonoBehaviour, IInteractiveModuleLogic
         else
         {
             audioSource.clip = Wrong;
-            LeanTween.value(tileParent.transform.GetChild(1).gameObject, SetColorCallback, Color.red, Color.white, 0.55f);
+            LeanTween.value(tileParent.transform.GetChild(1).gameObject, c => tile.color = new Color(c.r, c.g, c.b, 1f), Color.red, Color.white, 0.55f);
         }
 
         audioSource.Play();

@@ -46,7 +46,7 @@ public class TickTheTrueSentenceLogic : MonoBehaviour, IInteractiveModuleLogic
     {
         for (int i = 0; i < isClicked.Count; i++)
         {
-            if (isClicked[i])
+            if (isClicked[i] && i != ID)
             {
                 tickTheTrueSentencesComponents[i].fourStateButton.ChangeButtonState();
                 isClicked[i] = false;

@@ -223,8 +223,8 @@ public class DragAndDropComponent : MonoBehaviour
                     if (soloCheckCorrectButtons[ID].GetComponent<OrangeBlueToggleButton>().isSelected == true)
                     {
                         Check(soloCheckButtons[ID]);
-                        soloCheckCorrectButtons[ID].GetComponent<OrangeBlueToggleButton>().SetButtonColorToBlue();
-                        soloCheckCorrectButtons[ID].GetComponent<OrangeBlueToggleButton>().isSelected = false;
+                        soloCheckCorrectButtons[ID].GetComponent<OrangeBlueToggleButton>().SetButtonColorToOrange();
+                        soloCheckCorrectButtons[ID].GetComponent<OrangeBlueToggleButton>().isSelected = true;
                     }else{
                         Check(soloCheckButtons[ID]);
                     }

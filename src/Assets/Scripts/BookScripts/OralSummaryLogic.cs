@@ -101,7 +101,7 @@ public class OralSummaryLogic : MonoBehaviour, IInteractiveModuleLogic
         audioSource.time = soundMarkers[buttonScript.ID];
         audioSource.Play();
 
-        while (audioSource.time < soundMarkers[buttonScript.ID+1])
+        while (audioSource.isPlaying && audioSource.time < soundMarkers[buttonScript.ID+1])
         {
             yield return null;
         }

@@ -59,6 +59,7 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic
             {
                 if (Senders[i].linkedID != -1)
                 {
+                    if (Senders[i].soloCheckButton.isSelected) NumberOfSlotsChecked--;
                     if (!Senders[i].SoloCheck(false))
                         inCorrectCounter++;
 

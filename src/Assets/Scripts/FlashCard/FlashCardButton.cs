@@ -39,10 +39,10 @@ public class FlashCardButton : MonoBehaviour, IPointerDownHandler, IPointerEnter
 
 	public void OnScroll(PointerEventData eventData)
 	{
-		GetComponent<Image>().raycastTarget = false;
 
 		if (flashCardStatus == FlashCardStatus.main)
 		{
+			GetComponent<Image>().raycastTarget = false;
 			if (eventData.scrollDelta.y > 0)
 			{
 				manager.MainCardScrolled(FlashCardStatus.next);

@@ -538,6 +538,7 @@ public class FlashCardManager : MonoBehaviour
         ClearOtherSelections();
         searchMode = FlashcardSearchMode.all;
         lastSelectedSearchButton = null;
+        CompleteFlashCardListIndex = 0;
 
         var currentText = FlashCardBlocks[0].GetComponent<TMP_Text>();
         var blockIndex = -1;

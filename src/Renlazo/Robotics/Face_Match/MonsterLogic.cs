@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 // the face-match monster: asks for one face part after another, takes the right one,
-// shakes its head at a wrong one and throws it back where it came from
+// shakes its head at a wrong one and holds it until the throw-away button sends it back
 public class MonsterLogic : MonoBehaviour
 {
     public FaceItems askingItem;
@@ -54,14 +54,16 @@ public class MonsterLogic : MonoBehaviour
 
     public void WrongItemSelected(bool isLeft)
     {
-        StartCoroutine(ThrowBack_coroutine(isLeft));
-    }
-
-    IEnumerator ThrowBack_coroutine(bool isLeft)
-    {
         audioSource.PlayOneShot(wrongClip);
         LeanTween.rotateZ(gameObject, isLeft ? 15f : -15f, throwDelay).setEasePunch();
-        yield return new WaitForSeconds(throwDelay);
-        throwAwayFaceItem.ThrowAway();
+        StartCoroutine(TakeItem_coroutine(isLeft));
+    }
+
+    // the face hands the wrong item to the throw-away button right after telling the monster: the monster holds it
+    // on that side until the button throws it back
+    IEnumerator TakeItem_coroutine(bool isLeft)
+    {
+        yield return null;
+        LeanTween.move(throwAwayFaceItem.thelastUsedItem.gameObject, transform.position + (isLeft ? Vector3.left : Vector3.right) * 1.5f, throwDelay);
     }
 }

@@ -46,7 +46,6 @@ public class SoloCheckButton : MonoBehaviour
         // change button to not selected, but do not trigger celebrate
         isSelected = false;
         myImage.sprite = Available;
-        myImage.sprite = Correct; 
     }
 
     public void SilentlyToggle(int wrongAnswers = -1)

@@ -294,7 +294,7 @@ public class SpecialColorCheck : MonoBehaviour
 
                 for (int j = 0; j < itemsPerRow; j++)
                 {
-                    if (itemsToBeColoredByRow[i][j].color == ColorToBeUsedByRow[i])
+                    if (checkAgainstWhite ? itemsToBeColoredByRow[i][j].color != Color.white : itemsToBeColoredByRow[i][j].color == ColorToBeUsedByRow[i])
                     {
                         correctColoredOnes++;
                     }

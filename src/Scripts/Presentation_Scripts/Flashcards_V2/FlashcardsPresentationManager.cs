@@ -308,7 +308,7 @@ public class FlashcardsPresentationManager : MonoBehaviour
         CursorControllerStatic.CursorToDefault();
         isCursorHand = false;
         blockText.text = blockText.text.Replace("<color=blue>", string.Empty);
-        blockText.text = blockText.text.Replace("</color=blue>", string.Empty);
+        blockText.text = blockText.text.Replace("</color>", string.Empty);
     }
 
     IEnumerator HighlightWords_coroutine()
@@ -341,7 +341,7 @@ public class FlashcardsPresentationManager : MonoBehaviour
                     else
                     {
                         blockText.text = blockText.text.Replace("<color=blue>", string.Empty);
-                        blockText.text = blockText.text.Replace("</color=blue>", string.Empty);
+                        blockText.text = blockText.text.Replace("</color>", string.Empty);
                     }
 
                     SelectedWordID = wordIndex;
@@ -458,14 +458,14 @@ public class FlashcardsPresentationManager : MonoBehaviour
                 #endregion
                 #region object_change
                 yield return new WaitForSeconds(0.41f);
-                Transform tempTransform = previousFlashcard;
-                previousFlashcard = mainFlashcard;
-                mainFlashcard = nextFlashcard;
+                Transform tempTransform = mainFlashcard;
+                mainFlashcard = previousFlashcard;
+                previousFlashcard = nextFlashcard;
                 nextFlashcard = tempTransform;
 
-                Image tempImage = previousFlashcardImage;
-                previousFlashcardImage = mainFlashcardImage;
-                mainFlashcardImage = nextFlashcardImage;
+                Image tempImage = mainFlashcardImage;
+                mainFlashcardImage = previousFlashcardImage;
+                previousFlashcardImage = nextFlashcardImage;
                 nextFlashcardImage = tempImage;
 
                 previousFlashcard.GetComponent<FlashCardPresentationButton>().flashCardStatus = FlashCardStatus.previous;
@@ -517,14 +517,14 @@ public class FlashcardsPresentationManager : MonoBehaviour
                 });
                 yield return new WaitForSeconds(0.41f);
                 #region object_change
-                Transform tempTransform2 = mainFlashcard;
-                mainFlashcard = previousFlashcard;
-                previousFlashcard = nextFlashcard;
+                Transform tempTransform2 = previousFlashcard;
+                previousFlashcard = mainFlashcard;
+                mainFlashcard = nextFlashcard;
                 nextFlashcard = tempTransform2;
 
-                Image tempImage2 = mainFlashcardImage;
-                mainFlashcardImage = previousFlashcardImage;
-                previousFlashcardImage = nextFlashcardImage;
+                Image tempImage2 = previousFlashcardImage;
+                previousFlashcardImage = mainFlashcardImage;
+                mainFlashcardImage = nextFlashcardImage;
                 nextFlashcardImage = tempImage2;
 
                 previousFlashcard.GetComponent<FlashCardPresentationButton>().flashCardStatus = FlashCardStatus.previous;

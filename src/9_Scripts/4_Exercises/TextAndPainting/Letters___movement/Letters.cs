@@ -118,7 +118,7 @@ public class Tc_TextAndBallons : MonoBehaviour , IPointerDownHandler
                     LeanTween.moveLocal(CelebrationObject, new Vector2(distance+UnityEngine.Random.Range(-250,250), 40f - (this.gameObject.transform as RectTransform).rect.height / 2), 1.0f).setEase(bowlingBallCurve).setDelay(UnityEngine.Random.Range(0f, .4f));
                     break;
                 case 1:
-                    LeanTween.moveLocal(CelebrationObject, new Vector2(distance + UnityEngine.Random.Range(-250, 250), 40f - (this.gameObject.transform as RectTransform).rect.height / 2), 1.0f).setEase(bowlingBallCurve).setDelay(UnityEngine.Random.Range(0f, .4f));
+                    LeanTween.moveLocal(CelebrationObject, new Vector2(distance + UnityEngine.Random.Range(-250, 250), 40f - (this.gameObject.transform as RectTransform).rect.height / 2), 1.0f).setEase(BasketBallCurve).setDelay(UnityEngine.Random.Range(0f, .4f));
                     break;
                 case 2:
                     LeanTween.moveLocal(CelebrationObject, new Vector2(distance + UnityEngine.Random.Range(-250, 250), 40f - (this.gameObject.transform as RectTransform).rect.height / 2), 1.6f).setEase(bowlingBallCurve).setDelay(UnityEngine.Random.Range(0f, .4f));

@@ -229,8 +229,6 @@ public class StickerSlot : MonoBehaviour, IPointerExitHandler, IPointerDownHandl
 
                     soloCheckCorrectButton.GetComponent<OrangeBlueToggleButton>().SetButtonColorToOrange();
                     soloCheckCorrectButton.GetComponent<OrangeBlueToggleButton>().isSelected = true;
-                    soloCheckCorrectButton.GetComponent<OrangeBlueToggleButton>().SetButtonColorToBlue();
-                    soloCheckCorrectButton.GetComponent<OrangeBlueToggleButton>().isSelected = false;
 
                 }
                 else

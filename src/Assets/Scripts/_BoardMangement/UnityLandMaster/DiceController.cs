@@ -112,6 +112,6 @@ public class DiceController : MonoBehaviour, IPointerDownHandler
 
 	public void FakeRoll(int fakeOutcome)
 	{
-		dieIconImage.sprite =  Frames[fakeOutcome];
+		dieIconImage.sprite =  Frames[fakeOutcome - 1];
 	}
 }

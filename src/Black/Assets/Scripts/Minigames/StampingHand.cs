@@ -99,12 +99,12 @@ public class StampingHand : MonoBehaviour {
         yield return new WaitForSeconds(0.1f);
 
         LessonIndexTabController lessonIndexTabController = FindObjectOfType<LessonIndexTabController>();
-        int startingTab = lessonIndexTabController.newSelectedTab;
+        int startingTab = lessonIndexTabController != null ? lessonIndexTabController.newSelectedTab : -1;
         
         yield return new WaitForSeconds(1f);
 
         if (lessonIndexTabController != null) {
-            while (lessonIndexTabController.newSelectedTab == startingTab || scenePath == BookNavigation.LoadedModulePath) {
+            while (lessonIndexTabController.newSelectedTab == startingTab && scenePath == BookNavigation.LoadedModulePath) {
                 yield return null;
             }
 

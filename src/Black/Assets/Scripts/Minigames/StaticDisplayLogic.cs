@@ -42,6 +42,7 @@ public class StaticDisplayLogic : MonoBehaviour, IInteractiveModuleLogic {
             ShowHideComponents[i].Hide();
             ShowHideComponents[i].gameObject.GetComponent<Image>().raycastTarget = true;
             ShowHideComponents[i].gameObject.GetComponent<OrangeBlueToggleButton>().SetButtonColorToBlue();
+            ShowHideComponents[i].gameObject.GetComponent<OrangeBlueToggleButton>().isSelected = false;
         }
     }
 

@@ -5,7 +5,8 @@ using UnityEngine.EventSystems;
 
 // a word of a drag and drop page (DragAndDropLogic) or of a table page (DragAndDropLogicForTable):
 // tap-tap selects it for the next slot clicked; otherwise a copy follows the mouse and it lands where it is released
-public class DragAndDropButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+// (it takes the drag itself, so that no scroll view or zoom above it does)
+public class DragAndDropButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IDragHandler
 {
     public bool isToggled = false;
     public bool isEnabled = true;
@@ -72,6 +73,10 @@ public class DragAndDropButton : MonoBehaviour, IPointerDownHandler, IPointerUpH
     public void OnPointerDown(PointerEventData eventData)
     {
         ButtonClicked();
+    }
+
+    public void OnDrag(PointerEventData eventData)
+    {
     }
 
     public void OnPointerUp(PointerEventData eventData)

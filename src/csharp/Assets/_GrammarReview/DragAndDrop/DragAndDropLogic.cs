@@ -364,7 +364,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
         {
             NumberOfSlotsActive--;
             buttonScript.ChangeToCheckGray();
-            if (NumberOfSlotsActive == 1)
+            if (NumberOfSlotsActive == 0)
             {
                 gameMaster.SwitchButtonState(UIButton.Check);       //if the last slot was lost, either by showing all or by deselecting a slot item we also want to turn of the check button, since there's no slot active, so there's nothing to check!
             }
@@ -701,7 +701,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
             ChangeToBlue(Buttons[draggedSlot.selected_ID]);   //we change the color of the button which data this downButtonSlot had to blue, because it wont have it anymore
             draggedSlot.selectedID = -1;                        //make sure that no data is currently taken at the end-of-drag slot
             NumberOfSlotsActive--;                              //one less active slot means we have to de-activate/hide a few things.
-            if (draggedSlot.name.Contains("1"))                 //greying out the check button under the dragged-out downButtonSlot
+            if (draggedSlot.name != "Slot2")                  //greying out the check button under the dragged-out downButtonSlot
             {
                 draggedSlot.dragAndDropComponent.soloCheckButtons[0].GetComponent<SoloCheckButton>().ChangeToCheckGray();
             }

@@ -316,6 +316,7 @@ public class SpotItManager : MonoBehaviour, ICreatePlayers {
             yield return new WaitForSeconds(0.04f);
         }
 
+        targetsAreClickable = false;
         objectTextLabel.text = "Time is up";
         objectTextLabel.color = Color.red;
         LeanTween.rotateY(transform.GetChild(0).gameObject, 5f, 0.8f).setEaseInElastic().setLoopPingPong(1);

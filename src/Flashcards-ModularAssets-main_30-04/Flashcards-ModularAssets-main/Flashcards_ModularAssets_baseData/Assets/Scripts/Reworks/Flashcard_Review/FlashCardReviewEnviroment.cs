@@ -49,8 +49,8 @@ public class FlashCardReviewEnviroment : MonoBehaviour
         LeanTween.moveLocalY(cloud2, 0.02f, 1.5f).setEaseOutElastic().setDelay(extradelay);
         LeanTween.move(cloud1, pathPoints[0], 2f).setDelay(2 + extradelay);
         LeanTween.move(cloud2, pathPoints[4], 0.5f).setDelay(2 + extradelay);
-        LeanTween.move(cloud1, path1, 20f).setDelay(bannersMinimumLenght).setLoopPingPong().setEaseInOutSine().setDelay(extradelay);
-        LeanTween.move(cloud2, path2, 20f).setDelay(2.5f).setLoopPingPong().setEaseInOutSine().setDelay(extradelay);
+        LeanTween.move(cloud1, path1, 20f).setDelay(bannersMinimumLenght + extradelay).setLoopPingPong().setEaseInOutSine();
+        LeanTween.move(cloud2, path2, 20f).setDelay(2.5f + extradelay).setLoopPingPong().setEaseInOutSine();
     }
 
     public void SetUpForSelectedFlashcard(List<string> _soundbyteTexts)
