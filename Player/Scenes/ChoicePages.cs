@@ -29,7 +29,6 @@ public static class ChoicePages
         logic.audioSource = page.module.GetComponent<AudioSource>();
         logic.Correct = Kit.Clip("Correct", 0.5f);
         logic.Wrong = Kit.Clip("Wrong", 0.5f);
-        logic.content_Container = entries.gameObject;
         GameObject prefabs = Kit.Inactive(new GameObject("Prefabs"));
         Canvas celebration = Kit.Canvas("Celebration", 50);
         celebration.transform.SetParent(prefabs.transform, false);
@@ -58,7 +57,7 @@ public static class ChoicePages
                 button.multipleChoiceComponent = question;
                 question.choiceButtons.Add(button);
             }
-            question.soloCheckButton = SoloCheck(question.transform, 600f, i, null);
+            question.soloCheckButton = SoloCheck(question.transform, 600f, null);
             question.ShowCorrectButton = ShowCorrect(question.transform, 700f, null).gameObject;
         }
 
@@ -87,7 +86,6 @@ public static class ChoicePages
         logic.audioSource = page.module.GetComponent<AudioSource>();
         logic.Correct = Kit.Clip("Correct", 0.5f);
         logic.Wrong = Kit.Clip("Wrong", 0.5f);
-        logic.content_Container = entries.gameObject;
         string[] texts = { "1. Fish can swim.", "2. Cats can fly.", "3. Birds have wings." };
         int[] answers = { 0, 1, 0 };
         for (int i = 0; i < texts.Length; i++)
@@ -106,7 +104,7 @@ public static class ChoicePages
                 button.trueOrFalseComponent = statement;
                 statement.buttons.Add(button);
             }
-            statement.soloCheckButton = SoloCheck(statement.transform, 600f, i, null);
+            statement.soloCheckButton = SoloCheck(statement.transform, 600f, null);
             SmallCheckButton small = statement.soloCheckButton.gameObject.AddComponent<SmallCheckButton>();
             small.myImage = statement.soloCheckButton.myImage;
             small.myLogic = page.module;
@@ -127,7 +125,6 @@ public static class ChoicePages
         logic.Correct = Kit.Clip("Correct", 0.5f);
         logic.Wrong = Kit.Clip("Wrong", 0.5f);
         logic.allowMultipleAnswers = false;
-        logic.content_Container = entries.gameObject;
         GameObject popUp = Kit.Inactive(Kit.Ui("PopUp", page.content, 0f, 0f, 1920f, 1080f));
         CanvasPopUp canvasPopUp = popUp.AddComponent<CanvasPopUp>();
         Image picture = Kit.Image("Image", popUp.transform, 0f, 0f, 0f, 0f);
@@ -158,7 +155,6 @@ public static class ChoicePages
                 image.externalFrame = frame;
                 image.myImage = Kit.Sprite("Hot sun");
                 image.GameCanvas = page.gameCanvas.transform;
-                button.ShowButton = show;
             }
             logic.ShowImage_buttons.Add(show);
         }
@@ -181,7 +177,6 @@ public static class ChoicePages
         logic.audioSource = page.module.AddComponent<AudioSource>();
         logic.Correct = Kit.Clip("Correct", 0.5f);
         logic.Wrong = Kit.Clip("Wrong", 0.5f);
-        logic.content_Container = entries.gameObject;
         string[][] sentences =
         {
             new[] { "A cat is an animal.", "An apple is an animal.", "A dog is an animal." },
@@ -208,7 +203,7 @@ public static class ChoicePages
                 set.ListOfButtonScr.Add(button);
                 set.isButtonSelected.Add(false);
             }
-            set.soloCheckButton = SoloCheck(set.transform, 500f, i, set.SoloCheckButtonPressed);
+            set.soloCheckButton = SoloCheck(set.transform, 500f, set.SoloCheckButtonPressed);
             set.ShowCorrectButton = ShowCorrect(set.transform, 600f, set.ShowCorrectButtonPressed);
         }
     }
@@ -239,12 +234,11 @@ public static class ChoicePages
         return button;
     }
 
-    static SoloCheckButton SoloCheck(Transform parent, float x, int id, UnityAction click)
+    static SoloCheckButton SoloCheck(Transform parent, float x, UnityAction click)
     {
         Image image = Kit.Image("Check", parent, x, 0f, 60f, 60f, "Check disabled");
         SoloCheckButton check = image.gameObject.AddComponent<SoloCheckButton>();
         check.myImage = image;
-        check.ID = id;
         check.Disabled = Kit.Sprite("Check disabled");
         check.Available = Kit.Sprite("Check available");
         check.Correct = Kit.Sprite("Check correct");

@@ -10,7 +10,6 @@ using UnityEngine.Video;
 public static class MainMenuScene
 {
     public const string Phonics = "Assets/Scenes/Prejunior/Phonics.unity";
-    public const string Flashcards = "Assets/Scenes/Prejunior/Flashcards.unity";
 
     public static void Build()
     {

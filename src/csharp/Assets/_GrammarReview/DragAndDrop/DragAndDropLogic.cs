@@ -248,7 +248,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
                 bool theFirstSlotIsUsed = true;
                 if (DontAllowSameValuesInBothSlots && slotScript.dragAndDropComponent.slots[1] != null)      //we don't want to allow the same value to be in both slots
                 {
-                    theFirstSlotIsUsed = slotScript.dragAndDropComponent.slots[0] == slotScript;    //if the first slot is the one clicked
+                    theFirstSlotIsUsed = slotScript.dragAndDropComponent.slots[0].GetComponent<DragAndDropSlot>() == slotScript;    //if the first slot is the one clicked
                     if (theFirstSlotIsUsed)
                     {
                         if (slotScript.dragAndDropComponent.slots[1].GetComponent<DragAndDropSlot>().selectedID == lastClickedSlot.selectedID)
