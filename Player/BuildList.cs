@@ -58,6 +58,7 @@ public static class BuildList
         ChoicePages.Register();
         FlashcardScenes.Register();
         MenuScenes.Register();
+        PhonicsAndWheels.Register();
     }
 
     // DESIGN's `load PATH|INDEX`: a page (the main menu and after) through GameMaster.LoadSceneByPath once the UI

@@ -1,12 +1,11 @@
-using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-// The drag-and-drop task pages (J17 gap fill, J18 stickers, J19 table), each with a "Repeat" twin where a word may
-// fill several slots. Page content: ScrollArea (moduleLinks.ScrollAreaRect) / ScrollView (ScrollRect) / Entries;
+// The drag-and-drop task pages (J17 gap fill, J18 stickers, J19 table); the "Repeat" twins let a word fill several
+// slots. Page content: ScrollArea (moduleLinks.ScrollAreaRect) / ScrollView (ScrollRect) / Entries;
 // the words or stickers below it; "Outside" behind all for a tap outside.
 public static class DragAndDropPages
 {
@@ -26,7 +25,7 @@ public static class DragAndDropPages
 
     static void GapFill(bool onlyOne)
     {
-        Page page = Begin("Fill the gaps", out Transform entries, out ShowMoreGrammarReferenceVideoLinks links);
+        Page page = Begin("Fill the gaps", out Transform entries);
         DragAndDropLogic logic = page.module.AddComponent<DragAndDropLogic>();
         logic.ThereCanBeOnlyOne = onlyOne;
         logic.DontAllowSameValuesInBothSlots = !onlyOne;
@@ -78,8 +77,7 @@ public static class DragAndDropPages
             slot.dragAndDropComponent = component;
             component.slots[j] = slot.gameObject;
             int id = j;
-            SoloCheckButton check = SoloCheck("Check" + (j + 1), line.transform, -50f + 300f * j, -70f, j, () => component.MonoCheckPressed(component.soloCheckButtons[id]));
-            component.soloCheckButtons[j] = check;
+            component.soloCheckButtons[j] = SoloCheck("Check" + (j + 1), line.transform, -50f + 300f * j, -70f, j, () => component.MonoCheckPressed(component.soloCheckButtons[id]));
             component.soloCheckCorrectButtons[j] = ShowCorrect("Correct" + (j + 1), line.transform, 50f + 300f * j, -70f, () => component.SoloShowButtonPressed(id));
         }
         return component;
@@ -89,7 +87,7 @@ public static class DragAndDropPages
 
     static void Stickers()
     {
-        Page page = Begin("Stick the stickers", out Transform entries, out ShowMoreGrammarReferenceVideoLinks links);
+        Page page = Begin("Stick the stickers", out Transform entries);
         DragAndDropStickersLogic logic = page.module.AddComponent<DragAndDropStickersLogic>();
         logic.DotsOnly = Kit.Sprite("Dots");
         logic.StickerBack = Kit.Sprite("Sticker back");
@@ -154,10 +152,10 @@ public static class DragAndDropPages
 
     static void Table(bool onlyOne)
     {
-        Page page = Begin("Put the words in the table", out Transform entries, out ShowMoreGrammarReferenceVideoLinks links);
+        Page page = Begin("Put the words in the table", out Transform entries);
         DragAndDropLogicForTable logic = page.module.AddComponent<DragAndDropLogicForTable>();
         logic.ThereCanBeOnlyOne = onlyOne;
-        logic.moduleLinks = links;
+        logic.moduleLinks = page.module.GetComponent<ShowMoreGrammarReferenceVideoLinks>();
         logic.content_Container = entries.gameObject;
         logic.BlueButton = Kit.Sprite("Word blue");
         logic.SelectedButton = Kit.Sprite("Word selected");
@@ -195,11 +193,11 @@ public static class DragAndDropPages
 
     // ---- what the pages share ----
 
-    static Page Begin(string title, out Transform entries, out ShowMoreGrammarReferenceVideoLinks links)
+    static Page Begin(string title, out Transform entries)
     {
         Page page = Page.Begin(title, true, true);
         page.Task(Lesson, 0, 0);
-        links = page.module.AddComponent<ShowMoreGrammarReferenceVideoLinks>();
+        ShowMoreGrammarReferenceVideoLinks links = page.module.AddComponent<ShowMoreGrammarReferenceVideoLinks>();
         GameObject area = Kit.Ui("ScrollArea", page.content, 0f, 100f, 1600f, 700f);
         links.ScrollAreaRect = (RectTransform)area.transform;
         GameObject view = Kit.Ui("ScrollView", area.transform, 0f, 0f, 1600f, 700f);

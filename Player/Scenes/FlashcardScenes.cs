@@ -21,7 +21,8 @@ public static class FlashcardScenes
         + "ink jam kite lamp leg milk nest nut owl pen pig queen rat red sun sock tent toy umbrella van vet web box yak zoo bird car "
         + "bus tree hand door book chair desk fan map star").Split(' ');
 
-    // FlashCardManager keeps the first 26 cards; the others it loads through Addressables (referenceList[id - 27]).
+    // FlashCardManager keeps the first 26 cards and loads the others through Addressables (referenceList[id - 27]);
+    // its Awake loads referenceList[30] into FlashCardList[56], so it needs 57 cards at least.
     const int Stored = 26;
 
     public static void Register()
@@ -70,9 +71,9 @@ public static class FlashcardScenes
         Transform cards = Kit.Ui("Cards", parent, 0f, 0f, 1920f, 1080f).transform;
         string[] names = { "previous", "next", "main" };
         float[] xs = { -260f, 660f, 200f };
-        foreach (string status in names)
+        for (int i = 0; i < 3; i++)
         {
-            int i = Array.IndexOf(names, status);
+            string status = names[i];
             Image frame = Kit.Image("Card" + (char)('A' + i), cards, xs[i], 60f, 500f, 600f, "card frame");
             frame.transform.localScale = Vector3.one * (status == "main" ? 1f : 0.4f);
             Image picture = Kit.Image("Picture", frame.transform, 0f, 40f, 440f, 440f, "blank");

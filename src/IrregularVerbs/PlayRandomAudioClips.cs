@@ -54,6 +54,7 @@ public class PlayRandomAudioClips : MonoBehaviour, IPointerDownHandler
             //Create new order list and start from the start of the array again
             CreateRandomList();
             counter = 0;
+            dancingSpeakerController.SetAudioClip(audioClips[numberOrder[counter]]);
             audioSource.clip = audioClips[numberOrder[counter]];
             audioSource.Play();
             foundCorrect = false;

@@ -758,7 +758,7 @@ public class DragAndDropStickersLogic : MonoBehaviour, IInteractiveModuleLogic
         {
             if (lastClickedSlot == slotUnderDraggingMouse)
             {
-                lastClickedSlot.stickerImage = this.Stickers[lastClickedSlot.selected_ID].stickerImage;
+                lastClickedSlot.stickerImage.sprite = this.Stickers[lastClickedSlot.selected_ID].stickerImage.sprite;
             }
 
             DragSlotClicked(this.slotUnderDraggingMouse);
