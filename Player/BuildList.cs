@@ -59,6 +59,10 @@ public static class BuildList
         FlashcardScenes.Register();
         MenuScenes.Register();
         PhonicsAndWheels.Register();
+        SettingsAudioTimer.Register();
+        WhiteboardTools.Register();
+        VideoAndPopUps.Register();
+        LinesAndTools.Register();
     }
 
     // DESIGN's `load PATH|INDEX`: a page (the main menu and after) through GameMaster.LoadSceneByPath once the UI
@@ -88,12 +92,17 @@ public static class BuildList
             gameMaster.LoadSceneByPath(SceneUtility.GetScenePathByBuildIndex(index));
             return;
         }
-        // Play starts afresh: the book's static state as a new start has it
+        ResetBook();
+        SceneManager.LoadScene(index, LoadSceneMode.Single);
+    }
+
+    // Play starts afresh: the book's static state as a new start has it
+    public static void ResetBook()
+    {
         BookNavigation.LoadedModulePath = null;
         BookNavigation.goStraightToTent = false;
         BookNavigation.isGameMode = false;
         BookNavigation.isReviewMode = false;
         BookNavigation.lessonIndexOfLastTask = -1;
-        SceneManager.LoadScene(index, LoadSceneMode.Single);
     }
 }

@@ -17,6 +17,7 @@ public static class Harness
     {
         StandIn.Reset();
         StandIn.ClearScenes();
+        BuildList.ResetBook();
         StandIn.PersistentDataPath = Directory.CreateTempSubdirectory("prejunior-test").FullName;
         Output = new StringWriter();
         StandIn.Output = Output;

@@ -25,6 +25,7 @@ public class MatchShowReadPagesTests : IDisposable
     public void Dispose()
     {
         BookNavigation.goStraightToTent = false;
+        BookNavigation.LoadedModulePath = null;
     }
 
     // What the commands printed, the host's output (sounds played) included.

@@ -232,25 +232,10 @@ public static class MainMenuScene
         return controller;
     }
 
-    // The video boards the drone flies to: a UI group (child 2 the labels) that slides in, with the video manager.
+    // The video boards the drone flies to: the cinema (J52, Player/Scenes/VideoAndPopUps.cs).
     static void VideoBoards(Page page, MainMenuManager manager)
     {
-        GameObject boards = Kit.Inactive(Kit.Ui("VideoBoards", page.area, 0f, 0f, 1920f, 1080f));
-        GameObject board = Kit.Ui("Board", boards.transform, 1920f, 0f, 900f, 600f);
-        Kit.Ui("Title", boards.transform, 1920f, 400f, 900f, 80f);
-        manager.videoLabels = (RectTransform)Kit.Ui("VideoLabels", boards.transform, 1920f, -400f, 900f, 100f).transform;
-        Kit.Text("Label", manager.videoLabels, "Video 1", 0f, 0f);
-        Kit.Ui("Controls", boards.transform, 1920f, -480f, 900f, 60f);
-        VideoManager videoManager = board.AddComponent<VideoManager>();
-        videoManager.MainScreenCinema = true;
-        videoManager.videoPlayer = board.AddComponent<VideoPlayer>();
-        board.AddComponent<AudioSource>();
-        videoManager.fullBlackBackground = Kit.Image("FullBlackBackground", board.transform, 0f, 0f, 900f, 600f);
-        videoManager.playPauseDisplayImage = Kit.Image("PlayPauseDisplay", board.transform, 0f, 0f, 100f, 100f);
-        videoManager.blueScreen = (RectTransform)Kit.Ui("BlueScreen", board.transform, 0f, 0f, 900f, 600f).transform;
-        videoManager.fullBlackBackground.raycastTarget = false;
-        videoManager.playPauseDisplayImage.raycastTarget = false;
-        manager.videoManager = videoManager;
+        VideoAndPopUps.Cinema(page.area, manager);
     }
 
     // The inside of the large tent: child 1 the lesson buttons (the buttons' animator), 2 their lights, 3 the curtain

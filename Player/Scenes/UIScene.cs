@@ -40,6 +40,7 @@ public static class UIScene
         BuildTimer(gm);
         BuildTransition(gm);
         settings.cursorControllerUI = BuildCursor();
+        SettingsAudioTimer.Settings(settings, ui.transform);
     }
 
     // ---- the toolbar: Home, Up, Back, Next, book type, Reset, Check, Show All, timer, whiteboard tools ----
@@ -210,19 +211,22 @@ public static class UIScene
         group.interactable = false;
     }
 
-    // ---- the whiteboard panel (its tools come with the whiteboard's jobs) ----
+    // ---- the whiteboard panel (its tools: WhiteboardTools) ----
 
     static void BuildWhiteboardPanel(GameMaster gm, WhiteboardInteraction whiteboard, Transform canvas)
     {
         GameObject group = Kit.Ui("Whiteboard", canvas, 0f, -540f, 1920f, 400f);
         gm.whiteboardCanvasGroup = group.AddComponent<CanvasGroup>();
         Hide(gm.whiteboardCanvasGroup);
+        gm.whiteboardCanvasGroup.interactable = true; // ToggleWhiteboardPanel turns on the raycasts only
         GameObject panel = Kit.Ui("WhiteboardPanel", group.transform, 0f, 0f, 1920f, 100f);
+        panel.AddComponent<Image>().sprite = Kit.Sprite("Whiteboard panel");
         gm.whiteBoardPanelRect = Bottom(panel, -200f);
         whiteboard.whiteBoardPanelManager = panel.AddComponent<WhiteBoardPanelManager>();
         whiteboard.myDrawable = panel.AddComponent<Drawable2>();
         whiteboard.undoButton = Kit.Image("Undo", panel.transform, 600f, 50f, 80f, 80f);
         whiteboard.redoButton = Kit.Image("Redo", panel.transform, 700f, 50f, 80f, 80f);
+        WhiteboardTools.Build(gm, whiteboard, panel, canvas);
     }
 
     // ---- the audio player: canvas child 0 holds the AudioPlayerController ----
@@ -274,6 +278,7 @@ public static class UIScene
         bubble.transform.localScale = new Vector3(0f, 1f, 1f);
         Kit.Text("Text", bubble.transform, "Play the page's audio here");
         gm.audioPlayerInfoBubble.infoBubble = bubble;
+        SettingsAudioTimer.AudioPlayer(bar, player);
     }
 
     // ---- the classroom timer's canvas (the timer itself comes with its job) ----
@@ -283,8 +288,7 @@ public static class UIScene
         Canvas canvas = Kit.Canvas("Timer_canvas", 30);
         canvas.enabled = false;
         canvas.gameObject.AddComponent<CanvasGroup>().blocksRaycasts = false;
-        canvas.gameObject.AddComponent<Timer>();
-        Kit.Image("TimerPanel", canvas.transform, 0f, 0f, 600f, 400f);
+        SettingsAudioTimer.Timer(gm, canvas);
         gm.TimerCanvas = canvas;
     }
 

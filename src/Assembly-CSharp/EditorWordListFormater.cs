@@ -64,7 +64,7 @@ public class EditorWordListFormater : MonoBehaviour
                 int startIndex4 = str1.IndexOf('$');
                 str1 = str1.Substring(0, startIndex4) + " ";
                 int startIndex5 = this.AllLines[index].LastIndexOf('$') + 1;
-                this.AllLines[index] = this.AllLines[index].Insert(startIndex5, "<b>" + str1 + "<b>");
+                this.AllLines[index] = this.AllLines[index].Insert(startIndex5, "<b>" + str1 + "</b>");
             }
         }
         FileInfo fileInfo = new FileInfo("Assets/TextFiles/Raw Wordlist/" + this.newFileName);

@@ -12,7 +12,7 @@ public class PlayPauseButton : MonoBehaviour, IPointerDownHandler
     {
         if (videoManager.videoPlayer.isPlaying)
         {
-            videoManager.ReceiveMessage(VideoMessages.PLAY);
+            videoManager.ReceiveMessage(VideoMessages.PAUSE);
             GetComponent<RawImage>().texture = pause;
         }
         else

@@ -156,13 +156,13 @@ public class DrawSurface : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                     {
                         if (Vector3.Distance(lineRenderer.GetPosition(indexPoint), newPosition) < 200)
                         {
-                            lineRenderer.SetPosition(indexPoint, lineRenderer.GetPosition(indexSegment) + Vector3.back * 30f);
+                            lineRenderer.SetPosition(indexPoint, lineRenderer.GetPosition(indexPoint) + Vector3.back * 30f);
                         }
                     }
                 }
 
-                lastPosition = newPosition;
             }
+            lastPosition = newPosition;
 
             yield return null;
         }

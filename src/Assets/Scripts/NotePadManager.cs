@@ -127,6 +127,7 @@ public class NotePadManager : MonoBehaviour
         DeleteAllItemsInRawImage();
 
         notePadPages.RemoveAt(pageIndex - 1);
+        System.Array.Copy(whiteboardInteraction.myDrawable.notepadBlocks, pageIndex, whiteboardInteraction.myDrawable.notepadBlocks, pageIndex - 1, notePadPages.Count - pageIndex + 1);
         Destroy(ListOfItemContainers[pageIndex - 1].gameObject);
         ListOfItemContainers.RemoveAt(pageIndex - 1);
 

@@ -37,7 +37,7 @@ public class ShowMoreGrammarReferenceVideoLinks : MonoBehaviour
             {
                 GetComponent<AudioSource>().volume = settingsManager.volume / 100f;
             }
-            if (settingsManager.pitch != 10)
+            if (settingsManager.pitch != 100)
             {
                 GetComponent<AudioSource>().pitch = settingsManager.pitch / 100f;
             }

@@ -41,6 +41,12 @@ public class WhiteboardInteraction : MonoBehaviour
     public RectTransform ZoomBox;
     public int zoomStepCounter;
     public float zoomOutTime = 0.3f;
+    Vector3 zoomHome;
+
+    public GameObject textBoxPrefab, peekPrefab, hidePanelPrefab, webButtonPrefab;
+    public DrawTextController drawTextController;
+    public Canvas notePadCanvas;
+    public NotesIndicator notesIndicator;
 
     public Image undoButton, redoButton;
 
@@ -149,6 +155,70 @@ public class WhiteboardInteraction : MonoBehaviour
         DeselectAllButText(textPanel);
         whiteboardCursor = WhiteboardCursors.drawigTextTyping;
         myDrawable.SetBrushToNothing();
+        // the text panel's controls act on this box, whose input opens again
+        textPanel.transform.GetChild(1).gameObject.SetActive(true);
+        drawTextController.myText = textPanel.transform.GetChild(0).GetComponent<TMP_Text>();
+        drawTextController.myInput = textPanel.transform.GetChild(1).GetComponent<TMP_InputField>();
+    }
+
+    // UI entry point of the text, peek, hide and web tool buttons (the int is a WhiteboardCursors): the item is placed in the
+    // middle of the screen on the open notepad page or on the page's top drawing area, and selected
+    public void AddItem(int cursor)
+    {
+        WhiteboardCursors tool = (WhiteboardCursors)cursor;
+        RawImage area = myDrawable.DrawingAreas[notePadCanvas.enabled ? Drawable2.NotePadID : 1] ?? myDrawable.DrawingAreas[0];
+        if (area == null) return;
+        SelectTool(cursor);
+        GameObject item = Instantiate(tool == WhiteboardCursors.drawigTextTyping ? textBoxPrefab : tool == WhiteboardCursors.peek ? peekPrefab
+            : tool == WhiteboardCursors.hide ? hidePanelPrefab : webButtonPrefab, area.transform);
+        item.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f);
+        if (tool == WhiteboardCursors.drawigTextTyping)
+        {
+            NewSelectedTextPanel(item);
+            drawTextController.myText.fontSize = drawTextController.fontSize;
+            drawTextController.myInput.pointSize = drawTextController.fontSize;
+            OpenPanel(WHITEBOARD_PANELS.textPanel, true);
+            item.transform.GetChild(1).GetComponent<TextInputControls>().ReactivateInputField();
+        }
+        else if (tool == WhiteboardCursors.earth)
+        {
+            WWWDrawButton webButton = item.GetComponent<WWWDrawButton>();
+            NewSelectedWebButton(webButton);
+            OpenPanel(WHITEBOARD_PANELS.webPanel, true);
+            UpdateTheWebAddressInWindow(webButton.WebAddress);
+            item.GetComponent<Image>().sprite = webButton.highlighted;
+        }
+        else
+        {
+            item.GetComponent<DeactivatePeekANDHidePanels>().SelectedItem();
+            SelectedHidePanel = item;
+        }
+    }
+
+    // UI entry point of the web panel's address field: the address goes back into the selected sticker
+    public void SetWebAddress(string webAddress)
+    {
+        if (SelectedWebButton) SelectedWebButton.WebAddress = webAddress;
+    }
+
+    // UI entry point of the notepad button: the notepad opens (on a first page the first time) and takes the undo buttons;
+    // closed, the button's indicator tells whether it holds notes
+    public void ToggleNotePad()
+    {
+        NotePadManager notePad = myDrawable.notePadManager;
+        notePadCanvas.enabled = !notePadCanvas.enabled;
+        if (notePadCanvas.enabled)
+        {
+            if (notePad.ListOfItemContainers.Count == 0) notePad.InstantiateNotePad();
+            notePad.DesideTheMovementButtons();
+            return;
+        }
+        myDrawable.activeArea = -1;
+        RefreshUndoButtons();
+        bool notes = notePad.notePadPages.Count > 1 || notePad.notePadRawImage.GetComponentsInChildren<Image>(true).Length > 0;
+        foreach (Color32 color in myDrawable.notePadTexture.GetPixels32()) notes |= color.a > 0;
+        if (notes) notesIndicator.NotesAvailable();
+        else notesIndicator.NoNotes();
     }
 
     public void DeactivateAllTextBoxAssistants()
@@ -222,6 +292,7 @@ public class WhiteboardInteraction : MonoBehaviour
             SetUpDrawingArea(1, page.DrawAreaStatic);
             myDrawable.ScrollBar1 = page.GameCanvasScrollBar.GetComponent<Scrollbar>();
             ZoomBox = gameMaster.GameCanvas.transform.GetChild(0).GetChild(0).GetComponent<RectTransform>();
+            zoomHome = ZoomBox.localPosition;
             if (gameMaster.VisibleWindow == VisibleWindows.Painting) ActivateTheDrawingAreas();
             else DeactivateTheDrawingAreas();
         }
@@ -241,19 +312,40 @@ public class WhiteboardInteraction : MonoBehaviour
         myDrawable.SetPageArea(panel, area.GetComponent<RawImage>());
     }
 
+    // the area's centre (in the zoom box) comes to where the box's centre stood; zoomed in, a drag on the page pans it
     public void ZoonInFromArea(float scale, Vector2 areaCentre)
     {
         ZoomBox.localScale = Vector3.one * scale;
-        ZoomBox.localPosition = -(Vector3)(areaCentre * scale);
+        ZoomBox.localPosition = zoomHome - (Vector3)(areaCentre * scale);
         zoomStepCounter++;
+        ZoomBox.GetComponent<NonDrawingGraphic>().raycastTarget = true;
+    }
+
+    // UI entry points of the zoom panel's buttons: a step in or out about the middle of the view
+    public void ZoomIn()
+    {
+        if (ZoomBox != null && zoomStepCounter < 4) ZoomTo(zoomStepCounter + 1);
+    }
+
+    public void ZoomOut()
+    {
+        if (ZoomBox != null && zoomStepCounter > 0) ZoomTo(zoomStepCounter - 1);
+    }
+
+    void ZoomTo(int steps)
+    {
+        ZoonInFromArea(1f + 0.5f * steps, (zoomHome - ZoomBox.localPosition) / ZoomBox.localScale.x);
+        zoomStepCounter = steps;
+        ZoomBox.GetComponent<NonDrawingGraphic>().raycastTarget = steps > 0;
     }
 
     // the zoom panel closes: the page zooms back out
     public void ZoomPanelAction()
     {
         LeanTween.scale(ZoomBox.gameObject, Vector3.one, zoomOutTime);
-        LeanTween.moveLocal(ZoomBox.gameObject, Vector3.zero, zoomOutTime);
+        LeanTween.moveLocal(ZoomBox.gameObject, zoomHome, zoomOutTime);
         zoomStepCounter = 0;
+        ZoomBox.GetComponent<NonDrawingGraphic>().raycastTarget = false;
     }
 
     public void ResetZoomPanel()
@@ -261,7 +353,8 @@ public class WhiteboardInteraction : MonoBehaviour
         zoomStepCounter = 0;
         if (ZoomBox == null) return;
         ZoomBox.localScale = Vector3.one;
-        ZoomBox.localPosition = Vector3.zero;
+        ZoomBox.localPosition = zoomHome;
+        ZoomBox.GetComponent<NonDrawingGraphic>().raycastTarget = false;
     }
 
     // UI entry points of the undo, redo and clear buttons

@@ -195,7 +195,7 @@ public class SettingsManager : MonoBehaviour
         {
             gameMaster.ToggleWhiteboardPanel();
         }
-        WhiteboardToolbarToggleOnOff.SetUp(1);
+        WhiteboardToolbarToggleOnOff.SetUp(0);
 
         // Scroll Speed
         PlayerPrefs.SetInt("ScrollSpeed", 20);

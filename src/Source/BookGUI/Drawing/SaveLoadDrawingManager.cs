@@ -74,7 +74,7 @@ public class SaveLoadDrawingManager : MonoBehaviour
             var list = Directory.GetFiles(folder, "*.xml");
             if (list.Length != 0)
             {
-                int lastIndex = list[0].LastIndexOf("\\") + 1;
+                int lastIndex = list[0].LastIndexOf(Path.DirectorySeparatorChar) + 1;
                 string temp = list[0].Substring(lastIndex, list[0].Length - lastIndex);
                 temp = temp.Substring(0, temp.Length - 4);
                 FileNames.Add(temp);

@@ -165,7 +165,7 @@ public class Timer : MonoBehaviour
             else
             {
                 startingSeconds += slectedNum;
-                startingSeconds = Mathf.Clamp(startingSeconds, 0, 60);
+                startingSeconds = Mathf.Clamp(startingSeconds, 0, 59);
             }
         }
         return hasChanged;

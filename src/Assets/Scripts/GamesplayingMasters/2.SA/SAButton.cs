@@ -39,7 +39,8 @@ public class SAButton : MonoBehaviour, IPointerDownHandler, IPointerEnterHandler
     #region Event_Handler
     public void OnPointerDown(PointerEventData eventData)
     {
-        master.RequestToPlaySASound(this);
+        if (master) master.RequestToPlaySASound(this);
+        else FindObjectOfType<SAMaster>().RequestToPlaySASound(this);
     }
 
     public void OnPointerEnter(PointerEventData eventData)

@@ -683,7 +683,7 @@ public class VideoManager : MonoBehaviour
         videoPlayer.playbackSpeed = value;
         audioSource.pitch = value;
 
-        if (value == 2f) //normal, dont play the audiomixer
+        if (value == 1f) //normal, dont play the audiomixer
         {
             displaySpeed.text = "Speed: Normal";
             audioSource.outputAudioMixerGroup = null;

@@ -42,6 +42,7 @@ public class VideoSelector : MonoBehaviour
 
         SelectVideoCoroutine = VideoSelected_coroutine(0);
         StartCoroutine(SelectVideoCoroutine);
+        lastSelectedVideo = 0;
     }
 
     public void Awake()

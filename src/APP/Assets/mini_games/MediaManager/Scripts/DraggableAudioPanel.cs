@@ -68,7 +68,7 @@ public class DraggableAudioPanel : MonoBehaviour, IPointerDownHandler, IPointerU
 
     public void OnBeginDrag(PointerEventData eventData)
     {
-        offset = Input.mousePosition - transform.position;
+        offset = Input.mousePosition - CompletePanelTransform.position;
         audioPlayerController.PanelDragged();
     }
 
