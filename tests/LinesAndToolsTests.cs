@@ -13,11 +13,14 @@ public class LinesAndToolsTests
 {
     const string Area = "Game_canvas/Page/";
 
+    // The page through the GameMaster, its transition (picked at random) seeded and over.
     static Commands Open(string scene)
     {
         BookNavigation.LoadedModulePath = null;
         Commands commands = Harness.Start();
-        commands.Run("wait 12", "load \"" + scene + "\"", "wait 3");
+        commands.Run("wait 12");
+        UnityEngine.Random.InitState(54);
+        commands.Run("load \"" + scene + "\"", "wait 4");
         return commands;
     }
 
@@ -48,7 +51,7 @@ public class LinesAndToolsTests
         Assert.Equal("S", Get<TMP_Text>(Area + "Grid/a4/Letter").text);
         Assert.Equal("Y", Get<TMP_Text>(Area + "Grid/d9/Letter").text);
         // the cell of row 2, column 5 ("R"): the grid's top-left corner is at (785, 610)
-        System.Console.Error.WriteLine(commands.Run("mouse 967 532", "press", "mouse 1040 532", "release", "tree"));
+        commands.Run("mouse 967 532", "press", "mouse 1040 532", "release");
         Transform highlight = Commands.Find(Area + "Highlights").transform.GetChild(0);
         Assert.Equal(new Vector2(175f, -70f), ((RectTransform)highlight).anchoredPosition);
         Assert.Equal(new Vector2(0f, 1f), ((RectTransform)highlight).pivot);

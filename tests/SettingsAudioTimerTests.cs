@@ -6,7 +6,7 @@ using Xunit;
 
 // J07 settings, J08 the audio player and the speakers, J09 the classroom timer, J10 the music button: the UI scene's
 // panels and the pages of Player/Scenes/SettingsAudioTimer.cs, driven through the Player's commands.
-public class SettingsAudioTimerTests
+public class SettingsAudioTimerTests : System.IDisposable
 {
     const string Panel = "Settings_canvas/SettingsPanel/";
     const string Player = "AudioPlayer_canvas/AudioPlayer/";
@@ -27,6 +27,12 @@ public class SettingsAudioTimerTests
         Commands commands = Start();
         commands.Run("load \"" + page + "\"", "wait 3");
         return commands;
+    }
+
+    // the next test class starts with no page loaded
+    public void Dispose()
+    {
+        BookNavigation.LoadedModulePath = null;
     }
 
     static T Get<T>(string path) where T : Component

@@ -15,17 +15,9 @@ public class WhiteboardTests
     const string Files = "SaveLoad_canvas/Dialogs/";
     static readonly Color32 Black = new Color32(0, 0, 0, 255);
 
-    // A fresh start (the book's static state as a new start has it), then the task page with the whiteboard open.
-    static Commands Start()
-    {
-        BookNavigation.LoadedModulePath = null;
-        BookNavigation.goStraightToTent = BookNavigation.isGameMode = BookNavigation.isReviewMode = false;
-        return Harness.Start();
-    }
-
     static Commands OnTask(Commands commands = null, bool open = true)
     {
-        commands = commands ?? Start();
+        commands = commands ?? Harness.Start();
         commands.Run("wait 12", "load " + BuildList.BookPage("Coursebook", "Unit 1/Lesson 1/Task 1"), "wait 3");
         if (open)
         {
@@ -121,7 +113,7 @@ public class WhiteboardTests
     [Fact]
     public void TheLineBoardDrawsLinesAndItsEraserReachesEveryLine()
     {
-        Commands commands = Start();
+        Commands commands = Harness.Start();
         commands.Run("wait 12", "load " + WhiteboardTools.LineBoard, "wait 3");
         commands.Run("mouse 300 600", "press", "mouse 500 650", "mouse 700 600", "release");
         commands.Run("mouse 300 400", "press", "mouse 500 350", "mouse 700 400", "release");
@@ -163,8 +155,8 @@ public class WhiteboardTests
         string folder = StandIn.PersistentDataPath;
         StandIn.Reset();
         StandIn.ClearScenes();
+        BuildList.ResetBook();
         StandIn.PersistentDataPath = folder;
-        BookNavigation.LoadedModulePath = null;
         commands = OnTask(Program.Boot());
         Assert.Equal("34", Get<TMP_InputField>(Bar + "TextPanel/FontSize").text);
 

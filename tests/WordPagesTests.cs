@@ -29,6 +29,7 @@ public class WordPagesTests : IDisposable
 
     public void Dispose()
     {
+        BookNavigation.LoadedModulePath = null;
         BookNavigation.goStraightToTent = false;
     }
 

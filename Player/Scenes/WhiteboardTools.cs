@@ -32,6 +32,9 @@ public static class WhiteboardTools
             TextPanel(wb, bar), EraserPanel(bar, drawable), WebPanel(wb, bar)
         };
 
+        DrawingSettings settings = panel.AddComponent<DrawingSettings>();
+        settings.myDrawable2 = drawable;
+        settings.BrushSize = new List<int>(drawable.PenSizes);
         WhiteboardControls controls = panel.AddComponent<WhiteboardControls>();
         controls.whiteboardInteraction = wb;
         controls.easeType = LeanTweenType.easeOutCubic;
