@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
 
 // J31 word list, J32 word search, J33 irregular verbs, J34 task celebration, through the Player's word pages.
-public class WordPagesTests : IDisposable
+public class WordPagesTests
 {
     const string List = "Game_canvas/Page/WordList/";
     const string Rows = List + "Viewport/Rows/";
@@ -21,16 +21,9 @@ public class WordPagesTests : IDisposable
     // The Player up (the intro skipped), then the page opened as the program opens pages.
     static Commands Open(string page)
     {
-        BookNavigation.LoadedModulePath = null;
         Commands commands = Harness.Start();
         commands.Run("wait 1", "click Intro_canvas/IntroPage", "wait 3", "load " + page, "wait 3");
         return commands;
-    }
-
-    public void Dispose()
-    {
-        BookNavigation.LoadedModulePath = null;
-        BookNavigation.goStraightToTent = false;
     }
 
     static T At<T>(string path)
