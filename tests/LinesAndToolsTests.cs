@@ -159,7 +159,7 @@ public class LinesAndToolsTests
     }
 
     [Fact]
-    public void SameGroupMovesTheSelectionAndAJoinedPointOfGroupBLosesItsLine()
+    public void SameGroupMovesTheSelectionAndARejoinedOrTwiceClickedPointLosesItsLine()
     {
         Commands commands = Open(LinesAndTools.JoinTheDots);
         commands.Run("click " + Area + "Dots/A1", "click " + Area + "Dots/A2");

@@ -11,7 +11,7 @@ public static class LinesAndTools
     public const string JoinTheDots = GameScenes.Folder + "Join the Dots.unity";
     public const string RobotDrawing = GameScenes.Folder + "Robot Drawing.unity";
     public const string Tools = GameScenes.Folder + "Authoring Tools.unity";
-    public const float Cell = 35f;
+    const float Cell = 35f;
 
     public static void Register()
     {
@@ -77,7 +77,7 @@ public static class LinesAndTools
     static readonly float[][] SmallRight = { new[] { 30f, 20f, 0f, 40f, -30f, 0f, 0f, -40f, 30f, -20f }, new[] { 30f, 40f, 30f, -40f } };
     static readonly float[][] SmallLeft = { new[] { 30f, 40f, 30f, -40f }, new[] { 30f, 20f, 0f, 40f, -30f, 0f, 0f, -40f, 30f, -20f } };
 
-    public static LineAnimationPlayer Letter(string name, Transform parent, float x, float y, bool pen, bool steps, float[][] strokes)
+    static LineAnimationPlayer Letter(string name, Transform parent, float x, float y, bool pen, bool steps, float[][] strokes)
     {
         GameObject root = Kit.Ui(name, parent, x, y, 300f, 300f);
         Transform holder = Kit.Ui("PenHolder", root.transform, 0f, 0f, 10f, 10f).transform;
