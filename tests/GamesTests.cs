@@ -22,8 +22,10 @@ public class GamesTests : IDisposable
         return commands;
     }
 
+    // BookNavigation's statics outlive StandIn.Reset: left as a new start has them
     public void Dispose()
     {
+        BookNavigation.LoadedModulePath = null;
         BookNavigation.isGameMode = false;
         BookNavigation.goStraightToTent = false;
     }
@@ -386,7 +388,7 @@ public class GamesTests : IDisposable
     }
 
     [Fact]
-    public void FaceMatchEyesFollowTheMouseGrowSleepyAndClosWhenPoked()
+    public void FaceMatchEyesFollowTheMouseGrowSleepyAndCloseWhenPoked()
     {
         Commands commands = Open(GameScenes.FaceMatch);
         commands.Run("wait 11", "drag \"Items/Eyes 2\" Face", "wait 1");
