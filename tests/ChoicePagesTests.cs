@@ -1,51 +1,17 @@
-using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 // J20 multiple choice, J21 true or false, J22 tick the true sentence, J23 tick several true sentences: task pages
 // opened through GameMaster.LoadSceneByPath and driven by their buttons and the toolbar's Check and Show All.
-public class ChoicePagesTests : IDisposable
+public class ChoicePagesTests
 {
-    const string Toolbar = "UI_canvas/Navigation/Toolbar/";
-    const string Check = "click " + Toolbar + "CheckSocket/Check";
-    const string ShowAll = "click " + Toolbar + "ShowAllSocket/ShowAll";
     const string E = "Game_canvas/Page/ZoomArea/Content/ScrollView/Entries/";
     const string Q = E + "Questions/Question ";
-
-    static Commands Open(string page)
-    {
-        BookNavigation.LoadedModulePath = null;
-        Commands commands = Harness.Start();
-        commands.Run("wait 12", "load " + page, "wait 3");
-        return commands;
-    }
-
-    public void Dispose()
-    {
-        BookNavigation.goStraightToTent = false;
-    }
-
-    static string SpriteOf(string path)
-    {
-        return Commands.Find(path).GetComponent<Image>().sprite.name;
-    }
 
     // The clip that the last check played through the GameMaster's audio source.
     static string Played()
     {
-        return GameObject.FindWithTag("GameMaster").GetComponent<GameMaster>().audioSource.clip.name;
-    }
-
-    static int Celebrations()
-    {
-        int count = 0;
-        foreach (GameObject root in SceneManager.GetSceneByPath(ChoicePages.MultipleChoicePath).GetRootGameObjects())
-        {
-            count += root.name == "Celebration(Clone)" ? 1 : 0;
-        }
-        return count;
+        return Master().audioSource.clip.name;
     }
 
     // ---- J20 ----
@@ -53,7 +19,7 @@ public class ChoicePagesTests : IDisposable
     [Fact]
     public void MultipleChoiceChecksEachAnswerCelebratesOnceAndShowsAll()
     {
-        Commands commands = Open(ChoicePages.MultipleChoicePath);
+        Commands commands = StartAt(ChoicePages.MultipleChoicePath);
         Assert.Contains("refused", commands.Run(Check));
         commands.Run("click " + Q + "1/miaow", "click " + Q + "2/moo", "wait 0.5", Check, "wait 0.5");
         Assert.Equal("Option correct", SpriteOf(Q + "1/miaow"));
@@ -68,9 +34,9 @@ public class ChoicePagesTests : IDisposable
         Assert.Null(Commands.Find(Q + "2/ShowCorrect"));
         commands.Run(Check, "wait 0.5");
         Assert.Equal("Correct", Played());
-        Assert.Equal(1, Celebrations());
+        Assert.Equal(1, Celebrations(ChoicePages.MultipleChoicePath));
         commands.Run(Check, "wait 0.5", Check, "wait 0.5");
-        Assert.Equal(1, Celebrations());
+        Assert.Equal(1, Celebrations(ChoicePages.MultipleChoicePath));
 
         commands.Run(Check, "wait 0.5", "click " + Q + "1/moo", "wait 0.5", ShowAll, "wait 0.5");
         Assert.NotNull(Commands.Find(E + "Picture"));
@@ -85,7 +51,7 @@ public class ChoicePagesTests : IDisposable
     [Fact]
     public void TakingBackTheOnlyChoiceDisablesTheChecks()
     {
-        Commands commands = Open(ChoicePages.MultipleChoicePath);
+        Commands commands = StartAt(ChoicePages.MultipleChoicePath);
         commands.Run("click " + Q + "1/moo", "wait 0.5");
         Assert.Equal("Check up", SpriteOf(Toolbar + "CheckSocket/Check"));
         commands.Run("click " + Q + "1/moo", "wait 0.5");
@@ -98,7 +64,7 @@ public class ChoicePagesTests : IDisposable
     [Fact]
     public void TrueOrFalseSmallCheckShowsTheResultOfTheCheck()
     {
-        Commands commands = Open(ChoicePages.TrueOrFalsePath);
+        Commands commands = StartAt(ChoicePages.TrueOrFalsePath);
         string s = E + "Statement ";
         commands.Run("click " + s + "1/True", "click " + s + "2/True", "click " + s + "3/True", "click " + s + "1/Check");
         Assert.Equal("Option wrong", SpriteOf(s + "2/True"));
@@ -123,7 +89,7 @@ public class ChoicePagesTests : IDisposable
     [Fact]
     public void TrueOrFalseKeepsOneChoicePerStatementAndDropsTheCheckWithNone()
     {
-        Commands commands = Open(ChoicePages.TrueOrFalsePath);
+        Commands commands = StartAt(ChoicePages.TrueOrFalsePath);
         string s = E + "Statement 1/";
         commands.Run("click " + s + "True", "click " + s + "False", "wait 0.5");
         Assert.Equal("Option default", SpriteOf(s + "True"));
@@ -139,7 +105,7 @@ public class ChoicePagesTests : IDisposable
     [Fact]
     public void TickTheTrueSentenceChecksRefusesTicksWhileCheckedAndRevealsThePicture()
     {
-        Commands commands = Open(ChoicePages.TickOnePath);
+        Commands commands = StartAt(ChoicePages.TickOnePath);
         string s = E + "Sentence ";
         commands.Run("click " + s + "1/Tick", Check, "wait 0.5");
         Assert.Equal("Tick wrong", SpriteOf(s + "1/Tick"));
@@ -177,7 +143,7 @@ public class ChoicePagesTests : IDisposable
     [Fact]
     public void TickSeveralSentencesChecksEachSetAndShowsTheCorrectOnes()
     {
-        Commands commands = Open(ChoicePages.TickSeveralPath);
+        Commands commands = StartAt(ChoicePages.TickSeveralPath);
         string s = E + "Set ";
         Assert.Contains("refused", commands.Run("click " + s + "1/Check"));
         commands.Run("click " + s + "1/Sentence 1", "click " + s + "1/Sentence 3", "click " + s + "1/Check");
@@ -205,7 +171,7 @@ public class ChoicePagesTests : IDisposable
     [Fact]
     public void UntickingTheLastSentenceOfASetDisablesItsCheck()
     {
-        Commands commands = Open(ChoicePages.TickSeveralPath);
+        Commands commands = StartAt(ChoicePages.TickSeveralPath);
         string s = E + "Set 1/";
         commands.Run("click " + s + "Sentence 2", "wait 0.5");
         Assert.Equal("Check available", SpriteOf(s + "Check"));

@@ -1,4 +1,3 @@
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -7,39 +6,12 @@ using Xunit;
 // opened through GameMaster.LoadSceneByPath and driven by clicks, the toolbar's Check and Show All.
 public class CircleAndColourPagesTests
 {
-    const string Toolbar = "UI_canvas/Navigation/Toolbar/";
-    const string Check = "click " + Toolbar + "CheckSocket/Check";
-    const string ShowAll = "click " + Toolbar + "ShowAllSocket/ShowAll";
     const string C = "Game_canvas/Page/ZoomArea/Content/";
     const string R1 = C + "Row 1/";
     const string R2 = C + "Row 2/";
     const string W = C + "Words/";
     static readonly Color Blue = new Color(0f, 0.4f, 0.8f, 1f);
     static readonly Color Green = new Color(0f, 0.8f, 0f, 1f);
-
-    static Commands Open(string page)
-    {
-        BookNavigation.LoadedModulePath = null;
-        BookNavigation.goStraightToTent = false;
-        Commands commands = Harness.Start();
-        commands.Run("wait 12", "load " + page, "wait 3");
-        return commands;
-    }
-
-    static T Get<T>(string path)
-    {
-        return Commands.Find(path).GetComponent<T>();
-    }
-
-    static Color ColourOf(string path)
-    {
-        return Get<Image>(path).color;
-    }
-
-    static string SpriteOf(string path)
-    {
-        return Get<Image>(path).sprite.name;
-    }
 
     static string[] Clicks(string parent, params string[] names)
     {
@@ -56,7 +28,7 @@ public class CircleAndColourPagesTests
     [Fact]
     public void CirclingTheAnswersAndCheckingDrawsTheTracesAndCelebrates()
     {
-        Commands commands = Open(CircleAndColourPages.Circle);
+        Commands commands = StartAt(CircleAndColourPages.Circle);
         string printed = commands.Run(Check, "click " + R1 + "cold", "click " + R1 + "hot", "click " + R2 + "four", Check, "wait 2");
         Assert.Contains("refused: " + Toolbar + "CheckSocket/Check (raycastTarget off)", printed);
         Assert.Equal(Green, ColourOf(R1 + "hot"));
@@ -65,29 +37,29 @@ public class CircleAndColourPagesTests
         Assert.Equal("Check correct", SpriteOf(R2 + "SoloCheck"));
         Assert.Equal(1, Commands.Find(R1 + "From").transform.childCount);
         Assert.Equal(1, Commands.Find(R2 + "From").transform.childCount);
-        Assert.Contains("audio: play Correct", Harness.Output.ToString());
+        Assert.Contains("audio: play Correct", Printed());
         Assert.NotNull(Commands.Find("Celebration(Clone)"));
     }
 
     [Fact]
     public void CircledWordsAreCountedCheckedAndLeftToFind()
     {
-        Commands commands = Open(CircleAndColourPages.CircleWords);
+        Commands commands = StartAt(CircleAndColourPages.CircleWords);
         string printed = commands.Run("click " + W + "SoloCheck", "click " + W + "cat", "click " + W + "pen");
         Assert.Contains("refused: " + W + "SoloCheck (raycastTarget off)", printed);
-        Assert.Equal("2", Get<TMP_Text>(W + "Counter").text);
+        Assert.Equal("2", Text(W + "Counter"));
         Assert.Equal("Check available", SpriteOf(W + "SoloCheck"));
         commands.Run("click " + W + "SoloCheck");
         Assert.Equal(Green, ColourOf(W + "cat"));
         Assert.Equal(Color.red, ColourOf(W + "pen"));
-        Assert.Contains("audio: play Wrong", Harness.Output.ToString());
+        Assert.Contains("audio: play Wrong", Printed());
         Assert.Contains("refused: " + W + "dog", commands.Run("click " + W + "dog"));
     }
 
     [Fact]
     public void AWrongRowShowsItsAnswerAndShowAllHandsTheCirclesBack()
     {
-        Commands commands = Open(CircleAndColourPages.Circle);
+        Commands commands = StartAt(CircleAndColourPages.Circle);
         commands.Run("click " + R1 + "hot", "click " + R1 + "SoloCheck", "wait 2");
         Assert.Equal(1, Commands.Find(R1 + "From").transform.childCount);
         commands.Run("click " + R1 + "SoloCheck", "wait 0.1");
@@ -115,7 +87,7 @@ public class CircleAndColourPagesTests
     [Fact]
     public void PaintingWithThePaletteAndCheckingTheColours()
     {
-        Commands commands = Open(CircleAndColourPages.ColourIn);
+        Commands commands = StartAt(CircleAndColourPages.ColourIn);
         commands.Run("click " + C + "Sun");
         Assert.Equal(Color.white, ColourOf(C + "Sun"));
         commands.Run("click " + C + "Palette/Colour 1", "click " + C + "Sun", "mouse 500 500", "mouse 700 650");
@@ -123,18 +95,18 @@ public class CircleAndColourPagesTests
         Assert.Equal(Color.red, ColourOf("Cursor_canvas/Target/Brush/BrushTip"));
         Assert.True(Commands.Find("Cursor_canvas/BlobContainer").transform.childCount > 0);
         commands.Run(Check, "wait 1");
-        Assert.Contains("audio: play Wrong", Harness.Output.ToString());
-        Assert.DoesNotContain("audio: play Correct", Harness.Output.ToString());
+        Assert.Contains("audio: play Wrong", Printed());
+        Assert.DoesNotContain("audio: play Correct", Printed());
         commands.Run(Check, "click " + C + "Palette/Colour 2", "click " + C + "Sun", "click " + C + "Palette/Colour 3",
             "click " + C + "Tree", "click " + C + "Palette/Colour 4", "click " + C + "Sea", Check, "wait 1");
-        Assert.Contains("audio: play Correct", Harness.Output.ToString());
+        Assert.Contains("audio: play Correct", Printed());
         Assert.NotNull(Commands.Find("Celebration(Clone)"));
     }
 
     [Fact]
     public void TheCursorStopsPaintingAndShowAllPaintsTheAnswersUntilUntoggled()
     {
-        Commands commands = Open(CircleAndColourPages.ColourIn);
+        Commands commands = StartAt(CircleAndColourPages.ColourIn);
         commands.Run("click " + C + "Palette/Colour 3", "click " + C + "Tree");
         Assert.False(Get<Image>(C + "Hint").raycastTarget);
         commands.Run("click " + C + "Tools/Cursor", "click " + C + "Sun");
@@ -157,7 +129,7 @@ public class CircleAndColourPagesTests
     [Fact]
     public void EachRowIsCheckedByItsButtonAndTheMainCheckCelebrates()
     {
-        Commands commands = Open(CircleAndColourPages.ColourRows);
+        Commands commands = StartAt(CircleAndColourPages.ColourRows);
         Assert.Contains("refused: " + C + "Check 1", commands.Run("click " + C + "Check 1"));
         commands.Run("click " + C + "Palette/Colour 1", "click " + C + "Items/Balloon 1", "click " + C + "Items/Star 1", "click " + C + "Items/Star 2",
             "click " + C + "Check 1", "click " + C + "Check 2");
@@ -176,7 +148,7 @@ public class CircleAndColourPagesTests
     [Fact]
     public void ARowCountedAgainstWhiteKeepsItsResultAndUntogglesToAvailable()
     {
-        Commands commands = Open(CircleAndColourPages.ColourRows);
+        Commands commands = StartAt(CircleAndColourPages.ColourRows);
         commands.Run("click " + C + "Palette/Colour 2");
         commands.Run(Clicks(C + "Items/", "Balloon 1", "Balloon 2", "Star 1", "Flower 1"));
         commands.Run("click " + C + "Check 1", ShowAll, "wait 1");
@@ -194,7 +166,7 @@ public class CircleAndColourPagesTests
     [Fact]
     public void TheBrushCharacterPicksUpAColourPaintsAndThrowsBlobs()
     {
-        Commands commands = Open(CircleAndColourPages.ColourPicture);
+        Commands commands = StartAt(CircleAndColourPages.ColourPicture);
         commands.Run("click " + C + "Blue", "mouse 960 540");
         Assert.Equal(Vector3.zero, Commands.Find("BrushCharacter").transform.position);
         Assert.Equal(Color.blue, Get<SpriteRenderer>("BrushCharacter/BrushTip").color);

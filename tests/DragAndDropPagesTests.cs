@@ -1,13 +1,11 @@
-using System;
 using TMPro;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 // J17 gap fill, J18 stickers, J19 table: task pages opened through GameMaster.LoadSceneByPath, filled by tap-tap or
 // by drag (SettingsManager.isTapTap), driven by the small check buttons and the toolbar's Check and Show All.
-public class DragAndDropPagesTests : IDisposable
+public class DragAndDropPagesTests
 {
     const string Check = "UI_canvas/Navigation/Toolbar/CheckSocket/Check";
     const string ShowAll = "UI_canvas/Navigation/Toolbar/ShowAllSocket/ShowAll";
@@ -18,20 +16,13 @@ public class DragAndDropPagesTests : IDisposable
 
     static Commands Open(string page, bool drag = false)
     {
-        BookNavigation.LoadedModulePath = null;
-        Commands commands = Harness.Start();
-        commands.Run("wait 12");
+        Commands commands = StartUp();
         if (drag)
         {
             commands.Run("call GameMaster SettingsManager ChangeInIWBSettings DragAndDropisTapTap 1");
         }
         commands.Run("load " + DragAndDropPages.Folder + page + ".unity", "wait 5");
         return commands;
-    }
-
-    public void Dispose()
-    {
-        BookNavigation.goStraightToTent = false;
     }
 
     static string Tap(Commands commands, params string[] paths)
@@ -54,22 +45,6 @@ public class DragAndDropPagesTests : IDisposable
         return Commands.Find(slot).transform.GetChild(0).GetComponent<TMP_Text>().text;
     }
 
-    static string SpriteOf(string path)
-    {
-        Sprite sprite = Commands.Find(path).GetComponent<Image>().sprite;
-        return sprite == null ? null : sprite.name;
-    }
-
-    static int Celebrations(string page)
-    {
-        int count = 0;
-        foreach (GameObject root in SceneManager.GetSceneByPath(DragAndDropPages.Folder + page + ".unity").GetRootGameObjects())
-        {
-            count += root.name == "Celebration(Clone)" ? 1 : 0;
-        }
-        return count;
-    }
-
     // ---- J17 ----
 
     [Fact]
@@ -78,14 +53,14 @@ public class DragAndDropPagesTests : IDisposable
         Commands commands = Open("GapFill");
         Assert.Equal("Check grey", SpriteOf(Check));
         Tap(commands, C + "Words/Word do not", S1 + "Slots/Slot1", C + "Words/Word drinks", S2 + "Slots/Slot");
-        Assert.Equal("A", Commands.Find(S1 + "Letter").GetComponent<TMP_Text>().text);
+        Assert.Equal("A", Text(S1 + "Letter"));
         Assert.Equal("Word grey", SpriteOf(C + "Words/Word do not"));
         Assert.Contains("refused", Tap(commands, C + "Words/Word do not"));
         Tap(commands, C + "Words/Word likes", S2 + "Slots/Slot2", Check);
         Assert.Equal("don't", TextOf(S1 + "Slots/Slot1"));
         Assert.Equal("Check correct", SpriteOf(S2 + "Check1"));
         Assert.Equal("Check correct", SpriteOf(S2 + "Check2"));
-        Assert.Equal(1, Celebrations("GapFill"));
+        Assert.Equal(1, Celebrations(DragAndDropPages.Folder + "GapFill.unity"));
     }
 
     [Fact]
@@ -162,11 +137,11 @@ public class DragAndDropPagesTests : IDisposable
         Assert.Equal("Sticker parrot", SpriteOf(E + "Slot 3/Sticker"));
         Tap(commands, Check, Check, Check);
         Assert.Equal("Check correct", SpriteOf(E + "Check 3"));
-        Assert.True(Commands.Find(E + "Name 3").GetComponent<Image>().enabled);
-        Assert.Equal(1, Celebrations("Stickers"));
+        Assert.True(Get<Image>(E + "Name 3").enabled);
+        Assert.Equal(1, Celebrations(DragAndDropPages.Folder + "Stickers.unity"));
         Tap(commands, ShowAll);
         Assert.Equal("Sticker bird", SpriteOf(E + "Slot 3/Sticker"));
-        Assert.True(Commands.Find(E + "Caption").GetComponent<Image>().enabled);
+        Assert.True(Get<Image>(E + "Caption").enabled);
     }
 
     [Fact]

@@ -12,27 +12,6 @@ public class FlashcardsTests
     const string Panels = "Game_canvas/Flashcards/Panels/";
     const string Cards = "Game_canvas/Board/Container/Cards/";
 
-    static Commands Open(string scene)
-    {
-        BookNavigation.LoadedModulePath = null;
-        Commands commands = Harness.Start();
-        commands.Run("wait 12", "load \"" + scene + "\"", "wait 2");
-        return commands;
-    }
-
-    // What the commands printed, the host's audio lines included.
-    static string Printed(Commands commands, params string[] lines)
-    {
-        int mark = Harness.Output.ToString().Length;
-        commands.Run(lines);
-        return Harness.Output.ToString().Substring(mark);
-    }
-
-    static string Text(string path)
-    {
-        return Commands.Find(path).GetComponent<TMP_Text>().text;
-    }
-
     static string Word()
     {
         return Text(Commands.Find("Game_canvas/Word") != null ? "Game_canvas/Word" : "Game_canvas/NameBox/Word");
@@ -48,29 +27,28 @@ public class FlashcardsTests
     [Fact]
     public void TheCartOpensTheBrowserWhereALessonListsItsCardsAndTheCarouselAndSoundsFollow()
     {
-        BookNavigation.LoadedModulePath = null;
-        Commands commands = Harness.Start();
-        commands.Run("wait 12", "click Level2/Town/Cart", "wait 3", "click " + Tabs + "Lessons", "click \"" + Panels + "LessonsPanel/Grid/Lesson 2\"", "wait 1");
+        Commands commands = StartUp();
+        commands.Run("click Level2/Town/Cart", "wait 3", "click " + Tabs + "Lessons", "click \"" + Panels + "LessonsPanel/Grid/Lesson 2\"", "wait 1");
         Assert.Equal("<color=#009900><link=1>nest</color=#009900></link>\n<link=2>nut</link>\n<link=3>owl</link>\n<link=4>pen</link>\n",
             Text("Game_canvas/WordList/Container/Block0"));
         Assert.Null(Commands.Find(Panels + "LessonsPanel"));
         commands.Run("scroll Game_canvas/Cards/CardC/Picture 1", "wait 2");
         Assert.Equal("nut", Word());
         Assert.Equal("nut", MainPicture().name);
-        Assert.Equal("owl", Commands.Find("Game_canvas/Cards/CardA/Picture").GetComponent<Image>().sprite.name);
+        Assert.Equal("owl", SpriteOf("Game_canvas/Cards/CardA/Picture"));
         string printed = Printed(commands, "click Game_canvas/Sounds/PlayAll", "wait 1.1");
         Assert.Contains("audio: play nut 1", printed);
-        Assert.Equal(Color.blue, Commands.Find("Game_canvas/Sounds/PlayAll/Text").GetComponent<TMP_Text>().color);
+        Assert.Equal(Color.blue, Get<TMP_Text>("Game_canvas/Sounds/PlayAll/Text").color);
         Assert.DoesNotContain("audio: play nut 2", printed);
         Assert.Contains("audio: play nut 2", Printed(commands, "wait 3"));
         commands.Run("wait 1");
-        Assert.Equal(Color.black, Commands.Find("Game_canvas/Sounds/PlayAll/Text").GetComponent<TMP_Text>().color);
+        Assert.Equal(Color.black, Get<TMP_Text>("Game_canvas/Sounds/PlayAll/Text").color);
     }
 
     [Fact]
     public void TheAllTabStartsAgainFromTheFirstCard()
     {
-        Commands commands = Open(FlashcardScenes.Browser);
+        Commands commands = StartAt(FlashcardScenes.Browser);
         commands.Run("click " + Tabs + "Lessons", "click \"" + Panels + "LessonsPanel/Grid/Lesson 1\"", "wait 1");
         commands.Run("scroll Game_canvas/Cards/CardC/Picture 1", "wait 2", "scroll Game_canvas/Cards/CardB/Picture 1", "wait 2");
         Assert.Equal("cat", Word());
@@ -82,7 +60,7 @@ public class FlashcardsTests
     [Fact]
     public void ASideCardStaysClickableAfterTheWheelTurnsOverIt()
     {
-        Commands commands = Open(FlashcardScenes.Browser);
+        Commands commands = StartAt(FlashcardScenes.Browser);
         commands.Run("click " + Tabs + "All", "wait 1", "scroll Game_canvas/Cards/CardB 1");
         Assert.DoesNotContain("refused", commands.Run("click Game_canvas/Cards/CardB", "wait 2"));
         Assert.Equal("apple", Word());
@@ -91,18 +69,18 @@ public class FlashcardsTests
     [Fact]
     public void TheWheelBackAtTheFirstCardLeavesItInPlace()
     {
-        Commands commands = Open(FlashcardScenes.Browser);
+        Commands commands = StartAt(FlashcardScenes.Browser);
         commands.Run("click " + Tabs + "All", "wait 1", "scroll Game_canvas/Cards/CardC -1", "wait 2");
         Assert.Equal("ant", Word());
-        Assert.True(Commands.Find("Game_canvas/Cards/CardC").GetComponent<Image>().raycastTarget);
+        Assert.True(Get<Image>("Game_canvas/Cards/CardC").raycastTarget);
     }
 
     [Fact]
     public void ALetterListsItsWordsAndAWordWithOneClipHasNoPlayAll()
     {
-        Commands commands = Open(FlashcardScenes.Browser);
+        Commands commands = StartAt(FlashcardScenes.Browser);
         commands.Run("click " + Tabs + "Letters", "click " + Panels + "LettersPanel/Grid/C", "wait 1");
-        Assert.Equal("cat cake cup car chair", string.Join(" ", Commands.Find("Game_canvas/WordList/Container/Block0").GetComponent<TMP_Text>().textInfo.linkInfo.Select(l => l.GetLinkText())));
+        Assert.Equal("cat cake cup car chair", string.Join(" ", Get<TMP_Text>("Game_canvas/WordList/Container/Block0").textInfo.linkInfo.Select(l => l.GetLinkText())));
         commands.Run("click Game_canvas/WordList/Container/Block0 #3", "wait 1");
         Assert.Equal("cup", Word());
         Assert.NotNull(Commands.Find("Game_canvas/Sounds/Sound1"));
@@ -113,14 +91,14 @@ public class FlashcardsTests
     [Fact]
     public void ThePresentationsCarouselGoesForwardAndBackWithItsWordList()
     {
-        Commands commands = Open(FlashcardScenes.Presentation);
+        Commands commands = StartAt(FlashcardScenes.Presentation);
         commands.Run("click Game_canvas/Cards/CardB", "wait 2");
         Assert.Equal("apple", Word());
         Assert.Equal("apple", MainPicture().name);
         commands.Run("click Game_canvas/Cards/CardC/Picture", "wait 2");
         Assert.Equal("ant", Word());
         Assert.Equal("ant", MainPicture().name);
-        Assert.Equal("apple", Commands.Find("Game_canvas/Cards/CardB/Picture").GetComponent<Image>().sprite.name);
+        Assert.Equal("apple", SpriteOf("Game_canvas/Cards/CardB/Picture"));
         commands.Run("click Game_canvas/WordList/Words #5", "wait 1");
         Assert.Equal("ball", MainPicture().name);
         Assert.Contains("<color=#009900><link=5>ball", Text("Game_canvas/WordList/Words"));
@@ -129,7 +107,7 @@ public class FlashcardsTests
     [Fact]
     public void HoveringWordsLeavesNoStrayColourTags()
     {
-        Commands commands = Open(FlashcardScenes.Presentation);
+        Commands commands = StartAt(FlashcardScenes.Presentation);
         commands.Run("click Game_canvas/WordList/Words #4", "wait 0.5");
         Assert.Contains("<color=blue>", Text("Game_canvas/WordList/Words"));
         commands.Run("click Game_canvas/WordList/Words #6", "wait 0.5", "leave Game_canvas/WordList/Words", "wait 0.2");
@@ -140,17 +118,17 @@ public class FlashcardsTests
     [Fact]
     public void ASoundButtonPressedAgainWhilePlayingStopsIt()
     {
-        Commands commands = Open(FlashcardScenes.Presentation);
+        Commands commands = StartAt(FlashcardScenes.Presentation);
         Assert.Contains("audio: play ant 2", Printed(commands, "click Game_canvas/Sounds/Sound2"));
-        Assert.Equal(Color.blue, Commands.Find("Game_canvas/Sounds/Sound2/Text").GetComponent<TMP_Text>().color);
+        Assert.Equal(Color.blue, Get<TMP_Text>("Game_canvas/Sounds/Sound2/Text").color);
         Assert.Contains("audio: stop ant 2", Printed(commands, "click Game_canvas/Sounds/Sound2"));
-        Assert.Equal(Color.black, Commands.Find("Game_canvas/Sounds/Sound2/Text").GetComponent<TMP_Text>().color);
+        Assert.Equal(Color.black, Get<TMP_Text>("Game_canvas/Sounds/Sound2/Text").color);
     }
 
     [Fact]
     public void TheReviewDealsThePickedCardsTextsAndSoundsThenReturns()
     {
-        Commands commands = Open(FlashcardScenes.Review);
+        Commands commands = StartAt(FlashcardScenes.Review);
         Assert.Contains("refused: Review/Card", Printed(commands, "click Review/Card"));
         commands.Run("wait 6", "click Review/Card", "wait 4");
         Assert.Equal(new[] { "apple", "the apple", "This is the apple." }, Commands.Find("Banner/Lines").GetComponentsInChildren<TMP_Text>().Select(t => t.text));
@@ -158,33 +136,33 @@ public class FlashcardsTests
         Assert.Equal(-8.3f, Commands.Find("AudioButtons/Audio3").transform.localPosition.x, 2);
         Assert.Equal(-10.67f, Commands.Find("AudioButtons/Audio4").transform.localPosition.x, 2);
         Assert.Contains("audio: play apple 2", Printed(commands, "click AudioButtons/Audio2"));
-        Assert.Equal(Color.blue, Commands.Find("Banner/Lines/Line2").GetComponent<TMP_Text>().color);
+        Assert.Equal(Color.blue, Get<TMP_Text>("Banner/Lines/Line2").color);
         commands.Run("wait 1");
-        Assert.Equal(new Color(0.5f, 0f, 0.5f, 1f), Commands.Find("Banner/Lines/Line2").GetComponent<TMP_Text>().color);
+        Assert.Equal(new Color(0.5f, 0f, 0.5f, 1f), Get<TMP_Text>("Banner/Lines/Line2").color);
         commands.Run("click Return", "wait 4");
         Assert.Equal(-6.16f, Commands.Find("Review/Card").transform.position.x, 2);
         Assert.True(Commands.Find("Banner").transform.position.y > 11f);
-        Assert.True(Commands.Find("Review/Card").GetComponent<BoxCollider2D>().enabled);
+        Assert.True(Get<BoxCollider2D>("Review/Card").enabled);
     }
 
     [Fact]
     public void TheReviewsPlayAllPlaysTheClipsApartAndStopsWhenPressedAgain()
     {
-        Commands commands = Open(FlashcardScenes.Review);
+        Commands commands = StartAt(FlashcardScenes.Review);
         commands.Run("wait 6", "click Review/Card", "wait 4");
         string printed = Printed(commands, "click PlayAll", "wait 2");
         Assert.Contains("audio: play apple 1", printed);
         Assert.DoesNotContain("audio: play apple 2", printed);
         Assert.Contains("audio: play apple 2", Printed(commands, "wait 2"));
         commands.Run("click PlayAll", "wait 5");
-        Assert.DoesNotContain("audio: play apple 3", Harness.Output.ToString());
-        Assert.Equal(Color.yellow, Commands.Find("PlayAll/Text").GetComponent<TMP_Text>().color);
+        Assert.DoesNotContain("audio: play apple 3", Printed());
+        Assert.Equal(Color.yellow, Get<TMP_Text>("PlayAll/Text").color);
     }
 
     [Fact]
     public void TheCloudsRiseBeforeTheyTakeTheirPath()
     {
-        Commands commands = Open(FlashcardScenes.Review);
+        Commands commands = StartAt(FlashcardScenes.Review, 2f);
         commands.Run("wait 0.5");
         Assert.Equal(-3f, Commands.Find("Environment/Cloud1").transform.localPosition.x, 2);
         Assert.Equal(3f, Commands.Find("Environment/Cloud2").transform.localPosition.x, 2);
@@ -199,7 +177,7 @@ public class FlashcardsTests
     [Fact]
     public void TheMemoryGameKeepsMatchedPairsAndCelebratesTheFifth()
     {
-        Commands commands = Open(FlashcardScenes.Memory);
+        Commands commands = StartAt(FlashcardScenes.Memory);
         string[] cards = Pairs();
         Assert.Equal(5, cards.Distinct().Count());
         for (int first = 0; first < 10; first++)
@@ -223,32 +201,32 @@ public class FlashcardsTests
     [Fact]
     public void AWrongPairTurnsBackAndTheOtherCardsWaitMeanwhile()
     {
-        Commands commands = Open(FlashcardScenes.Memory);
+        Commands commands = StartAt(FlashcardScenes.Memory);
         string[] cards = Pairs();
         int other = System.Array.FindIndex(cards, c => c != cards[0]);
         commands.Run("click " + Cards + "Card1/Back", "click " + Cards + "Card" + (other + 1) + "/Back", "wait 0.5");
-        Assert.Equal(cards[other], Commands.Find("Flip2/Pivot/Front").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal(cards[other], Get<SpriteRenderer>("Flip2/Pivot/Front").sprite.name);
         int third = other == 1 ? 2 : 1;
         Assert.Contains("refused", Printed(commands, "click " + Cards + "Card" + (third + 1) + "/Back"));
         commands.Run("wait 3");
-        Assert.Equal(Color.white, Commands.Find(Cards + "Card1/Back").GetComponent<RawImage>().color);
-        Assert.Null(Commands.Find(Cards + "Card1").GetComponent<RawImage>().texture);
+        Assert.Equal(Color.white, Get<RawImage>(Cards + "Card1/Back").color);
+        Assert.Null(Get<RawImage>(Cards + "Card1").texture);
         Assert.DoesNotContain("refused", commands.Run("click " + Cards + "Card1/Back"));
     }
 
     [Fact]
     public void TheBriefReviewZoomsTheClickedCardGreysTheOthersAndSwaps()
     {
-        Commands commands = Open(FlashcardScenes.Brief);
+        Commands commands = StartAt(FlashcardScenes.Brief);
         commands.Run("wait 1", "click BriefReview/Card2", "wait 1");
         Assert.Equal(Vector3.one * 2f, Commands.Find("BriefReview/Card2").transform.localScale);
-        Assert.Equal(new Color(0.6f, 0.6f, 0.6f, 1f), Commands.Find("BriefReview/Card1/Picture").GetComponent<SpriteRenderer>().color);
+        Assert.Equal(new Color(0.6f, 0.6f, 0.6f, 1f), Get<SpriteRenderer>("BriefReview/Card1/Picture").color);
         commands.Run("click BriefReview/Card2", "wait 1");
         Assert.Equal(Vector3.one, Commands.Find("BriefReview/Card2").transform.localScale);
-        Assert.Equal(Color.white, Commands.Find("BriefReview/Card1/Picture").GetComponent<SpriteRenderer>().color);
+        Assert.Equal(Color.white, Get<SpriteRenderer>("BriefReview/Card1/Picture").color);
         commands.Run("click BriefReview/Card2", "wait 1", "click BriefReview/Card3", "wait 1");
         Assert.Equal(Vector3.one * 2f, Commands.Find("BriefReview/Card3").transform.localScale);
         Assert.Equal(new Vector3(-2f, 0f, 0f), Commands.Find("BriefReview/Card2").transform.localPosition);
-        Assert.Equal(new Color(0.6f, 0.6f, 0.6f, 1f), Commands.Find("BriefReview/Card2").GetComponent<SpriteRenderer>().color);
+        Assert.Equal(new Color(0.6f, 0.6f, 0.6f, 1f), Get<SpriteRenderer>("BriefReview/Card2").color);
     }
 }

@@ -7,27 +7,17 @@ using Xunit;
 
 // J35 to J41: the team, board, voice and face games, each opened as the games menu opens it (game mode, then
 // GameMaster.LoadSceneByPath); a fixed Random seed where dice, coins or choices decide the outcome.
-public class GamesTests : IDisposable
+public class GamesTests
 {
     const string Board = "Game_canvas/Board/";
 
     // The Player up, game mode on (what the games menu's EnableGameMode sets), the game loaded.
     static Commands Open(string scene)
     {
-        BookNavigation.LoadedModulePath = null;
-        Commands commands = Harness.Start();
-        commands.Run("wait 12");
+        Commands commands = StartUp();
         BookNavigation.isGameMode = true;
         commands.Run("load \"" + scene + "\"", "wait 3");
         return commands;
-    }
-
-    // BookNavigation's statics outlive StandIn.Reset: left as a new start has them
-    public void Dispose()
-    {
-        BookNavigation.LoadedModulePath = null;
-        BookNavigation.isGameMode = false;
-        BookNavigation.goStraightToTent = false;
     }
 
     static void StartTeams(Commands commands, int seed, int teams = 1, bool timer = false)
@@ -48,11 +38,6 @@ public class GamesTests : IDisposable
             Assert.True(t < seconds, "timed out");
             commands.Run("wait 0.1");
         }
-    }
-
-    static string Text(string path)
-    {
-        return Commands.Find(path).GetComponent<TMP_Text>().text;
     }
 
     static string PathOf(Transform t)
@@ -82,9 +67,8 @@ public class GamesTests : IDisposable
     [Fact]
     public void FindItTeamsTakeTurnsAndTheRobotNamesTheWinner()
     {
-        BookNavigation.LoadedModulePath = null;
-        Commands commands = Harness.Start();
-        commands.Run("wait 12", "load \"" + MenuScenes.Games + "\"", "wait 3", "click Game_canvas/Page/Outside/TentEntrance", "wait 7");
+        Commands commands = StartUp();
+        commands.Run("load \"" + MenuScenes.Games + "\"", "wait 3", "click Game_canvas/Page/Outside/TentEntrance", "wait 7");
         commands.Run("click \"Game_canvas/Page/Inside/Menu/Find It/Button\"", "wait 3");
         Assert.Equal("Find it", Text("Header_canvas/Title"));
         Assert.NotNull(Commands.Find("Header_canvas/HeaderMode/GameHeader"));

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -16,17 +15,10 @@ public class LinesAndToolsTests
     // The page through the GameMaster, its transition (picked at random) seeded and over.
     static Commands Open(string scene)
     {
-        BookNavigation.LoadedModulePath = null;
-        Commands commands = Harness.Start();
-        commands.Run("wait 12");
+        Commands commands = StartUp();
         UnityEngine.Random.InitState(54);
         commands.Run("load \"" + scene + "\"", "wait 4");
         return commands;
-    }
-
-    static T Get<T>(string path) where T : Component
-    {
-        return Commands.Find(path).GetComponent<T>();
     }
 
     static Vector2 Size(string path)
@@ -48,8 +40,8 @@ public class LinesAndToolsTests
         Commands commands = Open(LinesAndTools.Crossword);
         Transform grid = Commands.Find(Area + "Grid").transform;
         Assert.Equal(40, grid.childCount);
-        Assert.Equal("S", Get<TMP_Text>(Area + "Grid/a4/Letter").text);
-        Assert.Equal("Y", Get<TMP_Text>(Area + "Grid/d9/Letter").text);
+        Assert.Equal("S", Text(Area + "Grid/a4/Letter"));
+        Assert.Equal("Y", Text(Area + "Grid/d9/Letter"));
         // the cell of row 2, column 5 ("R"): the grid's top-left corner is at (785, 610)
         commands.Run("mouse 967 532", "press", "mouse 1040 532", "release");
         Transform highlight = Commands.Find(Area + "Highlights").transform.GetChild(0);
@@ -68,7 +60,7 @@ public class LinesAndToolsTests
         Commands commands = Open(LinesAndTools.LineTracing);
         string a = "Ver1/A";
         commands.Run("click " + Area + a + "/Player", "wait 0.1");
-        Assert.Equal("Stop", Get<Image>(Area + a + "/Player/Button").sprite.name);
+        Assert.Equal("Stop", SpriteOf(Area + a + "/Player/Button"));
         Assert.Equal(1, Pieces(a));
         Transform pen = Commands.Find(Area + a + "/Stroke 1/Pen").transform;
         Assert.True(pen.position.y < 840f && pen.position.y > 640f);
@@ -78,13 +70,13 @@ public class LinesAndToolsTests
         Assert.False(pen.gameObject.activeSelf);
         Assert.Equal("PenHolder", pen.parent.name);
         commands.Run("wait 1.6");
-        Assert.Equal("Play", Get<Image>(Area + a + "/Player/Button").sprite.name);
+        Assert.Equal("Play", SpriteOf(Area + a + "/Player/Button"));
         Assert.Equal(3, Pieces(a));
 
         commands.Run("click " + Area + a + "/Player", "wait 0.2", "click " + Area + a + "/Player");
         Assert.Equal(0, Pieces(a));
         Assert.Null(Get<LineAnimationPlayer>(Area + a + "/Player").LineSequenceCoroutine);
-        Assert.Equal("Play", Get<Image>(Area + a + "/Player/Button").sprite.name);
+        Assert.Equal("Play", SpriteOf(Area + a + "/Player/Button"));
     }
 
     [Fact]
@@ -92,12 +84,12 @@ public class LinesAndToolsTests
     {
         Commands commands = Open(LinesAndTools.LineTracing);
         commands.Run("click " + Area + "Loop");
-        Assert.Equal("Tick ticked", Get<Image>(Area + "Loop").sprite.name);
+        Assert.Equal("Tick ticked", SpriteOf(Area + "Loop"));
         commands.Run("click " + Area + "Ver1/a/Player", "wait 6");
         LineAnimationPlayer small = Get<LineAnimationPlayer>(Area + "Ver1/a/Player");
         Assert.NotNull(small.LineSequenceCoroutine);
         commands.Run("click " + Area + "Switch");
-        Assert.Equal("Switch to " + Environment.NewLine + "right handed", Get<TMP_Text>(Area + "Switch/Text").text);
+        Assert.Equal("Switch to " + Environment.NewLine + "right handed", Text(Area + "Switch/Text"));
         Assert.Null(small.LineSequenceCoroutine);
         Assert.Equal(0, small.ListOfLines.Sum(l => l.Points.Count(p => p.childCount > 0)));
         Assert.Null(Commands.Find(Area + "Ver1"));
@@ -105,7 +97,7 @@ public class LinesAndToolsTests
         commands.Run("click " + Area + "Ver2/a/Player", "wait 0.2", "click " + Area + "Switch");
         Assert.Null(leftSmall.LineSequenceCoroutine);
         Assert.Null(Commands.Find(Area + "Ver2"));
-        Assert.Equal("Switch to " + Environment.NewLine + "left handed", Get<TMP_Text>(Area + "Switch/Text").text);
+        Assert.Equal("Switch to " + Environment.NewLine + "left handed", Text(Area + "Switch/Text"));
     }
 
     [Fact]
@@ -181,7 +173,7 @@ public class LinesAndToolsTests
         Commands commands = Open(LinesAndTools.RobotDrawing);
         Vector3 armStart = Commands.Find(Area + "Drawing/Arm").transform.position;
         commands.Run("click " + Area + "StartButton/Button", "wait 2");
-        Assert.Contains("audio: play Pen scribble", Harness.Output.ToString());
+        Assert.Contains("audio: play Pen scribble", Printed());
         Assert.InRange(Commands.Find(Area + "Drawing/Arm").transform.localPosition.y, -390f, -10f);
         Assert.True(Size(Area + "Drawing/Patch").y < 370f);
         Assert.Null(Commands.Find(Area + "StartButton/Arrow"));
@@ -218,7 +210,7 @@ public class LinesAndToolsTests
     [Fact]
     public void TheToolsWriteTheirOutputsFromTheirFiles()
     {
-        Commands commands = Harness.Start();
+        Commands commands = Start();
         commands.Run("load \"" + LinesAndTools.Tools + "\"", "wait 1");
         InFolder(true, () =>
         {
@@ -243,7 +235,7 @@ public class LinesAndToolsTests
     [Fact]
     public void WithoutTheProjectsFoldersTheFormaterWritesNothingAndTheConverterFails()
     {
-        Commands commands = Harness.Start();
+        Commands commands = Start();
         commands.Run("load \"" + LinesAndTools.Tools + "\"", "wait 1");
         InFolder(false, () =>
         {
@@ -251,7 +243,7 @@ public class LinesAndToolsTests
             Assert.Equal(4, EventDelivery.FindPath("Tools/WordListFormater", true).GetComponent<EditorWordListFormater>().AllLines.Count);
             commands.Run("call Tools/CaptionsConverter ConvertYoutubeCaptions ConvertUtubeCaptions");
             Assert.Empty(Directory.GetFileSystemEntries("."));
-            Assert.Contains("DirectoryNotFoundException", Harness.Output.ToString());
+            Assert.Contains("DirectoryNotFoundException", Printed());
         });
     }
 }

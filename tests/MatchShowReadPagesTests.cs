@@ -1,4 +1,3 @@
-using System;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -6,45 +5,10 @@ using Xunit;
 
 // J28 match with lines, J29 show in order, J30 the reading and speaking pages: task pages opened through
 // GameMaster.LoadSceneByPath and driven by the toolbar's Check, Show All and its untoggling.
-public class MatchShowReadPagesTests : IDisposable
+public class MatchShowReadPagesTests
 {
-    const string Toolbar = "UI_canvas/Navigation/Toolbar/";
-    const string Check = "click " + Toolbar + "CheckSocket/Check";
-    const string ShowAll = "click " + Toolbar + "ShowAllSocket/ShowAll";
     const string C = "Game_canvas/Page/ZoomArea/Content/";
     const string E = C + "Entries/";
-
-    static Commands Open(string page)
-    {
-        BookNavigation.LoadedModulePath = null;
-        Commands commands = Harness.Start();
-        commands.Run("wait 12", "load " + page, "wait 3");
-        return commands;
-    }
-
-    public void Dispose()
-    {
-        BookNavigation.goStraightToTent = false;
-        BookNavigation.LoadedModulePath = null;
-    }
-
-    // What the commands printed, the host's output (sounds played) included.
-    static string Printed(Commands commands, params string[] lines)
-    {
-        int start = Harness.Output.ToString().Length;
-        commands.Run(lines);
-        return Harness.Output.ToString().Substring(start);
-    }
-
-    static T Get<T>(string path)
-    {
-        return Commands.Find(path).GetComponent<T>();
-    }
-
-    static string SpriteOf(string path)
-    {
-        return Get<Image>(path).sprite.name;
-    }
 
     static void Link(Commands commands, string sender, string receiver)
     {
@@ -56,7 +20,7 @@ public class MatchShowReadPagesTests : IDisposable
     [Fact]
     public void MatchDrawsLinesAndChecksEachPairAndAll()
     {
-        Commands commands = Open(MatchShowReadPages.Match);
+        Commands commands = StartAt(MatchShowReadPages.Match);
         Link(commands, "a", "Red 1");
         Link(commands, "b", "Red 2");
         Transform lines = Commands.Find(C + "Lines").transform;
@@ -81,7 +45,7 @@ public class MatchShowReadPagesTests : IDisposable
     [Fact]
     public void AllPairsRightCelebrateAndTheToolbarFollowsTheSoloChecksAfterAGlobalCheck()
     {
-        Commands commands = Open(MatchShowReadPages.Match);
+        Commands commands = StartAt(MatchShowReadPages.Match);
         Link(commands, "a", "Red 1");
         Link(commands, "b", "Green 1");
         Link(commands, "A", "Red 2");
@@ -100,7 +64,7 @@ public class MatchShowReadPagesTests : IDisposable
     [Fact]
     public void ShowAllDrawsTheAnswersAndUntogglingBringsBackThePlayersLines()
     {
-        Commands commands = Open(MatchShowReadPages.Match);
+        Commands commands = StartAt(MatchShowReadPages.Match);
         Link(commands, "b", "Red 2");
         commands.Run(ShowAll, "wait 0.5");
         Assert.Null(Commands.Find(C + "Lines"));
@@ -119,7 +83,7 @@ public class MatchShowReadPagesTests : IDisposable
     [Fact]
     public void ACheckedPairLocksItsReceiverAndExtrasAndADotClickedAgainDropsItsLine()
     {
-        Commands commands = Open(MatchShowReadPages.Match);
+        Commands commands = StartAt(MatchShowReadPages.Match);
         Link(commands, "a", "Red 1");
         commands.Run("click " + E + "a/SoloCheck", "wait 0.5");
         Assert.False(Get<Image>(E + "Red 1").raycastTarget);
@@ -140,7 +104,7 @@ public class MatchShowReadPagesTests : IDisposable
     [Fact]
     public void ColourPairsNeedTheSameColourNoneWhiteAndNoneReused()
     {
-        Commands commands = Open(MatchShowReadPages.Match);
+        Commands commands = StartAt(MatchShowReadPages.Match);
         Link(commands, "a", "Red 1");
         Link(commands, "A", "Green 1");
         Assert.Contains("audio: play Wrong", Printed(commands, "click " + C + "CheckColours"));
@@ -159,7 +123,7 @@ public class MatchShowReadPagesTests : IDisposable
     [Fact]
     public void TilesClickedInOrderShowTheStepsThenCelebrate()
     {
-        Commands commands = Open(MatchShowReadPages.ShowInOrder);
+        Commands commands = StartAt(MatchShowReadPages.ShowInOrder);
         Assert.Contains("audio: play Wrong", Printed(commands, "click " + C + "Tile Wash"));
         Assert.True(Get<Image>(C + "Tile Wash/Button").color.g < 0.5f);
         Assert.Null(Commands.Find(C + "Step 1"));
@@ -178,7 +142,7 @@ public class MatchShowReadPagesTests : IDisposable
     [Fact]
     public void ShowAllShowsEveryStepAndUntogglingKeepsOnlyTheStepsMade()
     {
-        Commands commands = Open(MatchShowReadPages.ShowInOrder);
+        Commands commands = StartAt(MatchShowReadPages.ShowInOrder);
         commands.Run("click " + C + "Tile Wake up", ShowAll, "wait 0.5");
         Assert.NotNull(Commands.Find(C + "Step 3"));
         commands.Run(ShowAll, "wait 0.5");
@@ -190,7 +154,7 @@ public class MatchShowReadPagesTests : IDisposable
     [Fact]
     public void PensShowTheirOwnAnswerAndShowAllTurnsThemAllOrange()
     {
-        Commands commands = Open(BuildList.BookPage("Coursebook", "Unit 1/Lesson 1/Task 1"));
+        Commands commands = StartAt(BuildList.BookPage("Coursebook", "Unit 1/Lesson 1/Task 1"));
         commands.Run("click " + C + "Pen 1");
         Assert.Equal("Orange pen", SpriteOf(C + "Pen 1"));
         Assert.NotNull(Commands.Find(C + "Answer 1"));
@@ -210,7 +174,7 @@ public class MatchShowReadPagesTests : IDisposable
     [Fact]
     public void OralSummarySectionPlaysItsPartOrangeWhileItPlaysAndShowAllShowsTheEntries()
     {
-        Commands commands = Open(MatchShowReadPages.OralSummary);
+        Commands commands = StartAt(MatchShowReadPages.OralSummary);
         AudioSource audio = GameObject.Find("PageManager/Module").GetComponent<AudioSource>();
         Color orange = new Color(0.878f, 0.435f, 0.0313f, 1f);
         Assert.Contains("audio: play Oral summary", Printed(commands, "click " + C + "Section 2"));
@@ -244,12 +208,11 @@ public class MatchShowReadPagesTests : IDisposable
             (MatchShowReadPages.WarmUp, Modules.WarmUp, false),
             (MatchShowReadPages.Blank, Modules.NoneSelected, false)
         };
-        Commands commands = Open(pages[0].page);
+        Commands commands = StartAt(pages[0].page);
         foreach (var p in pages)
         {
             commands.Run("load " + p.page, "wait 3");
-            GameMaster master = GameObject.FindWithTag("GameMaster").GetComponent<GameMaster>();
-            Assert.Equal(p.type, master.moduleLogic.ReturnModuleType());
+            Assert.Equal(p.type, Master().moduleLogic.ReturnModuleType());
             Assert.Equal(p.showAll ? "ShowAll up" : "ShowAll grey", SpriteOf(Toolbar + "ShowAllSocket/ShowAll"));
         }
     }
@@ -257,7 +220,7 @@ public class MatchShowReadPagesTests : IDisposable
     [Fact]
     public void ShowAllRevealsEveryAnswerAndUntogglingHidesThoseThePlayerHadNotShown()
     {
-        Commands commands = Open(MatchShowReadPages.Write);
+        Commands commands = StartAt(MatchShowReadPages.Write);
         commands.Run("click " + C + "Write 1/Write_button1", ShowAll, "wait 0.5");
         Assert.NotNull(Commands.Find(C + "Write 2/Answer"));
         Assert.Equal("Orange pen", SpriteOf(C + "Write 2/Write_button1"));
@@ -284,7 +247,7 @@ public class MatchShowReadPagesTests : IDisposable
     [Fact]
     public void StaticDisplayShowAllLocksItsPensOrangeAndUntogglingStartsThemAfresh()
     {
-        Commands commands = Open(BuildList.BookPage("Workbook", "Unit 1/Lesson 1/Task 1"));
+        Commands commands = StartAt(BuildList.BookPage("Workbook", "Unit 1/Lesson 1/Task 1"));
         commands.Run("click " + C + "Pen 1", ShowAll, "wait 0.5");
         Assert.NotNull(Commands.Find(C + "Answer 2"));
         Assert.Equal("Orange pen", SpriteOf(C + "Pen 2"));
@@ -299,13 +262,13 @@ public class MatchShowReadPagesTests : IDisposable
     [Fact]
     public void EyesMassShowAndRevealTextShowTheirAnswers()
     {
-        Commands commands = Open(MatchShowReadPages.WarmUp);
+        Commands commands = StartAt(MatchShowReadPages.WarmUp);
         commands.Run("click " + C + "Eye 1", "click " + C + "MassShow");
-        Assert.Equal("Hide", Get<TMP_Text>(C + "MassShow/Text").text);
+        Assert.Equal("Hide", Text(C + "MassShow/Text"));
         Assert.NotNull(Commands.Find(C + "Eye 2/Answer"));
         Assert.Contains("raycastTarget off", Printed(commands, "click " + C + "Eye 2"));
         commands.Run("click " + C + "MassShow");
-        Assert.Equal("Show All", Get<TMP_Text>(C + "MassShow/Text").text);
+        Assert.Equal("Show All", Text(C + "MassShow/Text"));
         Assert.NotNull(Commands.Find(C + "Eye 1/Answer"));
         Assert.Null(Commands.Find(C + "Eye 2/Answer"));
 

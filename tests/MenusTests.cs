@@ -1,26 +1,15 @@
-using System;
 using Coffee.UIEffects;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 // J04 the main menu, J05 the games menu, J06 the lesson index (and the posters' slapping hand), from the start.
-public class MenusTests : IDisposable
+public class MenusTests
 {
     const string Town = "Level2/Town/";
     const string Tent = "Level1/MainMenuEnviroment/LargeTent";
     const string Menu = "Game_canvas/Page/Inside/Menu/";
     const string CourseLesson1 = "Assets/Scenes/Prejunior/Coursebook/Unit 1/Lesson 1/Lesson 1.unity";
-
-    static Commands Start()
-    {
-        BookNavigation.LoadedModulePath = null;
-        Commands commands = Harness.Start();
-        UnityEngine.Random.InitState(1);
-        commands.Run("wait 12");
-        return commands;
-    }
 
     // Loads a page as the program does and runs until its scene is there (its objects awake and started).
     static void Open(Commands commands, string path)
@@ -30,23 +19,6 @@ public class MenusTests : IDisposable
         {
             commands.Run("wait 0.05");
         }
-    }
-
-    public void Dispose()
-    {
-        BookNavigation.goStraightToTent = false;
-        BookNavigation.isGameMode = false;
-        BookNavigation.lessonIndexOfLastTask = -1;
-    }
-
-    static bool Loaded(string path)
-    {
-        return SceneManager.GetSceneByPath(path).isLoaded;
-    }
-
-    static bool Active(string path)
-    {
-        return Commands.Find(path) != null;
     }
 
     static float Y(string path)
@@ -59,7 +31,7 @@ public class MenusTests : IDisposable
     [Fact]
     public void TentOpensItsLessonButtonsThatLoadTheirPagesBehindCurtains()
     {
-        Commands commands = Start();
+        Commands commands = StartUp();
         commands.Run("hover " + Tent, "click " + Tent, "wait 4");
         Assert.True(Active("InsideTent/LessonButtons"));
         Assert.False(Active("Level1/MainMenuEnviroment"));
@@ -75,17 +47,17 @@ public class MenusTests : IDisposable
     [Fact]
     public void TownItemsOpenTheirPagesAndTheSignLeavesTheMenuFree()
     {
-        Commands commands = Start();
+        Commands commands = StartUp();
         commands.Run("click " + Town + "Sign", "wait 1", "click " + Town + "Carousel", "wait 3");
-        Assert.Contains(MainMenuScene.Phonics, Harness.Output.ToString());
+        Assert.Contains(MainMenuScene.Phonics, Printed());
 
-        commands = Start();
+        commands = StartUp();
         commands.Run("click " + Town + "Cart", "wait 3");
         Assert.True(Loaded(FlashcardScenes.Browser));
-        commands = Start();
+        commands = StartUp();
         commands.Run("click " + Town + "Box", "wait 3");
         Assert.True(Loaded(MenuScenes.Posters));
-        commands = Start();
+        commands = StartUp();
         commands.Run("click " + Town + "SmallTent", "wait 3");
         Assert.True(Loaded(MenuScenes.Games));
     }
@@ -93,7 +65,7 @@ public class MenusTests : IDisposable
     [Fact]
     public void DroneFliesToTheVideosAndBackAndTheMenuWaitsMeanwhile()
     {
-        Commands commands = Start();
+        Commands commands = StartUp();
         commands.Run("click Drone", "wait 1", "click " + Town + "SmallTent", "wait 7");
         Assert.False(Loaded(MenuScenes.Games));
         Assert.Equal(-19.1f, Commands.Find("Level1").transform.position.x, 2);
@@ -109,7 +81,7 @@ public class MenusTests : IDisposable
     [Fact]
     public void BalloonFliesToTheCelebrationsAndBackAndStopsOnHoverOnlyUpThere()
     {
-        Commands commands = Start();
+        Commands commands = StartUp();
         commands.Run("hover Balloon", "wait 0.5");
         float y = Y("Balloon");
         commands.Run("wait 0.5");
@@ -133,8 +105,8 @@ public class MenusTests : IDisposable
     [Fact]
     public void GoingUpFromALessonIndexOpensTheTentStraightAndItsExitLeadsOut()
     {
-        Commands commands = Start();
-        commands.Run("load " + CourseLesson1, "wait 3", "click UI_canvas/Navigation/Toolbar/Up", "wait 3");
+        Commands commands = StartUp();
+        commands.Run("load " + CourseLesson1, "wait 3", "click " + Toolbar + "Up", "wait 3");
         Assert.True(Loaded(BuildList.MainMenu));
         Assert.True(Active("InsideTent/LessonButtons/CB Unit 1"));
         Assert.False(Active("Drone"));
@@ -150,12 +122,12 @@ public class MenusTests : IDisposable
     [Fact]
     public void GameTileShinesAndLoadsItsGameInGameModeAndBackReturns()
     {
-        Commands commands = Start();
+        Commands commands = StartUp();
         commands.Run("click " + Town + "SmallTent", "wait 8", "click Game_canvas/Page/Outside/TentEntrance", "wait 2");
-        Assert.Equal(1f, Commands.Find("Game_canvas/Page/Inside").GetComponent<CanvasGroup>().alpha);
+        Assert.Equal(1f, Get<CanvasGroup>("Game_canvas/Page/Inside").alpha);
         commands.Run("hover " + Menu + "Spot It/Button", "wait 0.5");
         Assert.Equal(Vector3.one * 1.2f, Commands.Find(Menu + "Spot It/Button").transform.localScale);
-        Assert.True(Commands.Find(Menu + "Spot It/Button").GetComponent<UIShiny>().effectFactor > 0.4f);
+        Assert.True(Get<UIShiny>(Menu + "Spot It/Button").effectFactor > 0.4f);
         commands.Run("click " + Menu + "Spot It/Button", "wait 3");
         Assert.True(BookNavigation.isGameMode);
         Assert.True(Loaded(GameScenes.SpotIt));
@@ -172,7 +144,7 @@ public class MenusTests : IDisposable
     [Fact]
     public void GamesMenuOpensSlowlyTheFirstTime()
     {
-        Commands commands = Start();
+        Commands commands = StartUp();
         Open(commands, MenuScenes.Games);
         commands.Run("wait 3");
         Assert.True(Y("Game_canvas/Page/Inside/Title") > 1100f);
@@ -187,11 +159,11 @@ public class MenusTests : IDisposable
     [Fact]
     public void LessonTabsSwitchTheLessonPagesAndTheStarsFollow()
     {
-        Commands commands = Start();
+        Commands commands = StartUp();
         commands.Run("load " + CourseLesson1, "wait 3");
         Assert.True(Active("Game_canvas/Page/Lessons/Lesson 1/Task 1"));
         commands.Run("click Game_canvas/Page/Tabs/Lesson 3", "wait 0.1");
-        Assert.Equal(Color.gray, Commands.Find("Game_canvas/Page/Tabs/Lesson 3").GetComponent<Image>().color);
+        Assert.Equal(Color.gray, Get<Image>("Game_canvas/Page/Tabs/Lesson 3").color);
         Assert.Contains("refused", commands.Run("click Game_canvas/Page/Tabs/Lesson 3"));
         commands.Run("wait 1.5");
         Assert.False(Active("Game_canvas/Page/Lessons/Lesson 1"));
@@ -202,13 +174,13 @@ public class MenusTests : IDisposable
     [Fact]
     public void LessonIndexReopensTheLastLessonsTab()
     {
-        Commands commands = Start();
+        Commands commands = StartUp();
         commands.Run("load " + BuildList.BookPage("Coursebook", "Unit 1/Unit 1"), "wait 3", "click LessonTabs/Lesson 2", "wait 3");
         Assert.True(Active("Game_canvas/Page/Lessons/Lesson 2"));
         Assert.False(Active("Game_canvas/Page/Lessons/Lesson 1"));
         Assert.Equal(-1, BookNavigation.lessonIndexOfLastTask);
 
-        commands.Run("load " + BuildList.BookPage("Coursebook", "Unit 1/Lesson 1/Task 1"), "wait 3", "click UI_canvas/Navigation/Toolbar/Up", "wait 3");
+        commands.Run("load " + BuildList.BookPage("Coursebook", "Unit 1/Lesson 1/Task 1"), "wait 3", "click " + Toolbar + "Up", "wait 3");
         Assert.True(Active("Game_canvas/Page/Lessons/Lesson 1/Task 1"));
         Assert.False(Active("Game_canvas/Page/Lessons/Lesson 2"));
     }
@@ -216,31 +188,31 @@ public class MenusTests : IDisposable
     [Fact]
     public void StampingHandStampsTheTaskDotsAndStopsOnATabChange()
     {
-        Commands commands = Start();
+        Commands commands = StartUp();
         Open(commands, CourseLesson1);
         commands.Run("wait 3");
-        Assert.Contains("audio: play Stamp", Harness.Output.ToString());
-        Assert.True(Commands.Find("Game_canvas/Page/Lessons/Lesson 1/Task 1/Dot").GetComponent<Image>().enabled);
+        Assert.Contains("audio: play Stamp", Printed());
+        Assert.True(Get<Image>("Game_canvas/Page/Lessons/Lesson 1/Task 1/Dot").enabled);
         Assert.False(Active("Game_canvas/Page/StampingHand"));
 
-        commands = Start();
+        commands = StartUp();
         Open(commands, CourseLesson1);
         commands.Run("wait 1.3");
         Assert.True(Active("Game_canvas/Page/StampingHand"));
         commands.Run("click Game_canvas/Page/Tabs/Lesson 2", "wait 2");
-        Assert.DoesNotContain("audio: play Stamp", Harness.Output.ToString());
+        Assert.DoesNotContain("audio: play Stamp", Printed());
         Assert.False(Active("Game_canvas/Page/StampingHand"));
 
-        commands = Start();
-        commands.Run("load " + BuildList.BookPage("Workbook", "Unit 1/Lesson 1/Lesson 1"), "wait 3");
-        Assert.DoesNotContain("StampingHand", Harness.Output.ToString());
-        Assert.True(Commands.Find("Game_canvas/Page/Task 1/Dot").GetComponent<Image>().enabled);
+        commands = StartUp();
+        commands.Run("load " + BuildList.BookPage("Workbook", "Unit 1/Lesson 1/Lesson 1"), "wait 4");
+        Assert.DoesNotContain("StampingHand", Printed());
+        Assert.True(Get<Image>("Game_canvas/Page/Task 1/Dot").enabled);
     }
 
     [Fact]
     public void SlappingHandRevealsEachPosterTabAndPostersGrowOnHover()
     {
-        Commands commands = Start();
+        Commands commands = StartUp();
         Open(commands, MenuScenes.Posters);
         commands.Run("wait 1");
         Assert.InRange(Commands.Find("Game_canvas/Page/PosterGroup0").transform.childCount - CountActive("Game_canvas/Page/PosterGroup0"), 1, 8);

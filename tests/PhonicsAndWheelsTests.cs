@@ -17,29 +17,10 @@ public class PhonicsAndWheelsTests
 
     static Commands Open(string scene, int seed)
     {
-        Commands commands = Harness.Start();
-        commands.Run("wait 12");
+        Commands commands = StartUp();
         Random.InitState(seed);
         commands.Run("load \"" + scene + "\"", "wait 3");
         return commands;
-    }
-
-    // What the commands make the host print (audio starts, refusals).
-    static string Printed(Commands commands, params string[] lines)
-    {
-        int mark = Harness.Output.ToString().Length;
-        commands.Run(lines);
-        return Harness.Output.ToString().Substring(mark);
-    }
-
-    static string Text(string path)
-    {
-        return Commands.Find(path).GetComponent<TMP_Text>().text;
-    }
-
-    static Color ColorOf(string path)
-    {
-        return Commands.Find(path).GetComponent<Graphic>().color;
     }
 
     // ---- J42 ----
@@ -64,7 +45,7 @@ public class PhonicsAndWheelsTests
         commands.Run(Spin, "wait 1.5");
         Assert.Null(Commands.Find("Game_canvas/Page/Wheel/Lights"));
         Assert.Null(Commands.Find("Game_canvas/Page/Controls/ButtonShadow"));
-        Assert.Equal(1f, Commands.Find("Game_canvas/Page/Wheel/Spinner").GetComponent<UIDissolve>().effectFactor);
+        Assert.Equal(1f, Get<UIDissolve>("Game_canvas/Page/Wheel/Spinner").effectFactor);
         Assert.Contains("raycastTarget off", commands.Run(Spin));
     }
 
@@ -79,7 +60,7 @@ public class PhonicsAndWheelsTests
         int first = wheel.colourOrder[0];
         Assert.Contains("audio: play " + wheel.Names[first], heard);
         Assert.Equal(wheel.Names[first], Text("Game_canvas/Page/Names/Name " + first));
-        Assert.Equal(wheel.Colours[first], ColorOf("Game_canvas/Page/Names/Name " + first));
+        Assert.Equal(wheel.Colours[first], ColourOf("Game_canvas/Page/Names/Name " + first));
         Assert.Equal(1, wheel.Texts.Count(t => t.text != ""));
         for (int i = 1; i < 6; i++)
         {
@@ -88,7 +69,7 @@ public class PhonicsAndWheelsTests
         Assert.Equal(wheel.Names, wheel.Texts.Select(t => t.text));
         commands.Run(Spin, "wait 1.5");
         Assert.Null(Commands.Find("Game_canvas/Page/Controls/SpinButton/Text"));
-        Assert.Equal(1f, Commands.Find("Game_canvas/Page/Controls/SpinButton").GetComponent<UIDissolve>().effectFactor);
+        Assert.Equal(1f, Get<UIDissolve>("Game_canvas/Page/Controls/SpinButton").effectFactor);
     }
 
     // ---- J44 ----
@@ -104,10 +85,10 @@ public class PhonicsAndWheelsTests
         int wrong = (right + 1) % 3;
         Assert.Contains("audio: play " + game.audioClips[right].name, said);
         Assert.Contains("audio: play Wrong", Printed(commands, "click Game_canvas/Page/" + wrong + "/Boundary"));
-        Color red = ColorOf("Game_canvas/Page/" + wrong + "/Picture");
+        Color red = ColourOf("Game_canvas/Page/" + wrong + "/Picture");
         Assert.True(red.r == 1f && red.g < 0.6f, red.ToString());
         Assert.Contains("audio: play Correct", Printed(commands, "click Game_canvas/Page/" + right + "/Boundary"));
-        Color green = ColorOf("Game_canvas/Page/" + right + "/Picture");
+        Color green = ColourOf("Game_canvas/Page/" + right + "/Picture");
         Assert.True(green.g == 1f && green.r < 0.6f, green.ToString());
         Assert.DoesNotContain("audio: play", Printed(commands, "click Game_canvas/Page/" + wrong + "/Boundary"));
     }
@@ -118,7 +99,7 @@ public class PhonicsAndWheelsTests
     {
         Commands commands = Open(PhonicsAndWheels.ListenAndPick, 5);
         PlayRandomAudioClips game = Object.FindObjectOfType<PlayRandomAudioClips>();
-        Image speaker = Commands.Find("Game_canvas/Page/Speaker").GetComponent<Image>();
+        Image speaker = Get<Image>("Game_canvas/Page/Speaker");
         for (int i = 0; i < 3; i++)
         {
             commands.Run("click Game_canvas/Page/Speaker", "wait 0.3");
@@ -137,8 +118,7 @@ public class PhonicsAndWheelsTests
 
     static Commands OpenPhonics()
     {
-        Commands commands = Harness.Start();
-        commands.Run("wait 12");
+        Commands commands = StartUp();
         Random.InitState(45);
         commands.Run("click Level2/Town/Carousel", "wait 3");
         return commands;
@@ -151,7 +131,7 @@ public class PhonicsAndWheelsTests
         Assert.Contains("raycastTarget off", commands.Run("click " + Selection + "Go/GoButton"));
         commands.Run("click \"" + Selection + "Panels/By difficulty/Category 2\"", "wait 0.5");
         Assert.Equal("fish frog ", Text(Selection + "SelectedWords/Text"));
-        Assert.Equal(Color.green, ColorOf(Selection + "Go/GoButton"));
+        Assert.Equal(Color.green, ColourOf(Selection + "Go/GoButton"));
         commands.Run("click " + Selection + "Tabs/Words", "wait 1");
         Assert.Equal(new[] { "Yellow button", "Yellow button", "Red button", "Red button", "Yellow button", "Yellow button" },
             Commands.Find(Words).GetComponentsInChildren<PhonicsWordButton>().Select(b => b.GetComponent<Image>().sprite.name));
@@ -162,7 +142,7 @@ public class PhonicsAndWheelsTests
         Assert.Null(Commands.Find("Game_canvas/Page/Selection/Panels/Text(Clone)"));
         commands.Run("click " + Selection + "Go/GoButton", "wait 1.5");
         Assert.Equal(new[] { "frog", "sun" }, Commands.Find(Game + "Catalogue/Viewport/Words").GetComponentsInChildren<TMP_Text>().Select(t => t.text));
-        Assert.Equal("frog", Commands.Find(Game + "Board/Screen/Picture").GetComponent<Image>().sprite.name);
+        Assert.Equal("frog", SpriteOf(Game + "Board/Screen/Picture"));
     }
 
     // Tabs mark the categories whose words are all chosen, whichever way they were chosen; unchoosing all empties
@@ -177,8 +157,8 @@ public class PhonicsAndWheelsTests
         Assert.Equal(new[] { "Green button", "Red button", "Green button", "Green button" }, vowels.Select(s => s.name));
         commands.Run("click \"" + Selection + "Panels/By vowel/Category 2\"", "wait 0.5");
         Assert.Equal("", Text(Selection + "SelectedWords/Text"));
-        Assert.Equal(Color.grey, ColorOf(Selection + "Go/GoButton"));
-        Assert.False(Commands.Find(Selection + "Go/GoButton").GetComponent<Image>().raycastTarget);
+        Assert.Equal(Color.grey, ColourOf(Selection + "Go/GoButton"));
+        Assert.False(Get<Image>(Selection + "Go/GoButton").raycastTarget);
     }
 
     // ---- J46 ----
@@ -204,13 +184,13 @@ public class PhonicsAndWheelsTests
         Assert.Contains("audio: play sun n", heard);
         Assert.Equal("n", Text(Game + "Board/WordFrames/Frame 2/Letter"));
         commands.Run("press right", "release right", "wait 2");
-        Assert.Equal("bus", Commands.Find(Game + "Board/Screen/Picture").GetComponent<Image>().sprite.name);
-        Assert.Equal(Color.yellow, ColorOf(Game + "Catalogue/Viewport/Words/Word(Clone)"));
+        Assert.Equal("bus", SpriteOf(Game + "Board/Screen/Picture"));
+        Assert.Equal(Color.yellow, ColourOf(Game + "Catalogue/Viewport/Words/Word(Clone)"));
         commands.Run(Next, Next, Next, Next);
         Assert.Null(Commands.Find(Game + "Next"));
 
         commands.Run("click " + Game + "Catalogue/CatalogueButton", "wait 0.6", "click " + Game + "Catalogue/Viewport/Words/Word", "wait 0.2");
-        Assert.Equal("sun", Commands.Find(Game + "Board/Screen/Picture").GetComponent<Image>().sprite.name);
+        Assert.Equal("sun", SpriteOf(Game + "Board/Screen/Picture"));
         Assert.NotNull(Commands.Find(Game + "Next"));
     }
 }

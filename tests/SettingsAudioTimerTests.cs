@@ -1,4 +1,3 @@
-using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -6,59 +5,13 @@ using Xunit;
 
 // J07 settings, J08 the audio player and the speakers, J09 the classroom timer, J10 the music button: the UI scene's
 // panels and the pages of Player/Scenes/SettingsAudioTimer.cs, driven through the Player's commands.
-public class SettingsAudioTimerTests : System.IDisposable
+public class SettingsAudioTimerTests
 {
     const string Panel = "Settings_canvas/SettingsPanel/";
     const string Player = "AudioPlayer_canvas/AudioPlayer/";
     const string Content = "Game_canvas/Page/ZoomArea/Content/";
     const string Clock = "Timer_canvas/TimerPanel/Clock/";
-    const string TimerButton = "click UI_canvas/Navigation/Toolbar/TimerSocket/Timer";
-
-    static Commands Start()
-    {
-        BookNavigation.LoadedModulePath = null;
-        Commands commands = Harness.Start();
-        commands.Run("wait 12");
-        return commands;
-    }
-
-    static Commands Open(string page)
-    {
-        Commands commands = Start();
-        commands.Run("load \"" + page + "\"", "wait 3");
-        return commands;
-    }
-
-    // the next test class starts with no page loaded
-    public void Dispose()
-    {
-        BookNavigation.LoadedModulePath = null;
-    }
-
-    static T Get<T>(string path) where T : Component
-    {
-        return Commands.Find(path).GetComponent<T>();
-    }
-
-    static string Text(string path)
-    {
-        return Get<TMP_Text>(path).text;
-    }
-
-    static string Sprite(string path)
-    {
-        return Get<Image>(path).sprite.name;
-    }
-
-    static string Printed()
-    {
-        return Harness.Output.ToString();
-    }
-
-    static GameMaster Master()
-    {
-        return GameObject.FindWithTag("GameMaster").GetComponent<GameMaster>();
-    }
+    const string TimerButton = "click " + Toolbar + "TimerSocket/Timer";
 
     // The slider's handle dragged to screen x (the settings panel open; its sliders span 740 to 1140).
     static string SetSlider(string name, float x, float y)
@@ -71,7 +24,7 @@ public class SettingsAudioTimerTests : System.IDisposable
     [Fact]
     public void SettingsAreKeptReadBackOnTheNextStartAndAppliedToPages()
     {
-        Commands commands = Start();
+        Commands commands = StartUp();
         commands.Run("click UI_canvas/SettingsButton", "wait 1", "click " + Panel + "DragAndDrop/Drag",
             SetSlider("Volume", 940f, 540f), SetSlider("Pitch", 740f, 430f), SetSlider("Scroll speed", 1140f, 650f), "click " + Panel + "Close", "wait 1");
         Assert.Equal(1, PlayerPrefs.GetInt("TapTap"));
@@ -79,31 +32,25 @@ public class SettingsAudioTimerTests : System.IDisposable
         Assert.Equal(10, PlayerPrefs.GetInt("Pitch"));
         Assert.False(Get<Canvas>("Settings_canvas").enabled);
 
-        string prefs = StandIn.PersistentDataPath;
-        StandIn.Reset();
-        StandIn.ClearScenes();
-        StandIn.PersistentDataPath = prefs;
-        BookNavigation.LoadedModulePath = null;
-        commands = Program.Boot();
-        commands.Run("wait 12");
+        commands = Restart();
         Assert.Equal(new Color(0.56f, 1f, 0.33f, 1f), Get<Image>(Panel + "DragAndDrop/Drag").color);
         Assert.Equal("50", Text(Panel + "Volume/Value/Text"));
         Assert.Equal(0.5f, Master().audioSource.volume);
 
         commands.Run("load " + SettingsAudioTimer.SpeakersPath, "wait 3", "call PageManager/Module ShowMoreGrammarReferenceVideoLinks SetupModuleLinks GameMaster");
-        AudioSource page = Commands.Find("PageManager/Module").GetComponent<AudioSource>();
+        AudioSource page = Get<AudioSource>("PageManager/Module");
         Assert.Equal(0.5f, page.volume);
         Assert.Equal(0.1f, page.pitch, 3);
         Assert.Equal(100f, Get<ScrollRect>(Content + "ScrollArea/ScrollView").scrollSensitivity);
         commands.Run("load " + DragAndDropPages.Folder + "GapFill.unity", "wait 3");
-        Assert.False(Commands.Find("PageManager/Module").GetComponent<DragAndDropLogic>().isTapTap);
+        Assert.False(Get<DragAndDropLogic>("PageManager/Module").isTapTap);
     }
 
     // The slip: Restore defaults stored the toolbar as shown but set its toggle up as minimised.
     [Fact]
     public void RestoreDefaultsShowsTheToolbarAndPutsTheValuesBack()
     {
-        Commands commands = Start();
+        Commands commands = StartUp();
         commands.Run("click UI_canvas/SettingsButton", "wait 1", "click \"" + Panel + "Minimise toolbar/Toggle\"",
             "click " + Panel + "DragAndDrop/Drag", SetSlider("Cursor size", 1140f, 320f));
         Assert.Equal(100f, Master().GetComponent<SettingsManager>().cursorControllerUI.cursorRect.sizeDelta.x);
@@ -122,24 +69,24 @@ public class SettingsAudioTimerTests : System.IDisposable
     [Fact]
     public void AudioPlayerPlaysThePagesTracksItsBarFollowsAndAClickOnTheBarSeeks()
     {
-        Commands commands = Open(SettingsAudioTimer.SpeakersPath);
+        Commands commands = StartAt(SettingsAudioTimer.SpeakersPath);
         Assert.True(Get<Canvas>("AudioPlayer_canvas").enabled);
         commands.Run("click " + Player + "PlayStop", "wait 1.5");
         Assert.Contains("audio: play Song part 1", Printed());
-        Assert.Equal("Stop", Sprite(Player + "PlayStop"));
+        Assert.Equal("Stop", SpriteOf(Player + "PlayStop"));
         Assert.Equal(0.5f, Get<Slider>(Player + "ProgressBar/Slider").value, 1);
         commands.Run("click " + Player + "Morph/Next", "wait 0.5", "mouse 1146 980", "press", "release");
-        AudioSource track = Commands.Find("PageManager/Module").GetComponent<AudioSource>();
+        AudioSource track = Get<AudioSource>("PageManager/Module");
         Assert.Equal("Octopus and oranges", track.clip.name);
         Assert.Equal(0.62f * 48f, track.time, 0);
         Assert.False(Get<Image>(Content + "Orange 1 glow").enabled);
         commands.Run("wait 2.5");
         Assert.True(Get<Image>(Content + "Orange 1 glow").enabled);
         commands.Run("click " + Player + "Morph/Pause", "wait 1");
-        Assert.Equal("Resume", Sprite(Player + "Morph/Pause"));
+        Assert.Equal("Resume", SpriteOf(Player + "Morph/Pause"));
         Assert.False(track.isPlaying);
         commands.Run("click " + Player + "PlayStop");
-        Assert.Equal("Play", Sprite(Player + "PlayStop"));
+        Assert.Equal("Play", SpriteOf(Player + "PlayStop"));
         Assert.Equal(0f, Get<Slider>(Player + "ProgressBar/Slider").value);
         Assert.Null(Commands.Find(Player + "Morph/Pause"));
     }
@@ -148,7 +95,7 @@ public class SettingsAudioTimerTests : System.IDisposable
     [Fact]
     public void SpeakerDancesWhileItsPartPlaysAndASecondClickStopsIt()
     {
-        Commands commands = Open(SettingsAudioTimer.SpeakersPath);
+        Commands commands = StartAt(SettingsAudioTimer.SpeakersPath);
         string speaker = Content + "Speaker 3";
         commands.Run("click \"" + speaker + "\"");
         bool loud = false;
@@ -156,18 +103,18 @@ public class SettingsAudioTimerTests : System.IDisposable
         for (int i = 0; i < 20; i++)
         {
             commands.Run("wait 0.1");
-            loud |= Sprite(speaker) == "Speaker loud";
+            loud |= SpriteOf(speaker) == "Speaker loud";
             belly = Mathf.Max(belly, Commands.Find(speaker + "/Belly").transform.localScale.x);
         }
         Assert.True(loud);
         Assert.True(belly > 1.2f);
-        Assert.Equal("Stop", Sprite(Player + "PlayStop"));
+        Assert.Equal("Stop", SpriteOf(Player + "PlayStop"));
         commands.Run("wait 2");
-        Assert.Equal("Speaker sleeping", Sprite(speaker));
-        Assert.Equal("Play", Sprite(Player + "PlayStop"));
+        Assert.Equal("Speaker sleeping", SpriteOf(speaker));
+        Assert.Equal("Play", SpriteOf(Player + "PlayStop"));
         commands.Run("click \"" + speaker + "\"", "click \"" + speaker + "\"");
-        Assert.False(Commands.Find("PageManager/Module").GetComponent<AudioSource>().isPlaying);
-        Assert.Equal("Play", Sprite(Player + "PlayStop"));
+        Assert.False(Get<AudioSource>("PageManager/Module").isPlaying);
+        Assert.Equal("Play", SpriteOf(Player + "PlayStop"));
     }
 
     // The slip: under an SAMaster a speaker had no master and threw. Play All plays the parts in turn while the arrow
@@ -175,34 +122,34 @@ public class SettingsAudioTimerTests : System.IDisposable
     [Fact]
     public void SpeakersUnderAnSAMasterPlayAndPlayAllPlaysThemInTurn()
     {
-        Commands commands = Open(SettingsAudioTimer.PlayAllPath);
+        Commands commands = StartAt(SettingsAudioTimer.PlayAllPath);
         Assert.False(Get<Canvas>("AudioPlayer_canvas").enabled);
         commands.Run("click \"" + Content + "Speaker 2\"", "wait 0.5");
-        Assert.Equal("Speaker orange", Sprite(Content + "Speaker 2"));
+        Assert.Equal("Speaker orange", SpriteOf(Content + "Speaker 2"));
         Assert.Contains("audio: play Goodbye", Printed());
         commands.Run("wait 2", "click " + Content + "PlayAll", "wait 1.5");
         int before = Printed().Length;
         Assert.Equal("Stop", Text(Content + "PlayAll/Text"));
-        Assert.Equal("Speaker orange", Sprite(Content + "Speaker 1"));
+        Assert.Equal("Speaker orange", SpriteOf(Content + "Speaker 1"));
         Assert.Equal(690f, Commands.Find(Content + "Arrow").transform.position.y);
         commands.Run("wait 5");
         Assert.Equal("Play All", Text(Content + "PlayAll/Text"));
-        Assert.Equal("Speaker blue", Sprite(Content + "Speaker 1"));
+        Assert.Equal("Speaker blue", SpriteOf(Content + "Speaker 1"));
         Assert.Contains("audio: stop Hello", Printed().Substring(before));
         Assert.Contains("audio: play Goodbye", Printed().Substring(before));
         Assert.Equal(new Vector3(260f, 240f, 0f), Commands.Find(Content + "Arrow").transform.position);
         commands.Run("click " + Content + "Apple");
-        Assert.Equal("Word orange", Sprite(Content + "Apple"));
+        Assert.Equal("Word orange", SpriteOf(Content + "Apple"));
         commands.Run("wait 1.2");
         Assert.Contains("audio: stop Apple", Printed());
-        Assert.Equal("Word blue", Sprite(Content + "Apple"));
+        Assert.Equal("Word blue", SpriteOf(Content + "Apple"));
     }
 
     // The slip: the panel took its drag offset from the handle, so it jumped by the handle's place on it.
     [Fact]
     public void AudioPlayerDragsByItsHandle()
     {
-        Commands commands = Open(SettingsAudioTimer.SpeakersPath);
+        Commands commands = StartAt(SettingsAudioTimer.SpeakersPath);
         Vector3 grabbed = Commands.Find(Player + "Grip/Handle").transform.position;
         commands.Run("drag " + Player + "Grip/Handle 960 600", "wait 0.2");
         Vector3 moved = Commands.Find(Player + "Grip/Handle").transform.position;
@@ -215,17 +162,16 @@ public class SettingsAudioTimerTests : System.IDisposable
     [Fact]
     public void InfoBubbleShowsOnlyOnTheFirstPages()
     {
-        Commands commands = Open(SettingsAudioTimer.SpeakersPath);
+        Commands commands = StartAt(SettingsAudioTimer.SpeakersPath);
         Assert.True(SceneUtility.GetBuildIndexByScenePath(SettingsAudioTimer.SpeakersPath) >= 41);
         commands.Run("hover " + Player + "Info", "wait 1");
         Assert.Null(Commands.Find(Player + "Info/InfoBubble"));
 
-        Harness.Reset();
+        Reset();
         StandIn.RegisterScene(BuildList.Intro, IntroScene.Build);
         StandIn.RegisterScene(BuildList.UI, UIScene.Build);
         StandIn.RegisterScene(BuildList.MainMenu, MainMenuScene.Build);
         StandIn.RegisterScene(SettingsAudioTimer.SpeakersPath, SettingsAudioTimer.Speakers);
-        BookNavigation.LoadedModulePath = null;
         SceneManager.LoadScene(0);
         commands = new Commands();
         commands.Run("wait 12", "load 3", "wait 3", "hover " + Player + "Info", "wait 1");
@@ -239,7 +185,7 @@ public class SettingsAudioTimerTests : System.IDisposable
     [Fact]
     public void TimerCountsDownPausesAndAtZeroShakesAndSounds()
     {
-        Commands commands = Open(SettingsAudioTimer.SpeakersPath);
+        Commands commands = StartAt(SettingsAudioTimer.SpeakersPath);
         commands.Run(TimerButton, "wait 1");
         Assert.True(Get<Canvas>("Timer_canvas").enabled);
         Assert.Contains("refused", commands.Run("click Timer_canvas/TimerPanel/Start"));
@@ -265,7 +211,7 @@ public class SettingsAudioTimerTests : System.IDisposable
     [Fact]
     public void TimeIsSetWithinItsLimitsAndResets()
     {
-        Commands commands = Open(SettingsAudioTimer.SpeakersPath);
+        Commands commands = StartAt(SettingsAudioTimer.SpeakersPath);
         commands.Run(TimerButton, "wait 1", "drag " + Clock + "Minutes 810 100");
         Assert.Equal("00", Text(Clock + "Minutes"));
         for (int i = 0; i < 20; i++)
@@ -286,9 +232,9 @@ public class SettingsAudioTimerTests : System.IDisposable
     [Fact]
     public void RunningTimerDocksIntoTheToolbarAndThePanelDrags()
     {
-        Commands commands = Open(SettingsAudioTimer.SpeakersPath);
+        Commands commands = StartAt(SettingsAudioTimer.SpeakersPath);
         commands.Run(TimerButton, "wait 1", "drag " + Clock + "Minutes 810 900", "click Timer_canvas/TimerPanel/Start", TimerButton, "wait 1.5");
-        Transform clock = Commands.Find("UI_canvas/Navigation/Toolbar/TimerSocket/ClockDock/Clock").transform;
+        Transform clock = Commands.Find(Toolbar + "TimerSocket/ClockDock/Clock").transform;
         Assert.False(Get<Canvas>("Timer_canvas").enabled);
         Assert.Equal(406f, ((RectTransform)clock.parent.parent).sizeDelta.x);
         commands.Run(TimerButton, "wait 1.5");
@@ -306,16 +252,16 @@ public class SettingsAudioTimerTests : System.IDisposable
     [Fact]
     public void MusicButtonPausesAndResumesTheGamesMusicAndTheGamesEndStopsIt()
     {
-        Commands commands = Open(GameScenes.SnakesAndLadders);
+        Commands commands = StartAt(GameScenes.SnakesAndLadders);
         commands.Run("click Game_canvas/SelectPlayers/TeamNumbers/1", "click Game_canvas/SelectPlayers/Start", "wait 4");
         AudioSource music = Get<AudioSource>("Game_canvas/MusicButton");
         Assert.True(music.isPlaying);
         commands.Run("click Game_canvas/MusicButton");
         Assert.False(music.isPlaying);
-        Assert.Equal("Music off", Sprite("Game_canvas/MusicButton"));
+        Assert.Equal("Music off", SpriteOf("Game_canvas/MusicButton"));
         commands.Run("click Game_canvas/MusicButton");
         Assert.True(music.isPlaying);
-        Assert.Equal("Music on", Sprite("Game_canvas/MusicButton"));
+        Assert.Equal("Music on", SpriteOf("Game_canvas/MusicButton"));
         string roll = "call Game_canvas/Board SnakesAndLaddersManager ReceiveDiceOrCoinResult ";
         foreach (int value in new[] { 5, 4, 6, 4, 3 })
         {
@@ -328,7 +274,7 @@ public class SettingsAudioTimerTests : System.IDisposable
     [Fact]
     public void MusicControllerPausesAndResumesTheSong()
     {
-        Commands commands = Open(SettingsAudioTimer.SingAlongPath);
+        Commands commands = StartAt(SettingsAudioTimer.SingAlongPath);
         AudioSource song = Get<AudioSource>("Game_canvas");
         Assert.True(song.isPlaying);
         commands.Run("click Game_canvas/MusicButton", "wait 1");

@@ -5,22 +5,10 @@ using Xunit;
 // J01 the intro, J02 the book's pages, J03 the transitions; and BookNavigation's look-ups on a small build list.
 public class StartTests
 {
-    const string Toolbar = "UI_canvas/Navigation/Toolbar/";
-
-    static bool Loaded(string path)
-    {
-        return SceneManager.GetSceneByPath(path).isLoaded;
-    }
-
-    static GameMaster Master()
-    {
-        return GameObject.FindWithTag("GameMaster").GetComponent<GameMaster>();
-    }
-
     [Fact]
     public void IntroPlaysItsLogoThenOpensTheUISceneAndTheMainMenu()
     {
-        Commands commands = Harness.Start();
+        Commands commands = Start();
         commands.Run("wait 1");
         Assert.True(Loaded(BuildList.Intro));
         Assert.NotNull(Object.FindObjectOfType<TweenLogoAnimation>().LogoAnimationCoroutine);
@@ -28,13 +16,13 @@ public class StartTests
         Assert.False(Loaded(BuildList.Intro));
         Assert.True(Loaded(BuildList.UI));
         Assert.True(Loaded(BuildList.MainMenu));
-        Assert.Contains("audio: play Intro music", Harness.Output.ToString());
+        Assert.Contains("audio: play Intro music", Printed());
     }
 
     [Fact]
     public void AClickOnTheIntroSkipsToTheSameEnd()
     {
-        Commands commands = Harness.Start();
+        Commands commands = Start();
         commands.Run("wait 1", "click Intro_canvas/IntroPage", "wait 3");
         Assert.False(Loaded(BuildList.Intro));
         Assert.True(Loaded(BuildList.UI));
@@ -44,8 +32,7 @@ public class StartTests
     [Fact]
     public void TheToolbarStepsThroughTheBookAndReachesThePagesModule()
     {
-        Commands commands = Harness.Start();
-        commands.Run("wait 12", "load " + BuildList.BookPage("Coursebook", "Contents"), "wait 3");
+        Commands commands = StartAt(BuildList.BookPage("Coursebook", "Contents"));
         Assert.Equal(Modules.Contents, Master().moduleLogic.ReturnModuleType());
         Assert.False(Master().isSceneATask);
         commands.Run("click " + Toolbar + "Next", "wait 3", "click " + Toolbar + "Next", "wait 3", "click " + Toolbar + "Next", "wait 3");
@@ -73,8 +60,7 @@ public class StartTests
     [Fact]
     public void EachTransitionRunsForTheLengthItReportsWhileTheIndicatorCounts()
     {
-        Commands commands = Harness.Start();
-        commands.Run("wait 12");
+        Commands commands = StartUp();
         SceneTransition transition = Object.FindObjectOfType<SceneTransition>();
         for (int i = 0; i < transition.randomAnimations.Count; i++)
         {
@@ -98,7 +84,7 @@ public class StartTests
     [Fact]
     public void BookNavigationLooksUpNeighboursTheLessonAndTheOtherBook()
     {
-        Harness.Reset();
+        Reset();
         string[] paths =
         {
             "Assets/Scenes/Intro.unity", "Assets/Scenes/UI.unity", "Assets/Scenes/Menu.unity",

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using TMPro;
 using UnityEngine;
@@ -7,47 +6,23 @@ using UnityEngine.Video;
 using Xunit;
 
 // J52 the video cinema the main menu's drone flies to, J57 the pop-up pictures and the credits.
-public class VideoAndPopUpsTests : IDisposable
+public class VideoAndPopUpsTests
 {
     const string V = "Game_canvas/Page/VideoBoards/";
     const string Board = "Level1/VideoArea/VideoBoard";
     const string P = "Game_canvas/Page/";
 
-    public void Dispose()
-    {
-        BookNavigation.goStraightToTent = false;
-    }
-
     // From the start to the cinema: the drone's flight.
     static Commands Cinema()
     {
-        BookNavigation.LoadedModulePath = null;
-        Commands commands = Harness.Start();
-        commands.Run("wait 12", "click Drone", "wait 8");
-        return commands;
-    }
-
-    static Commands PopUps()
-    {
-        BookNavigation.LoadedModulePath = null;
-        Commands commands = Harness.Start();
-        commands.Run("wait 12", "load " + VideoAndPopUps.PopUps, "wait 3");
+        Commands commands = StartUp();
+        commands.Run("click Drone", "wait 8");
         return commands;
     }
 
     static string Label(int page)
     {
         return "click \"" + V + "VideoLabels/Page " + page + "/Label/Hit\"";
-    }
-
-    static string Text(string path)
-    {
-        return Commands.Find(path).GetComponent<TMP_Text>().text;
-    }
-
-    static string SpriteOf(string path)
-    {
-        return Commands.Find(path).GetComponent<Image>().sprite.name;
     }
 
     static VideoPlayer Player()
@@ -62,12 +37,12 @@ public class VideoAndPopUpsTests : IDisposable
     {
         Commands commands = Cinema();
         commands.Run("scroll " + Board + " -1", "wait 0.3", "scroll " + Board + " -1", "wait 0.3");
-        Assert.Equal("Video board 2", Commands.Find(Board).GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("Video board 2", Get<SpriteRenderer>(Board).sprite.name);
         commands.Run(Label(2), "wait 0.5", "click " + V + "Board/PlayPause", "wait 2.1");
         Assert.Equal("Numbers", Text(V + "Title"));
         Assert.Equal("02", Text(V + "Board/Seconds"));
-        Assert.Equal(0.2f, Commands.Find(V + "Board/Slider").GetComponent<Slider>().value, 1);
-        Assert.Contains("video: play Numbers\naudio: play Numbers sound", Harness.Output.ToString());
+        Assert.Equal(0.2f, Get<Slider>(V + "Board/Slider").value, 1);
+        Assert.Contains("video: play Numbers\naudio: play Numbers sound", Printed());
 
         // paused, the slider's blocker takes the press; playing again, a press halfway along seeks there
         commands.Run("click " + V + "Board/PlayPause", "mouse 1060 222", "press", "release", "wait 1");
@@ -120,7 +95,7 @@ public class VideoAndPopUpsTests : IDisposable
         }
         Assert.NotNull(Commands.Find(V + "VideoLabels/Page 5"));
         Assert.Equal(1, Commands.Find(V + "VideoLabels").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
-        Assert.Equal("Video board 5", Commands.Find(Board).GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("Video board 5", Get<SpriteRenderer>(Board).sprite.name);
     }
 
     [Fact]
@@ -134,15 +109,15 @@ public class VideoAndPopUpsTests : IDisposable
         Assert.Equal("Speed: 2", Text(V + "Speed"));
         Assert.Same(manager.masterGroup, manager.audioSource.outputAudioMixerGroup);
         Assert.True(manager.audioMixer.GetFloat("pitchBend", out float bend) && bend == 0.5f);
-        Assert.Equal(Color.cyan, Commands.Find(V + "Board/Speeds/x2").GetComponent<Image>().color);
-        Assert.NotEqual(Color.cyan, Commands.Find(V + "Board/Speeds/x1").GetComponent<Image>().color);
+        Assert.Equal(Color.cyan, Get<Image>(V + "Board/Speeds/x2").color);
+        Assert.NotEqual(Color.cyan, Get<Image>(V + "Board/Speeds/x1").color);
 
         commands.Run("click " + V + "Board/Speeds/x1", "wait 3.5");
         Assert.Equal("Speed: Normal", Text(V + "Speed"));
         Assert.Null(manager.audioSource.outputAudioMixerGroup);
-        Assert.Equal(0f, Commands.Find(V + "Speed").GetComponent<TMP_Text>().color.a, 2);
+        Assert.Equal(0f, Get<TMP_Text>(V + "Speed").color.a, 2);
         commands.Run("click " + V + "Board/Speeds/x1", "wait 0.5");
-        Assert.Equal(0f, Commands.Find(V + "Speed").GetComponent<TMP_Text>().color.a, 2);
+        Assert.Equal(0f, Get<TMP_Text>(V + "Speed").color.a, 2);
     }
 
     [Fact]
@@ -153,7 +128,7 @@ public class VideoAndPopUpsTests : IDisposable
         Assert.True(Player().isPlaying);
         commands.Run("click " + V + "Controls/PlayPause", "wait 0.5");
         Assert.False(Player().isPlaying);
-        Assert.Equal("Pause", Commands.Find(V + "Controls/PlayPause").GetComponent<RawImage>().texture.name);
+        Assert.Equal("Pause", Get<RawImage>(V + "Controls/PlayPause").texture.name);
     }
 
     [Fact]
@@ -182,7 +157,7 @@ public class VideoAndPopUpsTests : IDisposable
     [Fact]
     public void PicturesOpenInThePopUpOneAfterTheOtherAndCloseByItsButton()
     {
-        Commands commands = PopUps();
+        Commands commands = StartAt(VideoAndPopUps.PopUps);
         commands.Run("click \"" + P + "Picture 1\"", "wait 0.5");
         Assert.Equal("Park", SpriteOf(P + "PopUp/Image"));
         Assert.Equal(new Vector2(300f, 200f), ((RectTransform)Commands.Find(P + "PopUp/Image").transform).sizeDelta);
@@ -190,18 +165,18 @@ public class VideoAndPopUpsTests : IDisposable
         commands.Run("click \"" + P + "Picture 2\"", "wait 0.5");
         Assert.Equal("Beach", SpriteOf(P + "PopUp/Image"));
         Assert.Equal(new Vector3(1060f, 690f, 0f), Commands.Find(P + "PopUp/Image").transform.position);
-        Assert.Equal(new Color(0f, 0.4f, 0.8f, 1f), Commands.Find(P + "Picture 1").GetComponent<Image>().color);
-        Assert.Equal(new Color(0.96f, 0.529f, 0.1f, 1f), Commands.Find(P + "Picture 2").GetComponent<Image>().color);
+        Assert.Equal(new Color(0f, 0.4f, 0.8f, 1f), Get<Image>(P + "Picture 1").color);
+        Assert.Equal(new Color(0.96f, 0.529f, 0.1f, 1f), Get<Image>(P + "Picture 2").color);
         commands.Run("click " + P + "PopUp/Frame/Close", "wait 0.5");
         Assert.Null(Commands.Find(P + "PopUp"));
-        Assert.Equal(new Color(0f, 0.4f, 0.8f, 1f), Commands.Find(P + "Picture 2").GetComponent<Image>().color);
+        Assert.Equal(new Color(0f, 0.4f, 0.8f, 1f), Get<Image>(P + "Picture 2").color);
         Assert.Contains("refused", commands.Run("click " + P + "PopUp/Frame/Close"));
     }
 
     [Fact]
     public void APictureClickedAgainClosesAndOpensOnTheNextClick()
     {
-        Commands commands = PopUps();
+        Commands commands = StartAt(VideoAndPopUps.PopUps);
         commands.Run("click \"" + P + "Picture 1\"", "wait 0.5", "click \"" + P + "Picture 1\"", "wait 0.5");
         Assert.Null(Commands.Find(P + "PopUp"));
         commands.Run("click \"" + P + "Picture 1\"", "wait 0.5");
@@ -211,7 +186,7 @@ public class VideoAndPopUpsTests : IDisposable
     [Fact]
     public void CreditsSlideInAndOutAndTurnBackWhenPressedMidway()
     {
-        Commands commands = PopUps();
+        Commands commands = StartAt(VideoAndPopUps.PopUps);
         CreditsController credits = UnityEngine.Object.FindObjectOfType<CreditsController>();
         const string Button = "click " + P + "Credits/CreditsButton";
         commands.Run(Button, "wait 1");

@@ -17,11 +17,11 @@ public class WhiteboardTests
 
     static Commands OnTask(Commands commands = null, bool open = true)
     {
-        commands = commands ?? Harness.Start();
-        commands.Run("wait 12", "load " + BuildList.BookPage("Coursebook", "Unit 1/Lesson 1/Task 1"), "wait 3");
+        commands = commands ?? StartUp();
+        commands.Run("load " + BuildList.BookPage("Coursebook", "Unit 1/Lesson 1/Task 1"), "wait 3");
         if (open)
         {
-            commands.Run("click UI_canvas/Navigation/Toolbar/WhiteboardSocket/ToggleWhiteboard");
+            commands.Run("click " + Toolbar + "WhiteboardSocket/ToggleWhiteboard");
         }
         return commands;
     }
@@ -29,11 +29,6 @@ public class WhiteboardTests
     static string[] Stroke(int x0, int y0, int x1, int y1)
     {
         return new[] { "mouse " + x0 + " " + y0, "press", "mouse " + x1 + " " + y1, "release" };
-    }
-
-    static T Get<T>(string path) where T : Component
-    {
-        return Commands.Find(path).GetComponent<T>();
     }
 
     // A pixel of a drawing area's texture at a screen point (the page's areas fill the screen; the notepad's paper is
@@ -50,19 +45,14 @@ public class WhiteboardTests
         return texture.GetPixels32()[y * texture.width + x];
     }
 
-    static bool On(string path)
-    {
-        return Commands.Find(path) != null;
-    }
-
     [Fact]
     public void ThePenDrawsOnThePageAndUndoRedoAndClearFollowIt()
     {
         Commands commands = OnTask(null, false);
         Assert.Contains("refused", commands.Run("click " + Bar + "Pen"));
-        commands.Run("click UI_canvas/Navigation/Toolbar/WhiteboardSocket/ToggleWhiteboard", "click " + Bar + "Pen");
+        commands.Run("click " + Toolbar + "WhiteboardSocket/ToggleWhiteboard", "click " + Bar + "Pen");
         Assert.Equal("Cursor pen", Object.FindObjectOfType<CursorControllerUI>().cursorImage.sprite.name);
-        Assert.Equal("Pen highlighted", Get<Image>(Bar + "Pen").sprite.name);
+        Assert.Equal("Pen highlighted", SpriteOf(Bar + "Pen"));
         Assert.Contains("refused", commands.Run("click " + Bar + "Undo"));
 
         commands.Run(Stroke(400, 600, 800, 600));
@@ -83,7 +73,7 @@ public class WhiteboardTests
     {
         Commands commands = OnTask();
         commands.Run("click " + Bar + "Pen", "click " + Bar + "PenPanel/ColourButton", "click " + Bar + "PenPanel/Colours/Colour 2");
-        Assert.False(On(Bar + "PenPanel/Colours"));
+        Assert.False(Active(Bar + "PenPanel/Colours"));
         commands.Run("click " + Bar + "PenPanel/SizeButton", "click " + Bar + "PenPanel/Sizes/Size 5");
         commands.Run(Stroke(400, 600, 800, 600));
         Assert.Equal(new Color32(255, 0, 0, 255), Pixel(Area, 600, 606));
@@ -113,8 +103,7 @@ public class WhiteboardTests
     [Fact]
     public void TheLineBoardDrawsLinesAndItsEraserReachesEveryLine()
     {
-        Commands commands = Harness.Start();
-        commands.Run("wait 12", "load " + WhiteboardTools.LineBoard, "wait 3");
+        Commands commands = StartAt(WhiteboardTools.LineBoard, 4f);
         commands.Run("mouse 300 600", "press", "mouse 500 650", "mouse 700 600", "release");
         commands.Run("mouse 300 400", "press", "mouse 500 350", "mouse 700 400", "release");
         DrawSurface surface = Object.FindObjectOfType<DrawSurface>();
@@ -136,8 +125,8 @@ public class WhiteboardTests
         commands.Run("click " + Bar + "Text");
         string box = Area + "/TextBox(Clone)";
         commands.Run("type " + box + "/Input Hello class");
-        Assert.Equal("Hello class", Get<TMP_Text>(box + "/Label").text);
-        Assert.False(On(box + "/Input"));
+        Assert.Equal("Hello class", Text(box + "/Label"));
+        Assert.False(Active(box + "/Input"));
         commands.Run("drag " + box + " 700 800");
         Assert.Equal(new Vector3(700f, 800f, 0f), Commands.Find(box).transform.position);
         commands.Run("click " + Bar + "TextPanel/TextColour 2", "click " + Bar + "TextPanel/FrameColour 2", "click " + Bar + "TextPanel/Bigger");
@@ -152,12 +141,7 @@ public class WhiteboardTests
     {
         Commands commands = OnTask();
         commands.Run("click " + Bar + "Text", "click " + Bar + "TextPanel/Bigger", "click " + Bar + "TextPanel/Bigger");
-        string folder = StandIn.PersistentDataPath;
-        StandIn.Reset();
-        StandIn.ClearScenes();
-        BuildList.ResetBook();
-        StandIn.PersistentDataPath = folder;
-        commands = OnTask(Program.Boot());
+        commands = OnTask(Restart());
         Assert.Equal("34", Get<TMP_InputField>(Bar + "TextPanel/FontSize").text);
 
         commands.Run("click " + Bar + "Text");
@@ -175,7 +159,7 @@ public class WhiteboardTests
     {
         Commands commands = OnTask();
         commands.Run("click " + Bar + "Notepad");
-        Assert.Equal("1/1", Get<TMP_Text>(Pad + "PageCounter").text);
+        Assert.Equal("1/1", Text(Pad + "PageCounter"));
         Assert.Contains("refused", commands.Run("click " + Pad + "Previous"));
         Assert.Contains("refused", commands.Run("click " + Pad + "RemovePage"));
         commands.Run("click " + Bar + "Pen");
@@ -183,27 +167,27 @@ public class WhiteboardTests
         Assert.Equal(Black, Pixel(Pad + "Paper", 600, 600));
 
         commands.Run("click " + Pad + "AddPage", "click " + Bar + "Text", "type " + Pad + "Paper/TextBox(Clone)/Input page two");
-        Assert.Equal("2/2", Get<TMP_Text>(Pad + "PageCounter").text);
+        Assert.Equal("2/2", Text(Pad + "PageCounter"));
         Assert.Equal(0, Pixel(Pad + "Paper", 600, 600).a);
         commands.Run("click " + Pad + "Previous");
-        Assert.Equal("1/2", Get<TMP_Text>(Pad + "PageCounter").text);
+        Assert.Equal("1/2", Text(Pad + "PageCounter"));
         Assert.Equal(Black, Pixel(Pad + "Paper", 600, 600));
         Assert.Null(Object.FindObjectOfType<DraggableDrawingText>());
         commands.Run("click " + Pad + "Next");
         Assert.Equal("page two", Object.FindObjectOfType<DraggableDrawingText>().transform.GetChild(0).GetComponent<TMP_Text>().text);
 
         commands.Run("click " + Pad + "RemovePage", "click NotePadConfirmation_canvas/Confirmation/Ask/No");
-        Assert.Equal("2/2", Get<TMP_Text>(Pad + "PageCounter").text);
+        Assert.Equal("2/2", Text(Pad + "PageCounter"));
         commands.Run("click " + Pad + "RemovePage", "click NotePadConfirmation_canvas/Confirmation/Ask/Yes");
-        Assert.Equal("1/1", Get<TMP_Text>(Pad + "PageCounter").text);
+        Assert.Equal("1/1", Text(Pad + "PageCounter"));
         Assert.Equal(Black, Pixel(Pad + "Paper", 600, 600));
         Assert.Null(Object.FindObjectOfType<DraggableDrawingText>());
 
         commands.Run("click " + Pad + "Close");
-        Assert.Equal("Notes tick", Get<Image>(Bar + "Notepad/NotesIndicator").sprite.name);
+        Assert.Equal("Notes tick", SpriteOf(Bar + "Notepad/NotesIndicator"));
         commands.Run("click " + Bar + "Notepad", "click " + Pad + "ResetPage", "click " + Pad + "Close");
         Assert.Equal(0, Pixel(Pad + "Paper", 600, 600).a);
-        Assert.Equal("Notes blank", Get<Image>(Bar + "Notepad/NotesIndicator").sprite.name);
+        Assert.Equal("Notes blank", SpriteOf(Bar + "Notepad/NotesIndicator"));
     }
 
     [Fact]
@@ -215,7 +199,7 @@ public class WhiteboardTests
         commands.Run("click " + Pad + "AddPage", "click " + Pad + "Previous");
         Assert.True(Get<Image>(Bar + "Undo").raycastTarget);
         commands.Run("click " + Pad + "RemovePage", "click NotePadConfirmation_canvas/Confirmation/Ask/Yes");
-        Assert.Equal("2/2", Get<TMP_Text>(Pad + "PageCounter").text);
+        Assert.Equal("2/2", Text(Pad + "PageCounter"));
         Assert.Equal(0, Pixel(Pad + "Paper", 600, 600).a);
         Assert.False(Get<Image>(Bar + "Undo").raycastTarget);
     }
@@ -232,7 +216,7 @@ public class WhiteboardTests
         Assert.Equal(new Vector2(440f, 240f), Get<RectTransform>(peek).sizeDelta);
         Assert.Equal(Color.clear, Get<Image>(peek).color);
         commands.Run("click " + peek + "/Close");
-        Assert.False(On(peek));
+        Assert.False(Active(peek));
     }
 
     [Fact]
@@ -273,9 +257,9 @@ public class WhiteboardTests
         commands.Run("click " + Bar + "Mouse_button", "type " + Bar + "WebPanel/Address x", "drag " + sticker + " 400 300");
         Assert.Equal("https://example.com", Get<TMP_InputField>(Bar + "WebPanel/Address").text);
         Assert.Equal(new Vector3(400f, 300f, 0f), Commands.Find(sticker).transform.position);
-        Assert.DoesNotContain("url:", Harness.Output.ToString());
+        Assert.DoesNotContain("url:", Printed());
         commands.Run("click " + Bar + "Pen", "click " + sticker);
-        Assert.Contains("url: https://example.com", Harness.Output.ToString());
+        Assert.Contains("url: https://example.com", Printed());
     }
 
     [Fact]
@@ -303,12 +287,12 @@ public class WhiteboardTests
         Commands commands = OnTask();
         commands.Run("click " + Bar + "Save", "type " + Files + "SavePanel/Name a", "click " + Files + "SavePanel/OK");
         commands.Run("click " + Bar + "Save", "type " + Files + "SavePanel/Name a", "click " + Files + "SavePanel/OK");
-        Assert.Contains("<b> a</b> already exists", Get<TMP_Text>(Files + "SavePanel/Overwrite/Text").text);
+        Assert.Contains("<b> a</b> already exists", Text(Files + "SavePanel/Overwrite/Text"));
         commands.Run("click " + Files + "SavePanel/Overwrite/Yes");
         Assert.False(Get<Canvas>("SaveLoad_canvas").enabled);
 
         commands.Run("click " + Bar + "Load", "type " + Files + "LoadPanel/Name b", "click " + Files + "LoadPanel/OK");
-        Assert.True(On(Files + "LoadPanel/NoSuchFile"));
+        Assert.True(Active(Files + "LoadPanel/NoSuchFile"));
         Assert.True(Get<Canvas>("SaveLoad_canvas").enabled);
     }
 }

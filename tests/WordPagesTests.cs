@@ -18,24 +18,6 @@ public class WordPagesTests
     const string Verbs = Task + "Viewport/Verbs/";
     static readonly string NL = Environment.NewLine;
 
-    // The Player up (the intro skipped), then the page opened as the program opens pages.
-    static Commands Open(string page)
-    {
-        Commands commands = Harness.Start();
-        commands.Run("wait 1", "click Intro_canvas/IntroPage", "wait 3", "load " + page, "wait 3");
-        return commands;
-    }
-
-    static T At<T>(string path)
-    {
-        return Commands.Find(path).GetComponent<T>();
-    }
-
-    static string Text(string path)
-    {
-        return At<TMP_Text>(path).text;
-    }
-
     static string Links(params string[] words)
     {
         return string.Concat(words.Select((w, i) => "<link=" + (i + 1) + ">" + w + "</link>" + NL));
@@ -46,51 +28,51 @@ public class WordPagesTests
     [Fact]
     public void TheWordListShowsThePagesLessonAndHidesAndShowsByRowAndByLanguage()
     {
-        Commands commands = Open(WordPages.WordListU2L2);
+        Commands commands = StartAt(WordPages.WordListU2L2);
         commands.Run("click Game_canvas/Page/Open", "wait 0.5");
         Assert.Equal("apple", Text(Rows + "Row 1/English"));
         Assert.Equal("(to) run", Text(Rows + "Row 2/English"));
         Assert.Null(Commands.Find(Rows + "Row 3"));
-        Assert.Equal(Color.clear, At<TMP_Text>(Rows + "Row 1/Greek").color);
+        Assert.Equal(Color.clear, Get<TMP_Text>(Rows + "Row 1/Greek").color);
 
         commands.Run("click " + Rows + "Row 1/Greek toggle", "click " + Rows + "Row 2/English toggle");
-        Assert.Equal(Color.black, At<TMP_Text>(Rows + "Row 1/Greek").color);
-        Assert.Equal(Color.clear, At<TMP_Text>(Rows + "Row 2/Greek").color);
-        Assert.Equal(0f, At<TMP_Text>(Rows + "Row 2/English").alpha);
-        Assert.Equal(1f, At<TMP_Text>(Rows + "Row 1/English").alpha);
+        Assert.Equal(Color.black, Get<TMP_Text>(Rows + "Row 1/Greek").color);
+        Assert.Equal(Color.clear, Get<TMP_Text>(Rows + "Row 2/Greek").color);
+        Assert.Equal(0f, Get<TMP_Text>(Rows + "Row 2/English").alpha);
+        Assert.Equal(1f, Get<TMP_Text>(Rows + "Row 1/English").alpha);
 
         commands.Run("click " + List + "Greek/Show", "click " + List + "English/Hide");
-        Assert.Equal(Color.black, At<TMP_Text>(Rows + "Row 2/Greek").color);
-        Assert.Equal(0f, At<TMP_Text>(Rows + "Row 1/English").alpha);
-        Assert.Equal("Toggle hide", At<Image>(List + "English").sprite.name);
-        Assert.Equal(At<SimpleToggleButton>(Rows + "Row 1/English toggle").HiddenColor, At<Image>(Rows + "Row 1/English toggle").color);
+        Assert.Equal(Color.black, Get<TMP_Text>(Rows + "Row 2/Greek").color);
+        Assert.Equal(0f, Get<TMP_Text>(Rows + "Row 1/English").alpha);
+        Assert.Equal("Toggle hide", SpriteOf(List + "English"));
+        Assert.Equal(Get<SimpleToggleButton>(Rows + "Row 1/English toggle").HiddenColor, Get<Image>(Rows + "Row 1/English toggle").color);
 
         commands.Run("click " + Rows + "Row 2/Speaker");
         Assert.Equal("WordListSounds/Unit 2/Lesson 2/", Object.FindObjectOfType<WordListManager>().AudioClipPath);
-        Assert.Contains("audio: play 2", Harness.Output.ToString());
+        Assert.Contains("audio: play 2", Printed());
     }
 
     [Fact]
     public void ReopeningTheWordListShowsEnglishAndHidesGreekAgain()
     {
-        Commands commands = Open(WordPages.WordListU1L1);
+        Commands commands = StartAt(WordPages.WordListU1L1);
         commands.Run("click Game_canvas/Page/Open", "click " + List + "English/Hide", "click " + List + "Greek/Show", "click Game_canvas/Page/Open");
         Assert.Equal("cat", Text(Rows + "Row 1/English"));
-        Assert.Equal(1f, At<TMP_Text>(Rows + "Row 2/English").alpha);
-        Assert.Equal(Color.clear, At<TMP_Text>(Rows + "Row 2/Greek").color);
-        Assert.Equal("Toggle show", At<Image>(List + "English").sprite.name);
-        Assert.Equal("Toggle hide", At<Image>(List + "Greek").sprite.name);
+        Assert.Equal(1f, Get<TMP_Text>(Rows + "Row 2/English").alpha);
+        Assert.Equal(Color.clear, Get<TMP_Text>(Rows + "Row 2/Greek").color);
+        Assert.Equal("Toggle show", SpriteOf(List + "English"));
+        Assert.Equal("Toggle hide", SpriteOf(List + "Greek"));
     }
 
     [Fact]
     public void ThePictureOpensTheBlindsWithItsTextAndTheBlindsCloseFromTheirOpenHeight()
     {
-        Commands commands = Open(WordPages.WordListU1L1);
+        Commands commands = StartAt(WordPages.WordListU1L1);
         commands.Run("click Game_canvas/Page/Open", "click " + Rows + "Row 1/Picture", "wait 0.5");
-        RectTransform blinds = At<RectTransform>(List + "Blinds");
+        RectTransform blinds = Get<RectTransform>(List + "Blinds");
         Assert.Equal(700f, blinds.sizeDelta.y, 2);
         Assert.Equal("a small animal" + NL + "that says miaow ", Text(List + "Blinds/PictureText"));
-        Assert.Equal(1f, At<Image>(Rows + "Row 1/Picture/PhotoGlow").color.a);
+        Assert.Equal(1f, Get<Image>(Rows + "Row 1/Picture/PhotoGlow").color.a);
 
         // another row's button closes the picture: the blinds shrink from 700, not from the panel's width
         commands.Run("click " + Rows + "Row 2/Speaker");
@@ -101,7 +83,7 @@ public class WordPagesTests
         // the same picture twice: open, then closed
         commands.Run("click " + Rows + "Row 2/Picture", "wait 0.5", "click " + Rows + "Row 2/Picture", "wait 0.5");
         Assert.Equal(50.2f, blinds.sizeDelta.y, 2);
-        Assert.Equal(0f, At<Image>(Rows + "Row 2/Picture/PhotoGlow").color.a);
+        Assert.Equal(0f, Get<Image>(Rows + "Row 2/Picture/PhotoGlow").color.a);
     }
 
     // ---- J32 ----
@@ -109,7 +91,7 @@ public class WordPagesTests
     [Fact]
     public void WordSearchFiltersAsYouTypeAndShowsTheChosenWord()
     {
-        Commands commands = Open(WordPages.WordSearch);
+        Commands commands = StartAt(WordPages.WordSearch);
         commands.Run("click Game_canvas/Page/Open", "wait 0.5");
         Assert.Equal(Links("apple", "cat", "dog", "(to) run"), Text(Block));
         commands.Run("type " + Search + "SearchTab/Input d");
@@ -119,13 +101,13 @@ public class WordPagesTests
         Assert.Equal("σκύλος", Text(Search + "Greek"));
         Assert.Equal("an animal" + NL + "that barks", Text(Search + "PictureText"));
         commands.Run("click " + Search + "Speaker");
-        Assert.Contains("audio: play 2", Harness.Output.ToString());
+        Assert.Contains("audio: play 2", Printed());
     }
 
     [Fact]
     public void WordSearchAwakeLoadsATwoLineListIntoItsEntries()
     {
-        Harness.Reset();
+        Reset();
         GameObject go = new GameObject("WordSearch");
         go.SetActive(false);
         WordSearchManager manager = go.AddComponent<WordSearchManager>();
@@ -144,7 +126,7 @@ public class WordPagesTests
     [Fact]
     public void SearchMatchesTheWordAfterParenthesesSaysWhenNothingMatchesAndClearingRestoresTheList()
     {
-        Commands commands = Open(WordPages.WordSearch);
+        Commands commands = StartAt(WordPages.WordSearch);
         commands.Run("click Game_canvas/Page/Open", "type " + Search + "SearchTab/Input r");
         Assert.Equal(Links("(to) run"), Text(Block));
         commands.Run("type " + Search + "SearchTab/Input xyz");
@@ -156,17 +138,17 @@ public class WordPagesTests
     [Fact]
     public void LetterAndLessonTabsListTheirWordsAndALessonsSoundsCountFromOne()
     {
-        Commands commands = Open(WordPages.WordSearch);
+        Commands commands = StartAt(WordPages.WordSearch);
         commands.Run("click Game_canvas/Page/Open", "click " + Search + "LetterTab");
-        Assert.Equal("Orange tab", At<Image>(Search + "LetterTab").sprite.name);
+        Assert.Equal("Orange tab", SpriteOf(Search + "LetterTab"));
         Assert.Null(Commands.Find(Search + "SearchTab/Input"));
         Assert.Null(Commands.Find(Block));
         commands.Run("click " + Search + "LetterTab/Alphabet/c");
         Assert.Equal(Links("cat"), Text(Block));
         commands.Run("click " + Search + "LetterTab/Alphabet/r");
         Assert.Equal(Links("(to) run"), Text(Block));
-        Assert.Equal(Color.white, At<TMP_Text>(Search + "LetterTab/Alphabet/c").color);
-        Assert.Equal(new Color(1f, 0.5f, 0f, 1f), At<TMP_Text>(Search + "LetterTab/Alphabet/r").color);
+        Assert.Equal(Color.white, Get<TMP_Text>(Search + "LetterTab/Alphabet/c").color);
+        Assert.Equal(new Color(1f, 0.5f, 0f, 1f), Get<TMP_Text>(Search + "LetterTab/Alphabet/r").color);
 
         commands.Run("click " + Search + "LessonTab");
         Assert.Null(Commands.Find(Search + "ScrollArea"));
@@ -175,13 +157,13 @@ public class WordPagesTests
         Assert.Equal(Links("apple", "(to) run"), Text(Block));
         commands.Run("click " + Block + " #1", "click " + Search + "Speaker");
         Assert.Equal("WordListSounds/Unit 2/Lesson 2/1", Object.FindObjectOfType<WordSearchManager>().ReturnAudioPath());
-        Assert.Contains("audio: play 1", Harness.Output.ToString());
+        Assert.Contains("audio: play 1", Printed());
     }
 
     [Fact]
     public void HoveringFromWordToWordLeavesNoStrayTags()
     {
-        Commands commands = Open(WordPages.WordSearch);
+        Commands commands = StartAt(WordPages.WordSearch);
         commands.Run("click Game_canvas/Page/Open", "wait 0.5", "click " + Block + " #1", "click " + Block + " #2", "leave " + Block);
         Assert.Equal(Links("apple", "cat", "dog", "(to) run").Replace("<link=2>cat</link>", "<color=#009900><link=2>cat</color=#009900></link>"), Text(Block));
     }
@@ -191,7 +173,7 @@ public class WordPagesTests
     [Fact]
     public void IrregularVerbsScrollInRecycledRowsThatKeepEachVerbsHiddenCells()
     {
-        Commands commands = Open(WordPages.IrregularVerbs);
+        Commands commands = StartAt(WordPages.IrregularVerbs);
         Transform verbs = Commands.Find(Verbs.TrimEnd('/')).transform;
         Assert.Equal(new[] { "0", "1", "2", "3" }, verbs.Cast<Transform>().Select(t => t.name));
         Assert.Equal("be", Text(Verbs + "0/Infinitive"));
@@ -214,7 +196,7 @@ public class WordPagesTests
         Assert.False(first.GetChild(2).gameObject.activeSelf);
 
         commands.Run("click " + Verbs + "1/Past participle sound");
-        PlaySound sound = At<PlaySound>(Verbs + "1/Past participle sound");
+        PlaySound sound = Get<PlaySound>(Verbs + "1/Past participle sound");
         Assert.Same(Resources.Load<AudioClip>("Irregular Verbs/1/Audio 03"), sound.audioSource.clip);
         Assert.True(sound.audioSource.isPlaying);
     }
@@ -222,7 +204,7 @@ public class WordPagesTests
     [Fact]
     public void TheRestOfTheVerbsAppearOneByOne()
     {
-        Commands commands = Open(WordPages.IrregularVerbs);
+        Commands commands = StartAt(WordPages.IrregularVerbs);
         Assert.NotNull(Commands.Find(Task + "Table/go"));
         Assert.Null(Commands.Find(Task + "Table/have"));
         commands.Run("click " + Task + "ShowRest", "wait 0.15");
@@ -230,13 +212,13 @@ public class WordPagesTests
         Assert.Null(Commands.Find(Task + "Table/see"));
         commands.Run("wait 0.3");
         Assert.NotNull(Commands.Find(Task + "Table/see"));
-        Assert.Null(At<ShowRemainingIrregularVerbs>(Task + "Table"));
+        Assert.Null(Get<ShowRemainingIrregularVerbs>(Task + "Table"));
     }
 
     [Fact]
     public void ThePlainScrollerRefillsTheRowThatWrapsAround()
     {
-        Commands commands = Open(WordPages.IrregularVerbs);
+        Commands commands = StartAt(WordPages.IrregularVerbs);
         Transform verbs = Commands.Find(Task + "SimpleViewport/SimpleVerbs").transform;
         Assert.Equal(new[] { "", "be", "go", "eat" }, verbs.Cast<Transform>().Select(t => t.GetChild(2).GetComponent<TMP_Text>().text));
         Transform first = verbs.GetChild(0);
@@ -250,20 +232,20 @@ public class WordPagesTests
     [Fact]
     public void FinishingTheTaskStartsACelebrationThatEndsByItself()
     {
-        Commands commands = Open(WordPages.Celebration);
+        Commands commands = StartAt(WordPages.Celebration);
         commands.Run("click " + Task + "Tile 2");
-        Assert.Contains("audio: play Wrong", Harness.Output.ToString());
+        Assert.Contains("audio: play Wrong", Printed());
         Assert.Null(Commands.Find(Task + "Item 2"));
-        Assert.True(At<Image>(Task + "Tile 2/Button").color.g < 0.2f);
+        Assert.True(Get<Image>(Task + "Tile 2/Button").color.g < 0.2f);
 
         commands.Run("click " + Task + "Tile 1");
         Random.InitState(13);
         commands.Run("click " + Task + "Tile 2", "wait 1.5");
         Assert.NotNull(Commands.Find(Task + "Item 2"));
-        Assert.False(At<Image>(Task + "Tile 1").raycastTarget);
-        Tc_TextAndBallons celebration = At<Tc_TextAndBallons>("TextAndBalloons(Clone)");
+        Assert.False(Get<Image>(Task + "Tile 1").raycastTarget);
+        Tc_TextAndBallons celebration = Get<Tc_TextAndBallons>("TextAndBalloons(Clone)");
         Assert.Contains(Text("TextAndBalloons(Clone)/Text"), celebration.congratsMsg);
-        Assert.Contains("audio: play Victory", Harness.Output.ToString());
+        Assert.Contains("audio: play Victory", Printed());
         commands.Run("wait 7");
         Assert.Null(Commands.Find("TextAndBalloons(Clone)"));
     }
@@ -271,7 +253,7 @@ public class WordPagesTests
     [Fact]
     public void ATapEndsTheCelebration()
     {
-        Commands commands = Open(WordPages.Celebration);
+        Commands commands = StartAt(WordPages.Celebration);
         commands.Run("click " + Task + "Tile 1");
         Random.InitState(13);
         commands.Run("click " + Task + "Tile 2", "wait 1", "click TextAndBalloons(Clone)");
@@ -281,15 +263,15 @@ public class WordPagesTests
     [Fact]
     public void TheBlackPanelFadesInPulsesItsTextAndItsReturnButtonClosesIt()
     {
-        Commands commands = Open(WordPages.Celebration);
+        Commands commands = StartAt(WordPages.Celebration);
         commands.Run("click " + Task + "Tile 1");
         Random.InitState(15851);
         commands.Run("click " + Task + "Tile 2", "wait 1.3");
-        Assert.InRange(At<CanvasRenderer>("BlackWithText(Clone)/Black").GetAlpha(), 0.3f, 0.7f);
+        Assert.InRange(Get<CanvasRenderer>("BlackWithText(Clone)/Black").GetAlpha(), 0.3f, 0.7f);
         commands.Run("wait 4");
-        Assert.Equal(1f, At<CanvasRenderer>("BlackWithText(Clone)/Black").GetAlpha());
+        Assert.Equal(1f, Get<CanvasRenderer>("BlackWithText(Clone)/Black").GetAlpha());
         Assert.True(Commands.Find("BlackWithText(Clone)/Text").transform.localScale.x > 1.5f);
-        Assert.Equal(130f, At<RectTransform>("BlackWithText(Clone)/Return").anchoredPosition.y, 1);
+        Assert.Equal(130f, Get<RectTransform>("BlackWithText(Clone)/Return").anchoredPosition.y, 1);
         commands.Run("click BlackWithText(Clone)/Return");
         Assert.Null(Commands.Find("BlackWithText(Clone)"));
     }
@@ -297,7 +279,7 @@ public class WordPagesTests
     [Fact]
     public void DroppedBasketballsFallWithTheBasketballCurve()
     {
-        Commands commands = Open(WordPages.Celebration);
+        Commands commands = StartAt(WordPages.Celebration);
         commands.Run("click " + Task + "Tile 1");
         Random.InitState(31689);
         commands.Run("click " + Task + "Tile 2", "wait 1.4");
