@@ -275,7 +275,7 @@ public class WhiteboardTests
         commands.Run("click " + Bar + "Clear", "click " + Bar + "Load");
         Assert.Equal(0, Pixel(Area, 600, 600).a);
         Assert.Equal("lesson one", Get<TMP_Text>(Files + "LoadPanel/List/Entry(Clone)/Name").text);
-        commands.Run("click " + Files + "LoadPanel/List/Entry(Clone)");
+        commands.Run("click " + Files + "LoadPanel/List/Entry(Clone)/Name");
         Assert.Equal("lesson one", Get<TMP_InputField>(Files + "LoadPanel/Name").text);
         commands.Run("click " + Files + "LoadPanel/OK", "wait 0.5");
         Assert.Equal(Black, Pixel(Area, 600, 600));

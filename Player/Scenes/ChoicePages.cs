@@ -29,11 +29,7 @@ public static class ChoicePages
         logic.audioSource = page.module.GetComponent<AudioSource>();
         logic.Correct = Kit.Clip("Correct", 0.5f);
         logic.Wrong = Kit.Clip("Wrong", 0.5f);
-        GameObject prefabs = Kit.Inactive(new GameObject("Prefabs"));
-        Canvas celebration = Kit.Canvas("Celebration", 50);
-        celebration.transform.SetParent(prefabs.transform, false);
-        Kit.Text("Text", celebration.transform, "Well done!");
-        page.module.AddComponent<TaskCelebrationManager>().TypesOfCelebrationsAvailable = new[] { celebration.gameObject };
+        page.Celebration();
 
         Transform questions = Kit.Ui("Questions", entries, 0f, 0f, 1600f, 700f).transform;
         string[] texts = { "1. A cat says ___.", "2. A dog says ___.", "3. A cow says ___." };
@@ -105,13 +101,7 @@ public static class ChoicePages
                 statement.buttons.Add(button);
             }
             statement.soloCheckButton = SoloCheck(statement.transform, 600f, null);
-            SmallCheckButton small = statement.soloCheckButton.gameObject.AddComponent<SmallCheckButton>();
-            small.myImage = statement.soloCheckButton.myImage;
-            small.myLogic = page.module;
-            small.Dissabled = Kit.Sprite("Check disabled");
-            small.Default = Kit.Sprite("Check available");
-            small.Correct = Kit.Sprite("Check correct");
-            small.Wrong = Kit.Sprite("Check wrong");
+            SmallCheck(statement.soloCheckButton.myImage, page.module);
         }
     }
 
@@ -158,14 +148,7 @@ public static class ChoicePages
             }
             logic.ShowImage_buttons.Add(show);
         }
-        Image small = Kit.Image("SmallCheck", entries, 700f, -350f, 80f, 80f, "Check disabled");
-        logic.smallCheckButton = small.gameObject.AddComponent<SmallCheckButton>();
-        logic.smallCheckButton.myImage = small;
-        logic.smallCheckButton.myLogic = page.module;
-        logic.smallCheckButton.Dissabled = Kit.Sprite("Check disabled");
-        logic.smallCheckButton.Default = Kit.Sprite("Check available");
-        logic.smallCheckButton.Correct = Kit.Sprite("Check correct");
-        logic.smallCheckButton.Wrong = Kit.Sprite("Check wrong");
+        logic.smallCheckButton = SmallCheck(Kit.Image("SmallCheck", entries, 700f, -350f, 80f, 80f, "Check disabled"), page.module);
     }
 
     // ---- J23: several true sentences per set, each set with its own check and "show correct" pen ----
@@ -212,8 +195,7 @@ public static class ChoicePages
 
     static Page Begin(string title, out Transform entries)
     {
-        Page page = Page.Begin(title, true, true);
-        page.Task(BuildList.BookPage("Coursebook", "Unit 1/Lesson 1/Lesson 1"), 0, 0);
+        Page page = Page.CoursebookTask(title);
         GameObject view = Kit.Ui("ScrollView", page.content, 0f, 0f, 1600f, 800f);
         entries = Kit.Ui("Entries", view.transform, 0f, 0f, 1600f, 700f).transform;
         ScrollRect scroll = view.AddComponent<ScrollRect>();
@@ -238,16 +220,25 @@ public static class ChoicePages
     {
         Image image = Kit.Image("Check", parent, x, 0f, 60f, 60f, "Check disabled");
         SoloCheckButton check = image.gameObject.AddComponent<SoloCheckButton>();
-        check.myImage = image;
-        check.Disabled = Kit.Sprite("Check disabled");
-        check.Available = Kit.Sprite("Check available");
-        check.Correct = Kit.Sprite("Check correct");
-        check.Wrong = Kit.Sprite("Check wrong");
+        Kit.CheckSprites(check, image);
         if (click != null)
         {
             image.gameObject.AddComponent<Button>().onClick.AddListener(click);
         }
         return check;
+    }
+
+    // The small check button that checks the whole page (its module's logic).
+    static SmallCheckButton SmallCheck(Image image, GameObject module)
+    {
+        SmallCheckButton small = image.gameObject.AddComponent<SmallCheckButton>();
+        small.myImage = image;
+        small.myLogic = module;
+        small.Dissabled = Kit.Sprite("Check disabled");
+        small.Default = Kit.Sprite("Check available");
+        small.Correct = Kit.Sprite("Check correct");
+        small.Wrong = Kit.Sprite("Check wrong");
+        return small;
     }
 
     // The "show correct" pen that a wrong answer brings up (it turns orange on pointer down).

@@ -115,7 +115,7 @@ public static class CircleAndColourPages
     {
         Image image = Kit.Image("SoloCheck", row.transform, x, 0f, 90f, 90f, "Check disabled");
         row.soloCheckButton = image.gameObject.AddComponent<SoloCheckButton>();
-        CheckSprites(row.soloCheckButton, image);
+        Kit.CheckSprites(row.soloCheckButton, image);
         SoloCheckButton solo = row.soloCheckButton;
         OnDown(image.gameObject, () => row.CheckButtonPressed(solo));
     }
@@ -195,7 +195,7 @@ public static class CircleAndColourPages
             Image check = Kit.Image("Check " + (r + 1), page.content, 600f, y, 90f, 90f, "Check disabled");
             SoloCheckButton solo = check.gameObject.AddComponent<SoloCheckButton>();
             solo.ID = r;
-            CheckSprites(solo, check);
+            Kit.CheckSprites(solo, check);
             special.soloCheckButtons[r] = solo;
             int id = r;
             OnDown(check.gameObject, () => special.SoloCheckPressed(id));
@@ -264,8 +264,7 @@ public static class CircleAndColourPages
 
     static Page Task(string title, out GameObject prefabs)
     {
-        Page page = Page.Begin(title, true, true);
-        page.Task(BuildList.BookPage("Coursebook", "Unit 1/Lesson 1/Lesson 1"), 0, 0);
+        Page page = Page.CoursebookTask(title);
         prefabs = Kit.Inactive(new GameObject("Prefabs"));
         return page;
     }
@@ -323,15 +322,6 @@ public static class CircleAndColourPages
         black.Text = Kit.Text("Text", celebration.transform, "Well done!", 0f, 0f, 600f, 120f).gameObject;
         black.returnbuttonRect = (RectTransform)Kit.Image("Return", celebration.transform, 0f, -600f, 200f, 100f).transform;
         page.module.AddComponent<TaskCelebrationManager>().TypesOfCelebrationsAvailable = new[] { celebration };
-    }
-
-    static void CheckSprites(SoloCheckButton solo, Image image)
-    {
-        solo.myImage = image;
-        solo.Disabled = Kit.Sprite("Check disabled");
-        solo.Available = Kit.Sprite("Check available");
-        solo.Correct = Kit.Sprite("Check correct");
-        solo.Wrong = Kit.Sprite("Check wrong");
     }
 
     // An event wired in the editor on pointer down (an EventTrigger after the object's other handlers).

@@ -36,7 +36,7 @@ public static class DragAndDropPages
         logic.Correct = Kit.Clip("Correct", 0.5f);
         logic.Wrong = Kit.Clip("Wrong", 0.5f);
         logic.content_Container = entries.gameObject;
-        Celebration(page);
+        page.Celebration();
         Outside(page, logic.OutsidePointClicked);
         string[] words = { "do not", "drinks", "eats", "likes", "swims" };
         logic.ListWithAllButtons.AddRange(words);
@@ -96,7 +96,7 @@ public static class DragAndDropPages
         logic.Wrong = Kit.Clip("Wrong", 0.5f);
         logic.content_Container = entries.gameObject;
         logic.ScrollRectG = entries.parent.gameObject;
-        Celebration(page);
+        page.Celebration();
         Outside(page, null).gameObject.AddComponent<DragAndDropStickerClickOutside>().dragAndDropLogic = logic;
         ShowMoreWithShowAllDragAndDrop showAll = page.module.AddComponent<ShowMoreWithShowAllDragAndDrop>();
         showAll.extraImages = new[] { Extra("Caption", entries, 0f, 300f) };
@@ -234,12 +234,8 @@ public static class DragAndDropPages
     {
         Image image = Kit.Image(name, parent, x, y, 60f, 60f, "Check disabled");
         SoloCheckButton check = image.gameObject.AddComponent<SoloCheckButton>();
-        check.myImage = image;
+        Kit.CheckSprites(check, image);
         check.ID = id;
-        check.Disabled = Kit.Sprite("Check disabled");
-        check.Available = Kit.Sprite("Check available");
-        check.Correct = Kit.Sprite("Check correct");
-        check.Wrong = Kit.Sprite("Check wrong");
         Button button = image.gameObject.AddComponent<Button>();
         button.transition = Selectable.Transition.None;
         if (click != null)
@@ -263,15 +259,5 @@ public static class DragAndDropPages
             button.onClick.AddListener(click);
         }
         return Kit.Inactive(image.gameObject);
-    }
-
-    // The celebration a finished task instantiates, kept under an inactive holder as a prefab would be.
-    static void Celebration(Page page)
-    {
-        GameObject prefabs = Kit.Inactive(new GameObject("Prefabs"));
-        Canvas celebration = Kit.Canvas("Celebration", 50);
-        celebration.transform.SetParent(prefabs.transform, false);
-        Kit.Text("Text", celebration.transform, "Well done!");
-        page.module.AddComponent<TaskCelebrationManager>().TypesOfCelebrationsAvailable = new[] { celebration.gameObject };
     }
 }

@@ -43,14 +43,10 @@ public static partial class GameScenes
 
     static Page GamePage(string title)
     {
-        Page page = Page.Begin(title, false, false);
-        page.module.AddComponent<StaticDisplayLogic>();
+        Page page = Page.Display(title);
         page.GameModeHeader(title);
         Kit.Image("BackToGames", page.gameCanvas.transform, -860f, 460f, 120f, 120f).gameObject.AddComponent<BackToGamesSoloButton>().finalX = -860f;
-        GameObject cameraObject = new GameObject("Main Camera");
-        cameraObject.tag = "MainCamera";
-        cameraObject.transform.position = new Vector3(0f, 0f, -10f);
-        camera = cameraObject.AddComponent<Camera>();
+        camera = Kit.MainCamera(new Vector3(0f, 0f, -10f));
         return page;
     }
 

@@ -22,13 +22,6 @@ public static class LinesAndTools
         StandIn.RegisterScene(Tools, BuildTools);
     }
 
-    static Page Begin(string title)
-    {
-        Page page = Page.Begin(title, false, false);
-        page.module.AddComponent<StaticDisplayLogic>();
-        return page;
-    }
-
     static Transform Prefabs()
     {
         return Kit.Inactive(new GameObject("Prefabs")).transform;
@@ -47,7 +40,7 @@ public static class LinesAndTools
 
     static void BuildCrossword()
     {
-        Page page = Begin("Crossword");
+        Page page = Page.Display("Crossword");
         Transform prefabs = Prefabs();
         TextMeshProUGUI cell = Kit.Text("Cell", prefabs, " ", 0f, 0f, Cell, Cell);
         Kit.Text("Letter", cell.transform, "", 0f, 0f, Cell, Cell);
@@ -113,7 +106,7 @@ public static class LinesAndTools
 
     static void BuildLineTracing()
     {
-        Page page = Begin("Line tracing");
+        Page page = Page.Display("Line tracing");
         // right-handed (Ver1) and left-handed (Ver2) sets: capital A with the pen, small a without
         GameObject ver1 = Kit.Ui("Ver1", page.area, -500f, 200f, 700f, 500f);
         GameObject ver2 = Kit.Inactive(Kit.Ui("Ver2", page.area, -500f, 200f, 700f, 500f));
@@ -164,7 +157,7 @@ public static class LinesAndTools
 
     static void BuildJoinTheDots()
     {
-        Page page = Begin("Join the dots");
+        Page page = Page.Display("Join the dots");
         Transform prefabs = Prefabs();
         Image linePrefab = Kit.Image("Line", prefabs, 0f, 0f, 0f, 10f);
         Pivot(linePrefab, 0f, 0.5f);
@@ -202,7 +195,7 @@ public static class LinesAndTools
 
     static void BuildRobotDrawing()
     {
-        Page page = Begin("Robot drawing");
+        Page page = Page.Display("Robot drawing");
         Transform drawing = Kit.Ui("Drawing", page.area, -215f, 200f, 10f, 10f).transform;
         Pivot(Kit.Image("Picture", drawing, 0f, 0f, 430f, 370f, "Gingerbread man"), 0f, 1f);
         Image patch = Kit.Image("Patch", drawing, 0f, -370f, 430f, 370f);
@@ -229,7 +222,7 @@ public static class LinesAndTools
 
     static void BuildTools()
     {
-        Begin("Authoring tools");
+        Page.Display("Authoring tools");
         Transform tools = Kit.Inactive(new GameObject("Tools")).transform;
         GameObject formater = new GameObject("WordListFormater");
         formater.transform.SetParent(tools, false);

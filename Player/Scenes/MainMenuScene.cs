@@ -18,10 +18,8 @@ public static class MainMenuScene
         MainMenuManager manager = new GameObject("MainMenuManager").AddComponent<MainMenuManager>();
         manager.myType = LeanTweenType.easeInOutCubic;
 
-        GameObject cameraObject = new GameObject("Main Camera");
-        cameraObject.tag = "MainCamera";
-        cameraObject.transform.position = new Vector3(0f, 0f, -20f);
-        Camera camera = cameraObject.AddComponent<Camera>();
+        Camera camera = Kit.MainCamera(new Vector3(0f, 0f, -20f));
+        GameObject cameraObject = camera.gameObject;
         camera.orthographic = true;
         camera.orthographicSize = 5.4f;
         CameraMainScreenResolution resolution = cameraObject.AddComponent<CameraMainScreenResolution>();

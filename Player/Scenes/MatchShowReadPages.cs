@@ -32,29 +32,11 @@ public static class MatchShowReadPages
         StandIn.RegisterScene(ShowMore, BuildShowMore);
     }
 
-    static Page Begin(string title)
-    {
-        Page page = Page.Begin(title, true, true);
-        page.Task(BuildList.BookPage("Coursebook", "Unit 1/Lesson 1/Lesson 1"), 0, 0);
-        return page;
-    }
-
     static AudioSource Audio(Page page)
     {
         AudioSource source = page.module.AddComponent<AudioSource>();
         source.playOnAwake = false;
         return source;
-    }
-
-    // Prefabs wait under an inactive root; TaskCelebrationManager copies its celebration out of it.
-    static Transform Celebration(Page page)
-    {
-        Transform prefabs = Kit.Inactive(new GameObject("Prefabs")).transform;
-        Canvas celebration = Kit.Canvas("Celebration", 50);
-        celebration.transform.SetParent(prefabs, false);
-        Kit.Text("Text", celebration.transform, "Well done!", 0f, 0f, 800f, 200f);
-        page.module.AddComponent<TaskCelebrationManager>().TypesOfCelebrationsAvailable = new[] { celebration.gameObject };
-        return prefabs;
     }
 
     static Image Pen(string name, Transform parent, float x, float y)
@@ -66,7 +48,7 @@ public static class MatchShowReadPages
 
     static void BuildMatch()
     {
-        Page page = Begin("Match the letters to the colours");
+        Page page = Page.CoursebookTask("Match the letters to the colours");
         MatchLogic logic = page.module.AddComponent<MatchLogic>();
         logic.audioSource = Audio(page);
         logic.Correct = Kit.Clip("Correct", 0.5f);
@@ -78,7 +60,7 @@ public static class MatchShowReadPages
         logic.entries_Container = entries.gameObject;
         logic.LineContainer = Kit.Ui("Lines", page.content, 0f, 0f, 1920f, 1080f).transform;
         logic.ShowAllLinesContainer = Kit.Ui("ShowAllLines", page.content, 0f, 0f, 1920f, 1080f).transform;
-        Image line = Kit.Image("Line", Celebration(page), 0f, 0f, 0f, 10f);
+        Image line = Kit.Image("Line", page.Celebration(800f, 200f), 0f, 0f, 0f, 10f);
         line.rectTransform.pivot = new Vector2(0f, 0.5f);
         line.color = Color.black;
         line.raycastTarget = false;
@@ -131,7 +113,7 @@ public static class MatchShowReadPages
 
     static void BuildShowInOrder()
     {
-        Page page = Begin("Put the pictures in order");
+        Page page = Page.CoursebookTask("Put the pictures in order");
         ShowLogic logic = page.module.AddComponent<ShowLogic>();
         Audio(page);
         logic.Correct = Kit.Clip("Correct", 0.5f);
@@ -152,14 +134,14 @@ public static class MatchShowReadPages
             logic.ImagesToDisableWithCelebration[i] = tile;
             logic.ItemsToShow.Add(Kit.Inactive(page.Text("Step " + (i + 1), (i + 1) + ". " + steps[i], 0f, -50f - 100f * i, 600f).gameObject));
         }
-        Celebration(page);
+        page.Celebration(800f, 200f);
     }
 
     // ---- J30: the reading and speaking pages ----
 
     static void BuildOralSummary()
     {
-        Page page = Begin("Listen and say");
+        Page page = Page.CoursebookTask("Listen and say");
         OralSummaryLogic logic = page.module.AddComponent<OralSummaryLogic>();
         logic.audioSource = Audio(page);
         logic.audioSource.clip = Kit.Clip("Oral summary", 6f);
@@ -178,7 +160,7 @@ public static class MatchShowReadPages
 
     static void BuildWrite()
     {
-        Page page = Begin("Read and write");
+        Page page = Page.CoursebookTask("Read and write");
         WriteLogic logic = page.module.AddComponent<WriteLogic>();
         logic.audioSource = Audio(page);
         logic.writeComponents.Add(WriteEntry(page, 0, "1. What's your name?", "My name is Anna."));
@@ -187,7 +169,7 @@ public static class MatchShowReadPages
 
     static void BuildSampleAnswers()
     {
-        Page page = Begin("Sample answers");
+        Page page = Page.CoursebookTask("Sample answers");
         SampleAnswersLogic logic = page.module.AddComponent<SampleAnswersLogic>();
         logic.audioSource = page.module.GetComponent<AudioSource>();
         logic.entries.Add(WriteEntry(page, 0, "1. What do you like?", "I like apples."));
@@ -210,7 +192,7 @@ public static class MatchShowReadPages
 
     static void BuildCrossOff()
     {
-        Page page = Begin("Cross off the odd one");
+        Page page = Page.CoursebookTask("Cross off the odd one");
         CrossOffLogic logic = page.module.AddComponent<CrossOffLogic>();
         logic.audioSource = Audio(page);
         string[] rows = { "cat  dog  pen", "red  six  blue" };
@@ -240,7 +222,7 @@ public static class MatchShowReadPages
     // Short writing: each word revealed by a click on its box, once.
     static void BuildShortWriting()
     {
-        Page page = Begin("Write a word");
+        Page page = Page.CoursebookTask("Write a word");
         page.module.AddComponent<ShortWritingLogic>().audioSource = Audio(page);
         string[] words = { "sun", "moon" };
         for (int i = 0; i < words.Length; i++)
@@ -253,7 +235,7 @@ public static class MatchShowReadPages
     // Warm up: the eye buttons show their answers, the MassShow button all of them.
     static void BuildWarmUp()
     {
-        Page page = Begin("Warm up");
+        Page page = Page.CoursebookTask("Warm up");
         page.module.AddComponent<WarmUpLogic>().audioSource = page.module.GetComponent<AudioSource>();
         string[] answers = { "It's sunny.", "It's Monday." };
         Image massImage = Kit.Image("MassShow", page.content, 600f, 400f, 250f, 80f);
@@ -275,7 +257,7 @@ public static class MatchShowReadPages
 
     static void BuildBlank()
     {
-        Page page = Begin("Draw your family");
+        Page page = Page.CoursebookTask("Draw your family");
         page.module.AddComponent<BlankLogic>();
         page.Text("Instruction", "Draw your family and say their names.", 0f, 300f);
     }
@@ -283,7 +265,7 @@ public static class MatchShowReadPages
     // A circle task's extra pictures that Show All brings in (ShowMoreWithShowAll); the page has no circles itself.
     static void BuildShowMore()
     {
-        Page page = Begin("Look and find");
+        Page page = Page.CoursebookTask("Look and find");
         CircleLogic logic = page.module.AddComponent<CircleLogic>();
         logic.content_Container = page.content.gameObject;
         ShowMoreWithShowAll more = page.module.AddComponent<ShowMoreWithShowAll>();

@@ -22,13 +22,11 @@ public static class MenuScenes
         Page page = Page.Begin("Games", false, false);
         page.module.AddComponent<MainMenuLogic>();
         page.module.AddComponent<EnableGameMode>();
-        GameObject cameraObject = new GameObject("Main Camera");
-        cameraObject.tag = "MainCamera";
-        cameraObject.transform.position = new Vector3(0f, 2f, -30f);
-        cameraObject.AddComponent<Camera>().fieldOfView = 31.1f;
+        Camera camera = Kit.MainCamera(new Vector3(0f, 2f, -30f));
+        camera.fieldOfView = 31.1f;
         GameObject endPoint = new GameObject("CameraEndPoint");
         endPoint.transform.position = new Vector3(0f, 0f, -10f);
-        cameraObject.AddComponent<GamesMenuCameraController>().cameraEndPoint = endPoint.transform;
+        camera.gameObject.AddComponent<GamesMenuCameraController>().cameraEndPoint = endPoint.transform;
 
         for (int i = 0; i < 2; i++)
         {

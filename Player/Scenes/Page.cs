@@ -64,6 +64,22 @@ public class Page
         return page;
     }
 
+    // A task page of the coursebook's first lesson, where the job pages belong.
+    public static Page CoursebookTask(string title)
+    {
+        Page page = Begin(title, true, true);
+        page.Task(BuildList.BookPage("Coursebook", "Unit 1/Lesson 1/Lesson 1"), 0, 0);
+        return page;
+    }
+
+    // A page of its own (not a task, no toolbars) whose module only shows it: a StaticDisplayLogic.
+    public static Page Display(string title)
+    {
+        Page page = Begin(title, false, false);
+        page.module.AddComponent<StaticDisplayLogic>();
+        return page;
+    }
+
     // A drawing area: a RawImage the whiteboard gives a texture, with the DrawSurface2 that hands it the pen.
     static GameObject DrawArea(string name, Transform parent)
     {
@@ -106,6 +122,18 @@ public class Page
         glow.linkedScenePath = scenePath;
         Kit.Text("Text", image.transform, name, 0f, 0f, 480f, 140f);
         return glow;
+    }
+
+    // The celebration a finished task instantiates (a canvas saying "Well done!" in a w x h text), kept under an
+    // inactive root "Prefabs" as a prefab would be; the module's TaskCelebrationManager copies it out. The root is returned.
+    public Transform Celebration(float w = 300f, float h = 60f)
+    {
+        Transform prefabs = Kit.Inactive(new GameObject("Prefabs")).transform;
+        Canvas celebration = Kit.Canvas("Celebration", 50);
+        celebration.transform.SetParent(prefabs, false);
+        Kit.Text("Text", celebration.transform, "Well done!", 0f, 0f, w, h);
+        module.AddComponent<TaskCelebrationManager>().TypesOfCelebrationsAvailable = new[] { celebration.gameObject };
+        return prefabs;
     }
 
     // The header's game-mode switch: child 0 the book header, child 1 the game header.

@@ -55,8 +55,7 @@ public static class PhonicsAndWheels
 
     static void BuildWheel(bool numbers)
     {
-        Page page = Page.Begin(numbers ? "Number wheel" : "Colour wheel", false, false);
-        page.module.AddComponent<StaticDisplayLogic>();
+        Page page = Page.Display(numbers ? "Number wheel" : "Colour wheel");
         GameObject root = Kit.Ui("Wheel", page.area, -300f, 0f, 700f, 700f);
         Dissolving("Base", root.transform, 0f, 0f, 700f, 700f);
         GameObject wheel = Dissolving("Spinner", root.transform, 0f, 0f, 640f, 640f).gameObject;
@@ -123,8 +122,7 @@ public static class PhonicsAndWheels
 
     static void BuildListenAndPick()
     {
-        Page page = Page.Begin("Listen and pick", false, false);
-        page.module.AddComponent<StaticDisplayLogic>();
+        Page page = Page.Display("Listen and pick");
         string[] words = { "cat", "dog", "sun" };
         Image speaker = Kit.Image("Speaker", page.area, 0f, 300f, 200f, 200f, "Speaker sleeping");
         Kit.Image("Belly", speaker.transform, 0f, -20f, 120f, 120f).raycastTarget = false;

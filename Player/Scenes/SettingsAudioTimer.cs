@@ -199,8 +199,7 @@ public static class SettingsAudioTimer
     // scroll view), where the settings reach the page.
     static Page TaskPage(string title, string instruction)
     {
-        Page page = Page.Begin(title, true, true);
-        page.Task(BuildList.BookPage("Coursebook", "Unit 1/Lesson 1/Lesson 1"), 0, 0);
+        Page page = Page.CoursebookTask(title);
         page.module.AddComponent<StaticDisplayLogic>();
         page.module.AddComponent<AudioSource>().playOnAwake = false;
         ShowMoreGrammarReferenceVideoLinks links = page.module.AddComponent<ShowMoreGrammarReferenceVideoLinks>();
@@ -296,8 +295,7 @@ public static class SettingsAudioTimer
 
     public static void SingAlong()
     {
-        Page page = Page.Begin("Sing along", false, false);
-        page.module.AddComponent<StaticDisplayLogic>();
+        Page page = Page.Display("Sing along");
         page.GameModeHeader("Sing along");
         AudioSource song = page.gameCanvas.gameObject.AddComponent<AudioSource>();
         song.clip = Kit.Clip("Sing along song", 90f);

@@ -299,7 +299,7 @@ public static class WhiteboardTools
 
         Image entry = Kit.Image("Entry", Kit.Inactive(Kit.Ui("Prefabs", canvas.transform)).transform, 0f, 0f, 580f, 50f);
         entry.gameObject.AddComponent<FileNameClicked>();
-        Kit.Text("Name", entry.transform, "", 0f, 0f, 560f, 50f);
+        Kit.Text("Name", entry.transform, "", 0f, 0f, 560f, 50f).raycastTarget = true;
         files.savedEntryPrefab = entry.gameObject;
         return files;
     }
@@ -400,10 +400,8 @@ public static class WhiteboardTools
 
     static void BuildLineBoard()
     {
-        Camera camera = new GameObject("Main Camera").AddComponent<Camera>();
-        camera.tag = "MainCamera";
+        Camera camera = Kit.MainCamera(new Vector3(960f, 540f, -10f));
         camera.orthographicSize = 540f;
-        camera.transform.position = new Vector3(960f, 540f, -10f);
         Canvas canvas = Kit.Canvas("LineBoard_canvas");
         DrawSurface surface = Kit.Image("Board", canvas.transform, 0f, 0f, 1920f, 1080f).gameObject.AddComponent<DrawSurface>();
         surface.renderCamera = camera;

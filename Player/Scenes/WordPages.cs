@@ -53,6 +53,18 @@ public static class WordPages
         return rect;
     }
 
+    // A vertical scroll view one row high at the page's left edge: its viewport ("<prefix>Viewport") and its content
+    // ("<prefix>Verbs", a row per verb).
+    static RectTransform VerbScroll(string prefix, Transform parent, float y, float w, out RectTransform viewport)
+    {
+        viewport = TopLeft(Kit.Image(prefix + "Viewport", parent, -800f, y, w, 100f).gameObject);
+        ScrollRect scroll = viewport.gameObject.AddComponent<ScrollRect>();
+        scroll.horizontal = false;
+        scroll.movementType = ScrollRect.MovementType.Unrestricted;
+        scroll.content = TopLeft(Kit.Ui(prefix + "Verbs", viewport, 0f, 0f, w, 100f * Verbs.Length));
+        return scroll.content;
+    }
+
     // ---- J31: the word list window, opened by its button, with its 90 rows ----
 
     static void BuildWordList(int unit, int lesson)
@@ -259,14 +271,9 @@ public static class WordPages
             eye.AddComponent<EyeController>().target = Kit.Text(columns[k], row.transform, "", x + 270f, -50f, 240f, 80f).gameObject;
         }
 
-        GameObject viewport = TopLeft(Kit.Image("Viewport", page.content, -800f, 250f, 1600f, 100f).gameObject).gameObject;
-        ScrollRect scroll = viewport.AddComponent<ScrollRect>();
-        scroll.horizontal = false;
-        scroll.movementType = ScrollRect.MovementType.Unrestricted;
-        RectTransform verbs = TopLeft(Kit.Ui("Verbs", viewport.transform, 0f, 0f, 1600f, 100f * Verbs.Length));
-        scroll.content = verbs;
+        RectTransform verbs = VerbScroll("", page.content, 250f, 1600f, out RectTransform viewport);
         InfiniteScrollerForIrregularVerbs scroller = verbs.gameObject.AddComponent<InfiniteScrollerForIrregularVerbs>();
-        scroller.scrollable = (RectTransform)viewport.transform;
+        scroller.scrollable = viewport;
         scroller.irregularVerbEntryPrefab = row;
         scroller.ContainerRect = verbs;
         scroller.secondaryColor = new Color(0.9f, 0.9f, 1f, 1f);
@@ -305,14 +312,9 @@ public static class WordPages
         Kit.Ui("Sound", simpleRow.transform);
         Kit.Ui("Eye", simpleRow.transform);
         Kit.Text("Infinitive", simpleRow.transform, "", 300f, -50f, 400f, 80f);
-        GameObject simpleViewport = TopLeft(Kit.Image("SimpleViewport", page.content, -800f, -100f, 600f, 100f).gameObject).gameObject;
-        ScrollRect simpleScroll = simpleViewport.AddComponent<ScrollRect>();
-        simpleScroll.horizontal = false;
-        simpleScroll.movementType = ScrollRect.MovementType.Unrestricted;
-        RectTransform simpleVerbs = TopLeft(Kit.Ui("SimpleVerbs", simpleViewport.transform, 0f, 0f, 600f, 100f * Verbs.Length));
-        simpleScroll.content = simpleVerbs;
+        RectTransform simpleVerbs = VerbScroll("Simple", page.content, -100f, 600f, out RectTransform simpleViewport);
         SmartContentContainerManager smart = simpleVerbs.gameObject.AddComponent<SmartContentContainerManager>();
-        smart.scrollable = (RectTransform)simpleViewport.transform;
+        smart.scrollable = simpleViewport;
         smart.irregularVerbEntryPrefab = simpleRow;
         smart.ContainerRect = simpleVerbs;
         smart.Infinite = new List<string>(scroller.Infinite);

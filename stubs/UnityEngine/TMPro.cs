@@ -992,13 +992,14 @@ namespace TMPro
             return false;
         }
 
-        public static int FindIntersectingLink(TMP_Text text, Vector3 position, Camera camera)
+        // The first of `count` character spans (first character, length) that the pointer is on, or -1.
+        static int FindSpan(TMP_Text text, TMP_TextInfo info, Vector3 position, Camera camera, int count, Func<int, (int, int)> span)
         {
-            TMP_TextInfo info = text.textInfo;
             Vector2 p = LocalPoint(text, position, camera);
-            for (int i = 0; i < info.linkCount; i++)
+            for (int i = 0; i < count; i++)
             {
-                if (OnCharacters(info, info.linkInfo[i].linkTextfirstCharacterIndex, info.linkInfo[i].linkTextLength, p))
+                (int first, int length) = span(i);
+                if (OnCharacters(info, first, length, p))
                 {
                     return i;
                 }
@@ -1006,18 +1007,16 @@ namespace TMPro
             return -1;
         }
 
+        public static int FindIntersectingLink(TMP_Text text, Vector3 position, Camera camera)
+        {
+            TMP_TextInfo info = text.textInfo;
+            return FindSpan(text, info, position, camera, info.linkCount, i => (info.linkInfo[i].linkTextfirstCharacterIndex, info.linkInfo[i].linkTextLength));
+        }
+
         public static int FindIntersectingWord(TMP_Text text, Vector3 position, Camera camera)
         {
             TMP_TextInfo info = text.textInfo;
-            Vector2 p = LocalPoint(text, position, camera);
-            for (int i = 0; i < info.wordCount; i++)
-            {
-                if (OnCharacters(info, info.wordInfo[i].firstCharacterIndex, info.wordInfo[i].characterCount, p))
-                {
-                    return i;
-                }
-            }
-            return -1;
+            return FindSpan(text, info, position, camera, info.wordCount, i => (info.wordInfo[i].firstCharacterIndex, info.wordInfo[i].characterCount));
         }
 
         public static int FindIntersectingCharacter(TMP_Text text, Vector3 position, Camera camera, bool visibleOnly)
@@ -1108,7 +1107,6 @@ namespace TMPro
         public SelectionEvent onSelect = new SelectionEvent();
         public SelectionEvent onDeselect = new SelectionEvent();
         readonly TextEditing editing = new TextEditing();
-        string originalText = string.Empty;
 
         public bool onFocusSelectAll
         {
@@ -1146,12 +1144,9 @@ namespace TMPro
         {
             if (textComponent != null)
             {
-                textComponent.text = contentType == ContentType.Password || contentType == ContentType.Pin ? new string('*', editing.text.Length) : editing.text;
+                textComponent.text = editing.Label(contentType == ContentType.Password || contentType == ContentType.Pin);
             }
-            if (placeholder != null)
-            {
-                placeholder.enabled = editing.text.Length == 0;
-            }
+            editing.ShowPlaceholder(placeholder);
         }
 
         public float pointSize
@@ -1192,7 +1187,7 @@ namespace TMPro
         public int caretPosition
         {
             get => editing.caret;
-            set => editing.caret = Mathf.Clamp(value, 0, editing.text.Length);
+            set => editing.Caret = value;
         }
 
         public int stringPosition
@@ -1204,7 +1199,7 @@ namespace TMPro
         public int selectionAnchorPosition
         {
             get => editing.anchor;
-            set => editing.anchor = Mathf.Clamp(value, 0, editing.text.Length);
+            set => editing.Anchor = value;
         }
 
         public int selectionFocusPosition
@@ -1227,16 +1222,7 @@ namespace TMPro
 
         public void ActivateInputField()
         {
-            if (!isActiveAndEnabled || !IsInteractable() || editing.focused)
-            {
-                return;
-            }
-            originalText = editing.text;
-            editing.Activate();
-            if (EventSystem.current != null && EventSystem.current.currentSelectedGameObject != gameObject)
-            {
-                EventSystem.current.SetSelectedGameObject(gameObject);
-            }
+            editing.Activate(this);
         }
 
         public void DeactivateInputField(bool clearSelection = false)
@@ -1255,20 +1241,12 @@ namespace TMPro
 
         public void MoveTextEnd(bool shift)
         {
-            editing.caret = editing.text.Length;
-            if (!shift)
-            {
-                editing.anchor = editing.caret;
-            }
+            editing.MoveTo(editing.text.Length, shift);
         }
 
         public void MoveTextStart(bool shift)
         {
-            editing.caret = 0;
-            if (!shift)
-            {
-                editing.anchor = 0;
-            }
+            editing.MoveTo(0, shift);
         }
 
         public override void OnSelect(BaseEventData eventData)
@@ -1323,7 +1301,7 @@ namespace TMPro
             {
                 if (restoreOriginalTextOnEscape)
                 {
-                    SetText(originalText, true);
+                    SetText(editing.originalText, true);
                 }
                 DeactivateInputField();
             }

@@ -425,6 +425,12 @@ namespace UnityEngine.UI
             return true;
         }
 
+        // Slider and Scrollbar follow a left-button drag while usable.
+        internal bool MayDrag(PointerEventData eventData)
+        {
+            return IsActive() && IsInteractable() && eventData.button == PointerEventData.InputButton.Left;
+        }
+
         protected override void OnDisable()
         {
             isPointerInside = false;
@@ -840,11 +846,6 @@ namespace UnityEngine.UI
             }
         }
 
-        bool MayDrag(PointerEventData eventData)
-        {
-            return IsActive() && IsInteractable() && eventData.button == PointerEventData.InputButton.Left;
-        }
-
         // The value under the pointer along the slider's own rect.
         void UpdateDrag(PointerEventData eventData)
         {
@@ -984,11 +985,6 @@ namespace UnityEngine.UI
             }
             handleRect.anchorMin = anchorMin;
             handleRect.anchorMax = anchorMax;
-        }
-
-        bool MayDrag(PointerEventData eventData)
-        {
-            return IsActive() && IsInteractable() && eventData.button == PointerEventData.InputButton.Left;
         }
 
         // The handle's centre follows the pointer along the bar's own rect.
@@ -1605,12 +1601,9 @@ namespace UnityEngine.UI
         {
             if (textComponent != null)
             {
-                textComponent.text = contentType == ContentType.Password || contentType == ContentType.Pin ? new string('*', editing.text.Length) : editing.text;
+                textComponent.text = editing.Label(contentType == ContentType.Password || contentType == ContentType.Pin);
             }
-            if (placeholder != null)
-            {
-                placeholder.enabled = editing.text.Length == 0;
-            }
+            editing.ShowPlaceholder(placeholder);
         }
 
         public bool isFocused => editing.focused;
@@ -1619,13 +1612,13 @@ namespace UnityEngine.UI
         public int caretPosition
         {
             get => editing.caret;
-            set => editing.caret = Mathf.Clamp(value, 0, editing.text.Length);
+            set => editing.Caret = value;
         }
 
         public int selectionAnchorPosition
         {
             get => editing.anchor;
-            set => editing.anchor = Mathf.Clamp(value, 0, editing.text.Length);
+            set => editing.Anchor = value;
         }
 
         public int selectionFocusPosition
@@ -1636,15 +1629,7 @@ namespace UnityEngine.UI
 
         public void ActivateInputField()
         {
-            if (!isActiveAndEnabled || !IsInteractable() || editing.focused)
-            {
-                return;
-            }
-            editing.Activate();
-            if (EventSystem.current != null && EventSystem.current.currentSelectedGameObject != gameObject)
-            {
-                EventSystem.current.SetSelectedGameObject(gameObject);
-            }
+            editing.Activate(this);
         }
 
         public void DeactivateInputField()
@@ -1658,20 +1643,12 @@ namespace UnityEngine.UI
 
         public void MoveTextEnd(bool shift)
         {
-            editing.caret = editing.text.Length;
-            if (!shift)
-            {
-                editing.anchor = editing.caret;
-            }
+            editing.MoveTo(editing.text.Length, shift);
         }
 
         public void MoveTextStart(bool shift)
         {
-            editing.caret = 0;
-            if (!shift)
-            {
-                editing.anchor = 0;
-            }
+            editing.MoveTo(0, shift);
         }
 
         public override void OnSelect(BaseEventData eventData)
@@ -1734,6 +1711,39 @@ namespace UnityEngine.UI
         public int anchor;
         public bool focused;
         public bool selectAllOnFocus = true;
+        public string originalText = "";
+
+        public int Caret
+        {
+            set => caret = Mathf.Clamp(value, 0, text.Length);
+        }
+
+        public int Anchor
+        {
+            set => anchor = Mathf.Clamp(value, 0, text.Length);
+        }
+
+        public string Label(bool masked)
+        {
+            return masked ? new string('*', text.Length) : text;
+        }
+
+        public void ShowPlaceholder(Graphic placeholder)
+        {
+            if (placeholder != null)
+            {
+                placeholder.enabled = text.Length == 0;
+            }
+        }
+
+        public void MoveTo(int position, bool shift)
+        {
+            caret = position;
+            if (!shift)
+            {
+                anchor = caret;
+            }
+        }
 
         // Sets the text (limited and validated); true when it changed.
         public bool SetText(string value, int characterLimit, char validation)
@@ -1776,15 +1786,21 @@ namespace UnityEngine.UI
             }
         }
 
-        public void Activate()
+        // Focuses the field (if it can take input) and makes it the selected object.
+        public void Activate(Selectable field)
         {
-            if (focused)
+            if (!field.isActiveAndEnabled || !field.IsInteractable() || focused)
             {
                 return;
             }
+            originalText = text;
             focused = true;
             caret = text.Length;
             anchor = selectAllOnFocus ? 0 : caret;
+            if (EventSystem.current != null && EventSystem.current.currentSelectedGameObject != field.gameObject)
+            {
+                EventSystem.current.SetSelectedGameObject(field.gameObject);
+            }
         }
 
         // Applies this frame's typed characters and editing keys; newText is the edited text (null if none).
