@@ -125,6 +125,8 @@ public class ChoicePagesTests
         Assert.Equal("Correct", Played());
         commands.Run("click " + s + "2/Show picture", "wait 0.5");
         Assert.Equal("Hot sun", SpriteOf("Game_canvas/Page/ZoomArea/Content/PopUp/Image"));
+        commands.Run("click " + E + "Example tick");
+        Assert.Equal("Tick selected", SpriteOf(E + "Example tick"));
 
         commands.Run("click " + E + "SmallCheck", "wait 0.5");
         Assert.Null(Commands.Find(s + "2/Show picture"));

@@ -149,6 +149,10 @@ public static class ChoicePages
             logic.ShowImage_buttons.Add(show);
         }
         logic.smallCheckButton = SmallCheck(Kit.Image("SmallCheck", entries, 700f, -350f, 80f, 80f, "Check disabled"), page.module);
+        // the worked example's tick, outside the exercise
+        DeadTickButton example = Kit.Image("Example tick", entries, 100f, 400f, 80f, 80f, "Tick default").gameObject.AddComponent<DeadTickButton>();
+        example.defaultSprite = example.GetComponent<Image>().sprite;
+        example.selectedSprite = Kit.Sprite("Tick selected");
     }
 
     // ---- J23: several true sentences per set, each set with its own check and "show correct" pen ----

@@ -270,6 +270,11 @@ public static class WordPages
             eye.AddComponent<RawImage>().texture = eyeOpen;
             eye.AddComponent<EyeController>().target = Kit.Text(columns[k], row.transform, "", x + 270f, -50f, 240f, 80f).gameObject;
         }
+        IrregularVerbsComponent rowParts = row.AddComponent<IrregularVerbsComponent>();
+        rowParts.InfinitiveEye = row.transform.GetChild(1).GetComponent<EyeController>();
+        rowParts.SimplePastEye = row.transform.GetChild(4).GetComponent<EyeController>();
+        rowParts.PastParticipleEye = row.transform.GetChild(7).GetComponent<EyeController>();
+        rowParts.GreekEye = row.transform.GetChild(9).GetComponent<EyeController>();
 
         RectTransform verbs = VerbScroll("", page.content, 250f, 1600f, out RectTransform viewport);
         InfiniteScrollerForIrregularVerbs scroller = verbs.gameObject.AddComponent<InfiniteScrollerForIrregularVerbs>();
