@@ -26,10 +26,10 @@ public class SettingsAudioTimerTests
     {
         Commands commands = StartUp();
         commands.Run("click UI_canvas/SettingsButton", "wait 1", "click " + Panel + "DragAndDrop/Drag",
-            SetSlider("Volume", 940f, 540f), SetSlider("Pitch", 740f, 430f), SetSlider("Scroll speed", 1140f, 650f), "click " + Panel + "Close", "wait 1");
+            SetSlider("Volume", 940f, 540f), SetSlider("Pitch", 1140f, 430f), SetSlider("Scroll speed", 1140f, 650f), "click " + Panel + "Close", "wait 1");
         Assert.Equal(1, PlayerPrefs.GetInt("TapTap"));
         Assert.Equal(50, PlayerPrefs.GetInt("Volume"));
-        Assert.Equal(10, PlayerPrefs.GetInt("Pitch"));
+        Assert.Equal(200, PlayerPrefs.GetInt("Pitch"));
         Assert.False(Get<Canvas>("Settings_canvas").enabled);
 
         commands = Restart();
@@ -37,10 +37,13 @@ public class SettingsAudioTimerTests
         Assert.Equal("50", Text(Panel + "Volume/Value/Text"));
         Assert.Equal(0.5f, Master().audioSource.volume);
 
-        commands.Run("load " + SettingsAudioTimer.SpeakersPath, "wait 3", "call PageManager/Module ShowMoreGrammarReferenceVideoLinks SetupModuleLinks GameMaster");
+        // The page opened afterwards plays at the saved volume and pitch: its first 3 s part, at twice the speed, is over within 2.3 s.
+        commands.Run("load " + SettingsAudioTimer.SpeakersPath, "wait 3", "click " + Player + "PlayStop", "wait 0.1");
         AudioSource page = Get<AudioSource>("PageManager/Module");
         Assert.Equal(0.5f, page.volume);
-        Assert.Equal(0.1f, page.pitch, 3);
+        Assert.True(page.isPlaying);
+        commands.Run("wait 2.3");
+        Assert.False(page.isPlaying);
         Assert.Equal(100f, Get<ScrollRect>(Content + "ScrollArea/ScrollView").scrollSensitivity);
         commands.Run("load " + DragAndDropPages.Folder + "GapFill.unity", "wait 3");
         Assert.False(Get<DragAndDropLogic>("PageManager/Module").isTapTap);

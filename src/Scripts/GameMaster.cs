@@ -238,6 +238,8 @@ public class GameMaster : MonoBehaviour
             }
 
             moduleLogic.PassGameMaster(this);
+            ShowMoreGrammarReferenceVideoLinks moduleLinks = pageManager.ModuleOfTask.GetComponent<ShowMoreGrammarReferenceVideoLinks>();
+            if (moduleLinks) moduleLinks.SetupModuleLinks(this);
             soundManager = pageManager.ModuleOfTask.GetComponent<SAMasterPrejunior>();
             if (soundManager) soundManager.gameMaster = this;
             VisibleWindow = VisibleWindows.Module;
