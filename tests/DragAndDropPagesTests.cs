@@ -142,6 +142,8 @@ public class DragAndDropPagesTests
         Tap(commands, ShowAll);
         Assert.Equal("Sticker bird", SpriteOf(E + "Slot 3/Sticker"));
         Assert.True(Get<Image>(E + "Caption").enabled);
+        Tap(commands, ShowAll);
+        Assert.Equal("Sticker parrot", SpriteOf(E + "Slot 3/Sticker"));
     }
 
     [Fact]
@@ -160,14 +162,13 @@ public class DragAndDropPagesTests
     }
 
     [Fact]
-    public void StickerDraggedBackOntoItsSlotStaysThere()
+    public void AStickerDraggedFromItsSlotMovesToTheSlotItIsDroppedOn()
     {
         Commands commands = Open("Stickers", true);
-        Drag(commands, C + "Stickers/Sticker cat", E + "Slot 1");
-        commands.Run("hover " + E + "Slot 1", "press", "call \"" + E + "Slot 1\" StickerSlot DraggingSlot_coroutine", "wait 0.2", "release", "wait 0.2");
-        Assert.Equal("Sticker cat", SpriteOf(E + "Slot 1/Sticker"));
-        Tap(commands, E + "Slot 1", C + "Outside");
-        Assert.Equal("Sticker cat", SpriteOf(C + "Stickers/Sticker cat/Picture"));
+        Drag(commands, C + "Stickers/Sticker dog", E + "Slot 2");
+        commands.Run("mouse 960 720", "press", "wait 0.2", "mouse 460 720", "wait 0.2", "release", "wait 0.2");
+        Assert.Equal("Sticker dog", SpriteOf(E + "Slot 1/Sticker"));
+        Assert.Equal("Dots", SpriteOf(E + "Slot 2"));
     }
 
     // ---- J19 ----

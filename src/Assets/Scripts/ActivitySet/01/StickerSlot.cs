@@ -78,6 +78,11 @@ public class StickerSlot : MonoBehaviour, IPointerExitHandler, IPointerDownHandl
     public void OnPointerDown(PointerEventData eventData)
     {
         dragAndDropLogic.DragSlotClicked(this);
+        if (!dragAndDropLogic.isTapTap && selectedID != -1)
+        {
+            DragSlotCoroutine = DraggingSlot_coroutine();
+            StartCoroutine(DragSlotCoroutine);
+        }
     }
     public void TriggerClickFromDrop()
     {
@@ -220,6 +225,7 @@ public class StickerSlot : MonoBehaviour, IPointerExitHandler, IPointerDownHandl
 
         if (soloCheckButton.isSelected == true)
         {
+            stickerImage.sprite = dragAndDropLogic.Stickers[selected_ID].stickerImage.sprite;
             //active
             if (soloCheckCorrectButton)
             {
