@@ -157,7 +157,7 @@ public class CircleAndColourPagesTests
         Assert.Equal(Color.blue, ColourOf(C + "Items/Balloon 1"));
         Assert.Equal("Check correct", SpriteOf(C + "Check 1"));
         Assert.Equal("Check available", SpriteOf(C + "Check 2"));
-        commands.Run("call \"" + C + "Check 1\" SoloCheckButton SilentlyUntoggle");
+        commands.Run("click " + C + "Check 1");
         Assert.Equal("Check available", SpriteOf(C + "Check 1"));
     }
 

@@ -377,10 +377,11 @@ public class GamesTests
         Commands commands = Open(GameScenes.FaceMatch);
         commands.Run("wait 11", "drag \"Items/Eyes 2\" Face", "wait 1");
         Transform eye = Commands.Find("Face/EyePoint").transform.GetChild(0);
-        commands.Run("mouse 100 900", "wait 0.2");
-        float angle = eye.GetChild(0).localEulerAngles.z;
-        commands.Run("mouse 1800 100", "wait 0.2");
-        Assert.NotEqual(angle, eye.GetChild(0).localEulerAngles.z);
+        foreach ((string mouse, Vector3 way) in new[] { ("960 1060", Vector3.up), ("960 20", Vector3.down), ("20 620", Vector3.left), ("1900 620", Vector3.right) })
+        {
+            commands.Run("mouse " + mouse, "wait 0.2");
+            Assert.True(Vector3.Dot(eye.GetChild(0).GetChild(0).position - eye.GetChild(0).position, way) > 0.09f, mouse);
+        }
         Assert.Equal(1.182f, eye.GetChild(1).GetChild(0).localPosition.y, 3);
         commands.Run("wait 10");
         Assert.Equal(0.63f, eye.GetChild(1).GetChild(0).localPosition.y, 3);

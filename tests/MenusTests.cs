@@ -142,6 +142,16 @@ public class MenusTests
     }
 
     [Fact]
+    public void IntroTileRestartsTheProgramAndTheBookOpensAgain()
+    {
+        Commands commands = StartUp();
+        commands.Run("click " + Town + "SmallTent", "wait 8", "click Game_canvas/Page/Outside/TentEntrance", "wait 2");
+        commands.Run("click Game_canvas/Page/Inside/Intro", "wait 12", "click " + Tent, "wait 4", "click InsideTent/LessonButtons/CB Lesson 1", "wait 4");
+        commands.Run("click Game_canvas/Page/Lessons/Lesson 1/Task 1", "wait 4");
+        Assert.True(Loaded(BuildList.BookPage("Coursebook", "Unit 1/Lesson 1/Task 1")));
+    }
+
+    [Fact]
     public void GamesMenuOpensSlowlyTheFirstTime()
     {
         Commands commands = StartUp();

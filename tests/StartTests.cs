@@ -42,6 +42,8 @@ public class StartTests
 
         commands.Run("click " + Toolbar + "ShowAllSocket/ShowAll", "wait 1");
         Assert.NotNull(Commands.Find("Game_canvas/Page/ZoomArea/Content/Answer 1"));
+        commands.Run("click " + Toolbar + "ResetSocket/Reset", "wait 3");
+        Assert.Null(Commands.Find("Game_canvas/Page/ZoomArea/Content/Answer 1"));
 
         commands.Run("click " + Toolbar + "Back", "wait 3");
         Assert.True(Loaded(BuildList.BookPage("Coursebook", "Unit 1/Lesson 1/Lesson 1")));
@@ -49,8 +51,6 @@ public class StartTests
         Assert.True(Loaded(BuildList.BookPage("Workbook", "Unit 1/Lesson 1/Lesson 1")));
         Assert.False(Master().isBookTypeCourseBook);
         commands.Run("click " + Toolbar + "Next", "wait 3", "click " + Toolbar + "Up", "wait 3");
-        Assert.True(Loaded(BuildList.BookPage("Workbook", "Unit 1/Lesson 1/Lesson 1")));
-        commands.Run("click " + Toolbar + "Reset", "wait 3");
         Assert.True(Loaded(BuildList.BookPage("Workbook", "Unit 1/Lesson 1/Lesson 1")));
         commands.Run("click " + Toolbar + "Home", "wait 3");
         Assert.True(Loaded(BuildList.MainMenu));

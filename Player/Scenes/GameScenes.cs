@@ -370,13 +370,15 @@ public static partial class GameScenes
         Music(page);
     }
 
-    // An eye: child 0 the rotator (its child's child the iris), child 1 the lids (top, bottom).
+    // An eye: child 0 the rotator (its child's child the iris), child 1 the lids (top, bottom). The eye controllers turn
+    // the rotator by the mirror of the mouse's angle, so the eye is turned about y and the ball hangs below the rotator.
     static GameObject Eye(string name, Transform parent, float x)
     {
         GameObject eye = Sprite(name, parent, x, 0f);
+        eye.transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
         GameObject rotator = new GameObject("Rotator");
         rotator.transform.SetParent(eye.transform, false);
-        Sprite("Iris", Sprite("Ball", rotator.transform, 0f, 0.1f).transform, 0f, 0f);
+        Sprite("Iris", Sprite("Ball", rotator.transform, 0f, -0.1f).transform, 0f, 0f);
         GameObject lids = new GameObject("Lids");
         lids.transform.SetParent(eye.transform, false);
         Sprite("Top", lids.transform, 0f, 1.182f);

@@ -484,6 +484,7 @@ public class MainMenuAtStart : MonoBehaviour
 {
     public void Start()
     {
+        BookNavigation.LoadedModulePath = null;
         SceneManager.LoadSceneAsync(2, LoadSceneMode.Additive);
     }
 }
