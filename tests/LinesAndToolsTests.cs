@@ -35,18 +35,24 @@ public class LinesAndToolsTests
     // ---- J53 ----
 
     [Fact]
-    public void CrosswordGridComesFromItsTextAndAPressHighlightsTheCell()
+    public void CrosswordGridComesFromItsTextAndADragHighlightsTheCellsDraggedOver()
     {
         Commands commands = Open(LinesAndTools.Crossword);
         Transform grid = Commands.Find(Area + "Grid").transform;
         Assert.Equal(40, grid.childCount);
         Assert.Equal("S", Text(Area + "Grid/a4/Letter"));
         Assert.Equal("Y", Text(Area + "Grid/d9/Letter"));
-        // the cell of row 2, column 5 ("R"): the grid's top-left corner is at (785, 610)
-        commands.Run("mouse 967 532", "press", "mouse 1040 532", "release");
-        Transform highlight = Commands.Find(Area + "Highlights").transform.GetChild(0);
-        Assert.Equal(new Vector2(175f, -70f), ((RectTransform)highlight).anchoredPosition);
-        Assert.Equal(new Vector2(0f, 1f), ((RectTransform)highlight).pivot);
+        // from the cell of row 2, column 5 ("R") along the row over four letters: the grid's top-left corner is at (785, 610)
+        commands.Run("mouse 967 532", "press", "mouse 1000 532", "mouse 1075 535", "release");
+        RectTransform highlight = (RectTransform)Commands.Find(Area + "Highlights").transform.GetChild(0);
+        Assert.Equal(new Vector2(175f, -70f), highlight.anchoredPosition);
+        Assert.Equal(new Vector2(140f, 35f), highlight.sizeDelta);
+        Assert.Equal(new Vector2(0f, 1f), highlight.pivot);
+        // a second drag, up the first column from row 4 to row 1, adds a second highlight
+        commands.Run("mouse 800 500", "press", "mouse 800 550", "mouse 802 600", "release");
+        highlight = (RectTransform)Commands.Find(Area + "Highlights").transform.GetChild(1);
+        Assert.Equal(new Vector2(0f, 0f), highlight.anchoredPosition);
+        Assert.Equal(new Vector2(35f, 140f), highlight.sizeDelta);
         Assert.False(Get<CrosswordLogic>(Area + "Grid").isMouseDown);
         commands.Run("call \"" + Area + "Grid\" CrosswordsCreator GenerateCrosswordCells");
         Assert.Equal(40, grid.childCount);
@@ -229,7 +235,9 @@ public class LinesAndToolsTests
                 File.ReadAllLines("Assets/Videos/Captions/Video 1 captions.txt"));
             Assert.Equal("Once upon a time\nthere was a cat.\n", System.Text.Encoding.Unicode.GetString(File.ReadAllBytes("Abba.bin")));
         });
-        Assert.Equal(new[] { "cat", "dog" }, EventDelivery.FindPath("Tools/ExcelImport", true).GetComponent<ImportExcelData>().DataEntries.Select(d => d.EnglishText));
+        System.Collections.Generic.List<WordListData> entries = EventDelivery.FindPath("Tools/ExcelImport", true).GetComponent<ImportExcelData>().DataEntries;
+        Assert.Equal(new[] { "cat", "dog" }, entries.Select(d => d.EnglishText));
+        Assert.Equal(new[] { "γάτα,η", "σκύλος, ο" }, entries.Select(d => d.GreekText));
     }
 
     [Fact]

@@ -55,6 +55,21 @@ public class CrosswordLogic : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
     public void OnDrag(PointerEventData eventData)
     {
-            
+        Vector2 localPoint;
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(this.GetComponent<RectTransform>(), Input.mousePosition, null, out localPoint);
+        Vector2 point = new Vector2((int)((int)((int)localPoint.x / 35) * 35), (int)((int)((int)localPoint.y / 35) * 35));
+        RectTransform area = Areas[ID].GetComponent<RectTransform>();
+        if (Mathf.Abs(point.x - StartingPoint.x) >= Mathf.Abs(point.y - StartingPoint.y))
+        {
+            distance = point.x - StartingPoint.x;
+            area.anchoredPosition = new Vector2(Mathf.Min(StartingPoint.x, point.x), StartingPoint.y);
+            area.sizeDelta = new Vector2(Mathf.Abs(distance) + 35, 35);
+        }
+        else
+        {
+            distance = point.y - StartingPoint.y;
+            area.anchoredPosition = new Vector2(StartingPoint.x, Mathf.Max(StartingPoint.y, point.y));
+            area.sizeDelta = new Vector2(35, Mathf.Abs(distance) + 35);
+        }
     }
 }

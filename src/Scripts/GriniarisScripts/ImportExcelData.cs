@@ -34,11 +34,11 @@ public class ImportExcelData : MonoBehaviour
 
             if (row[1].Length - row[1].IndexOf(',') <= 2)
             {
-                string question = row[1];
+                newData.GreekText = row[1];
             }
             else
             {
-                string question = row[1].Substring(0, row[1].IndexOf(',') + 3);
+                newData.GreekText = row[1].Substring(0, row[1].IndexOf(',') + 3);
             }
 
             DataEntries.Add(newData);
