@@ -32,6 +32,9 @@ public class MenusTests
     public void TentOpensItsLessonButtonsThatLoadTheirPagesBehindCurtains()
     {
         Commands commands = StartUp();
+        // the eyes above the tent look down at the mouse below them
+        commands.Run("mouse 960 20", "wait 0.2");
+        Assert.True(Y("Main Camera/Eyes/Left/LeftRotator/Eye") < Y("Main Camera/Eyes/Left/LeftRotator") - 0.15f);
         commands.Run("hover " + Tent, "click " + Tent, "wait 4");
         Assert.True(Active("InsideTent/LessonButtons"));
         Assert.False(Active("Level1/MainMenuEnviroment"));

@@ -219,8 +219,11 @@ public static class MainMenuScene
         string[] sides = { "Left", "Right" };
         for (int i = 0; i < 2; i++)
         {
-            GameObject rotator = Sprite(sides[i] + "Rotator", eyes.transform, -0.6f + 1.2f * i, 0f);
-            Sprite("Iris", Sprite("Eye", rotator.transform, 0f, 0.2f).transform, 0f, 0f);
+            // the controller turns the rotator by the mirror of the mouse's angle: the eye is turned about y, the ball below
+            GameObject side = Sprite(sides[i], eyes.transform, -0.6f + 1.2f * i, 0f);
+            side.transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
+            GameObject rotator = Sprite(sides[i] + "Rotator", side.transform, 0f, 0f);
+            Sprite("Iris", Sprite("Eye", rotator.transform, 0f, -0.2f).transform, 0f, 0f);
             Kit.Set(controller, i == 0 ? "leftRotator" : "rightRotator", rotator.transform);
         }
         controller.leftTopEyeLid = Sprite("LeftTopLid", eyes.transform, -0.6f, 1.182f);
