@@ -204,6 +204,14 @@ public class WhiteboardTests
         Assert.False(Get<Image>(Bar + "Undo").raycastTarget);
     }
 
+    // A corner of a UI object on the screen: 0 bottom left, 1 top left, 3 bottom right.
+    static Vector3 Corner(string path, int index)
+    {
+        Vector3[] corners = new Vector3[4];
+        Get<RectTransform>(path).GetWorldCorners(corners);
+        return corners[index];
+    }
+
     [Fact]
     public void APeekWindowIsResizedFromItsCornerWithTheRestCovered()
     {
@@ -212,8 +220,13 @@ public class WhiteboardTests
         string peek = Area + "/Peek(Clone)";
         Assert.Equal("TOP", EventDelivery.RaycastUI(new Vector2(1200f, 1000f), null).name);
         Assert.Equal("Peek(Clone)", EventDelivery.RaycastUI(new Vector2(1100f, 400f), null).name);
-        commands.Run("drag " + peek + "/Corner 1400 300");
+        commands.Run("drag " + peek + " 1060 540", "mouse 1360 340", "press", "mouse 1200 500", "wait 0.5", "release");
         Assert.Equal(new Vector2(440f, 240f), Get<RectTransform>(peek).sizeDelta);
+        Assert.Equal(740f, Corner(peek + "/Covers/TOP", 0).y);
+        Assert.Equal(500f, Corner(peek + "/Covers/BOTTOM", 1).y);
+        Assert.Equal(760f, Corner(peek + "/Covers/LEFT", 3).x);
+        Assert.Equal(1200f, Corner(peek + "/Covers/RIGHT", 0).x);
+        Assert.Equal(new Vector3(1200f, 740f, 0f), Commands.Find(peek + "/Close").transform.position);
         Assert.Equal(Color.clear, Get<Image>(peek).color);
         commands.Run("click " + peek + "/Close");
         Assert.False(Active(peek));

@@ -62,6 +62,7 @@ public static class MatchShowReadPages
         logic.ShowAllLinesContainer = Kit.Ui("ShowAllLines", page.content, 0f, 0f, 1920f, 1080f).transform;
         Image line = Kit.Image("Line", page.Celebration(800f, 200f), 0f, 0f, 0f, 10f);
         line.rectTransform.pivot = new Vector2(0f, 0.5f);
+        line.rectTransform.anchorMin = line.rectTransform.anchorMax = new Vector2(0f, 0.5f);
         line.color = Color.black;
         line.raycastTarget = false;
         logic.DrawLinePrefab = line.gameObject;

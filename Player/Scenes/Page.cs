@@ -35,11 +35,12 @@ public class Page
         if (isTask && showToolBars)
         {
             // GameMaster moves the page area's bottom edge (offsetMin) as the toolbars show: its pivot is its top edge,
-            // so that the page stays where it is
+            // and the zoom area is anchored there, so that the page stays where it is
             RectTransform areaRect = (RectTransform)page.area;
             areaRect.pivot = new Vector2(0.5f, 1f);
             areaRect.anchoredPosition = new Vector2(0f, 540f);
             GameObject zoom = Kit.Ui("ZoomArea", page.area, 0f, -540f, 1920f, 1080f);
+            ((RectTransform)zoom.transform).anchorMin = ((RectTransform)zoom.transform).anchorMax = new Vector2(0.5f, 1f);
             zoom.AddComponent<NonDrawingGraphic>().raycastTarget = false;
             DraggableZoom draggableZoom = zoom.AddComponent<DraggableZoom>();
             draggableZoom.gameMaster = Object.FindObjectOfType<GameMaster>();
@@ -52,6 +53,7 @@ public class Page
             ((RectTransform)scrollBar.transform).pivot = new Vector2(0.5f, 1f);
             Scrollbar bar = scrollBar.AddComponent<Scrollbar>();
             bar.handleRect = Kit.Image("Handle", scrollBar.transform, 0f, -150f, 40f, 300f).rectTransform;
+            bar.handleRect.anchorMin = bar.handleRect.anchorMax = new Vector2(0.5f, 1f);
             page.manager.GameCanvasScrollBar = scrollBar;
             page.manager.ScrollAreaRect = (RectTransform)zoom.transform;
         }

@@ -83,6 +83,8 @@ public static class VideoAndPopUps
         VideoSliderClicked background = Kit.Image("Background", slider.transform, 544.35f, 0f, 1088.7f, 20f).gameObject.AddComponent<VideoSliderClicked>();
         background.videoManager = video;
         background.sliderRect = (RectTransform)slider.transform;
+        background.GetComponent<RectTransform>().anchorMin = new Vector2(0f, 0.5f);
+        background.GetComponent<RectTransform>().anchorMax = new Vector2(1f, 0.5f);
         Image handle = Kit.Image("Handle", slider.transform, 0f, 0f, 30f, 30f);
         Kit.Image("Dot", handle.transform, 0f, 0f, 10f, 10f).raycastTarget = false;
         slider.targetGraphic = handle;

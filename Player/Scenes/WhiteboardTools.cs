@@ -328,7 +328,8 @@ public static class WhiteboardTools
         }
         wb.textBoxPrefab = box.gameObject;
 
-        // peek window (pivot at its top left corner): 0 the covers round it, 1 its frame, 2 the resizing corner, 3 close
+        // peek window (pivot at its top left corner): 0 the covers round it, 1 its frame, 2 the resizing corner, 3 close;
+        // the covers are anchored at its centre, the corner at its top left (ResizePeekPanel reads the size from its place)
         Image peek = Kit.Image("Peek", prefabs, 0f, 0f, 600f, 400f);
         peek.color = Color.clear;
         peek.rectTransform.pivot = new Vector2(0f, 1f);
@@ -342,6 +343,7 @@ public static class WhiteboardTools
         covers.LEFT = Cover("LEFT", coverParent, 1f, 0.5f);
         covers.CoverNonPeekArea();
         Image corner = Kit.Image("Corner", peek.transform, 600f, -400f, 60f, 60f);
+        corner.rectTransform.anchorMin = corner.rectTransform.anchorMax = new Vector2(0f, 1f);
         corner.transform.SetSiblingIndex(2);
         ResizePeekPanel resize = corner.gameObject.AddComponent<ResizePeekPanel>();
         resize.PanelRect = peek.rectTransform;
@@ -373,8 +375,8 @@ public static class WhiteboardTools
         wb.webButtonPrefab = web.gameObject;
     }
 
-    // Dragged and selected like a hide panel; the frame (child 1) and the close button (child 2, before the corner of a
-    // peek window) are shown while it is selected.
+    // Dragged and selected like a hide panel; the frame (child 1, stretched over it) and the close button (child 2, at its
+    // top right corner, before the corner of a peek window) are shown while it is selected.
     static PeekCoverScreen PeekOrHide(Image item, bool isHide)
     {
         item.gameObject.AddComponent<DraggableHidePanel>();
@@ -383,8 +385,12 @@ public static class WhiteboardTools
         Rect rect = item.rectTransform.rect;
         Image frame = Kit.Image("Frame", item.transform, rect.center.x, rect.center.y, rect.width + 10f, rect.height + 10f);
         frame.raycastTarget = false;
+        frame.rectTransform.anchorMin = Vector2.zero;
+        frame.rectTransform.anchorMax = Vector2.one;
         Kit.Inactive(frame.gameObject);
-        Kit.Inactive(Kit.Button("Close", item.transform, rect.xMax, rect.yMax, 50f, 50f, controls.SelfDestruction).gameObject);
+        Image close = Kit.Button("Close", item.transform, rect.xMax, rect.yMax, 50f, 50f, controls.SelfDestruction).image;
+        close.rectTransform.anchorMin = close.rectTransform.anchorMax = Vector2.one;
+        Kit.Inactive(close.gameObject);
         return isHide ? null : item.gameObject.AddComponent<PeekCoverScreen>();
     }
 

@@ -96,6 +96,7 @@ public static class WordPages
         m.Blinds = blinds.rectTransform;
         m.blinds2 = blinds.gameObject;
         m.TextAsImage = Kit.Text("PictureText", blinds.transform, "", 0f, -100f, 500f, 200f);
+        m.TextAsImage.rectTransform.anchorMin = m.TextAsImage.rectTransform.anchorMax = new Vector2(0.5f, 1f);
         Image glow = Kit.Image("PhotoGlow", window.transform, 0f, 0f, 100f, 100f);
         glow.raycastTarget = false;
         m.PhotoGlow = glow.gameObject;
@@ -161,11 +162,13 @@ public static class WordPages
         s.scrollAreaRect = (RectTransform)s.scrollArea.transform;
         s.wordSearchScrollBar = Kit.Image("ScrollBar", w, -80f, -100f, 30f, 700f).gameObject;
         RectTransform container = TopLeft(Kit.Ui("Container", s.scrollArea.transform, 0f, 0f, 600f, 700f));
+        container.anchorMin = container.anchorMax = new Vector2(0f, 1f);
         s.WordSearch_Container = container;
         s.wordSearcContainer = container;
         for (int i = 0; i < s.WordSearchBlocks.Length; i++)
         {
             TextMeshProUGUI block = Kit.Text("Block " + (i + 1), container, "", 300f, -350f - 700f * i, 600f, 700f);
+            block.rectTransform.anchorMin = block.rectTransform.anchorMax = new Vector2(0f, 1f);
             block.raycastTarget = true;
             WordSearchComponent component = block.gameObject.AddComponent<WordSearchComponent>();
             component.manager = s;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: the Transform hierarchy and RectTransform. Positions compose through the parents'
 // position, rotation and scale. No layout engine: a RectTransform's anchoredPosition is its localPosition's x and y
-// (anchors are kept but not resolved against the parent), and its rect comes from sizeDelta and pivot.
+// (anchors are not resolved against the parent, only followed when the parent's size changes), and its rect comes from
+// sizeDelta and pivot.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -266,14 +267,26 @@ namespace UnityEngine
             set => Resize(value);
         }
 
-        // A new size: OnRectTransformDimensionsChange reaches the object's enabled components, as in Unity.
+        // A new size: each child keeps its place against its anchors (one anchored at a point moves by the change times its
+        // anchor less this pivot; one with stretched anchors grows with it), then OnRectTransformDimensionsChange reaches
+        // the object's enabled components, as in Unity.
         void Resize(Vector2 size)
         {
             if (size == m_SizeDelta)
             {
                 return;
             }
+            Vector2 change = size - m_SizeDelta;
             m_SizeDelta = size;
+            foreach (Transform t in m_Children.ToArray())
+            {
+                if (t is RectTransform child)
+                {
+                    Vector2 anchor = child.m_AnchorMin + Vector2.Scale(child.m_AnchorMax - child.m_AnchorMin, child.m_Pivot);
+                    child.anchoredPosition += Vector2.Scale(change, anchor - m_Pivot);
+                    child.Resize(child.m_SizeDelta + Vector2.Scale(change, child.m_AnchorMax - child.m_AnchorMin));
+                }
+            }
             foreach (Component c in m_GameObject.m_Components.ToArray())
             {
                 if (c.m_EnabledCalled && !c.m_Destroyed)
