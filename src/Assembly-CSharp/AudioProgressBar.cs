@@ -94,6 +94,7 @@ public class AudioProgressBar : MonoBehaviour
         this.slider.value = (int) (num1 * 1000f) / 1000f;
         float num2 = this.slider.value * this.moduleAudioSource.clip.length;
         this.moduleAudioSource.time = num2;
+        this.activateSoundBarCoroutine = this.ActivateSoundBar_coroutine();
         this.StartCoroutine(this.activateSoundBarCoroutine);
         this.moduleAudioSource.Play();
         Canvas.ForceUpdateCanvases();
