@@ -19,6 +19,7 @@ public class LastharacterPosition : MonoBehaviour
     {
         int totCharCount = theText.textInfo.characterCount;
         int totLineCount = theText.textInfo.lineCount;
+        if (totCharCount == 0) return;
 
         theText.ForceMeshUpdate();
 
