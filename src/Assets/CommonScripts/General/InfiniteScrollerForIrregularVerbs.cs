@@ -60,6 +60,8 @@ public class InfiniteScrollerForIrregularVerbs : MonoBehaviour
     {
         
         ContainerRect.anchoredPosition = Vector2.zero;
+        MinVisible = 0;
+        lastYposition = 0;
 
         for (int i = 0; i < numberOfRowsNeeded; i++)
         {
