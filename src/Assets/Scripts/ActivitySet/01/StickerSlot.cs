@@ -146,7 +146,7 @@ public class StickerSlot : MonoBehaviour, IPointerExitHandler, IPointerDownHandl
     {
 
         isMouseDown = true;
-        CloneSlot = Instantiate(gameObject.transform.GetChild(0).gameObject, dragAndDropLogic.transform.parent.parent);
+        CloneSlot = Instantiate(gameObject.transform.GetChild(1).gameObject, dragAndDropLogic.transform.parent.parent);
         stickerImage.sprite = null;
 
         StartCoroutine(dragAndDropLogic.PlaceImmovableScrollRect());
