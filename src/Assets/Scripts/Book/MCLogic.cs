@@ -137,7 +137,7 @@ public class MultipleChoiceLogic : MonoBehaviour, IInteractiveModuleLogic
                         numberOfCheckedEntries++;
                         MultipleChoiceComponents[i].SoloCheck(false);
 
-                        if (MultipleChoiceComponents[i].ShowCorrectButton.GetComponent<OrangeBlueToggleButton>().isSelected)
+                        if (MultipleChoiceComponents[i].ShowCorrectButton != null && MultipleChoiceComponents[i].ShowCorrectButton.GetComponent<OrangeBlueToggleButton>().isSelected)
                         {
                             MultipleChoiceComponents[i].ShowCorrectOnly();
                             MultipleChoiceComponents[i].ShowCorrectButton.GetComponent<OrangeBlueToggleButton>().SetButtonColorToOrange();
