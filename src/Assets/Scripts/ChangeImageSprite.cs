@@ -30,7 +30,7 @@ public class ChangeImageSprite : MonoBehaviour
         while (true)
         {
             counter++;
-            if (counter > Images.Count - 2) { counter = 0; }
+            if (counter > Images.Count - 1) { counter = 0; }
             imageHolder.sprite = Images[counter];
             yield return splitSec;
         }
