@@ -111,11 +111,11 @@ public class WhiteboardTests
         commands.Run("click LineBoard_canvas/Eraser", "mouse 200 500", "press", "mouse 500 500", "mouse 800 500", "wait 0.1", "release");
         LineRenderer first = surface.drawingLinesList[0].GetComponent<LineRenderer>();
         LineRenderer second = surface.drawingLinesList[1].GetComponent<LineRenderer>();
-        Assert.Equal(new Vector3(300f, 600f, -9f), first.GetPosition(0));
+        Assert.Equal(new Vector3(300f, 600f, -69f), first.GetPosition(0));
         Assert.Equal(new Vector3(500f, 650f, -39f), first.GetPosition(1));
-        Assert.Equal(new Vector3(700f, 600f, -39f), first.GetPosition(2));
+        Assert.Equal(new Vector3(700f, 600f, -159f), first.GetPosition(2));
         Assert.Equal(new Vector3(500f, 350f, -39f), second.GetPosition(1));
-        Assert.Equal(new Vector3(700f, 400f, -39f), second.GetPosition(2));
+        Assert.Equal(new Vector3(700f, 400f, -159f), second.GetPosition(2));
     }
 
     [Fact]

@@ -148,7 +148,6 @@ public class DrawSurface : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             for (int indexSegment = 0; indexSegment < drawingLinesList.Count; indexSegment++)
             {
 
-                if (newPosition.x - lastPosition.x > 0f)
                 {
                     LineRenderer lineRenderer = drawingLinesList[indexSegment].GetComponent<LineRenderer>();
 
