@@ -40,7 +40,7 @@ public class FlashCardButton : MonoBehaviour, IPointerDownHandler, IPointerEnter
 	public void OnScroll(PointerEventData eventData)
 	{
 
-		if (flashCardStatus == FlashCardStatus.main)
+		if (flashCardStatus == FlashCardStatus.main && eventData.scrollDelta.y != 0)
 		{
 			GetComponent<Image>().raycastTarget = false;
 			if (eventData.scrollDelta.y > 0)
