@@ -25,6 +25,7 @@ public class SAMaster : MonoBehaviour
 	public bool TweenSpeakersScale;
 	public TMP_Text PlayAllText;
 	private WaitForSeconds gapTime;
+	private bool playingAll;
 
 	public void Awake()
 	{
@@ -85,6 +86,7 @@ public class SAMaster : MonoBehaviour
 		if (PlayingAudioCoroutine != null)
 		{
 			StopCoroutine(PlayingAudioCoroutine);
+			playingAll = false;
 			if (lastUsedSAButtonScript != null)
 			{
 				if (TweenSpeakersScale)
@@ -127,8 +129,12 @@ public class SAMaster : MonoBehaviour
 				StartCoroutine(PlaySACoroutine);
 				lastUsedSAButtonScript = buttonScript;
 			}
-			else if (PlayAllText != null)
-				PlayAllText.text = "Play All";
+			else
+			{
+				ID_playing = -1;
+				if (PlayAllText != null)
+					PlayAllText.text = "Play All";
+			}
 		}
 		else
 		{
@@ -217,8 +223,9 @@ public class SAMaster : MonoBehaviour
 
 	public void PlayAllPressed()
 	{
-		if (audioSource.isPlaying)
+		if (audioSource.isPlaying || playingAll)
 		{
+			playingAll = false;
 			audioSource.Stop();
 			PlayAllText.text = "Play All";
 			stopTheCurrentSACoroutine();
@@ -237,6 +244,7 @@ public class SAMaster : MonoBehaviour
 		{
 			PlayingAudioCoroutine = PlayAllTracks_coroutine();
 			StartCoroutine(PlayingAudioCoroutine);
+			playingAll = true;
 			PlayAllText.text = "Stop";
 		}
 	}
@@ -272,6 +280,7 @@ public class SAMaster : MonoBehaviour
 		}
 		lastUsedSAButtonScript = null;
 		PlayingAudioCoroutine = null;
+		playingAll = false;
 		PlayAllText.text = "Play All";
 	}
 }
