@@ -283,7 +283,7 @@ public class SAMasterPrejunior : MonoBehaviour
 	{
 		StopAllCoroutines();
 		audioSource.Stop();
-		if (TweenSpeakersScale)
+		if (TweenSpeakersScale && lastUsedSAButtonScript != null)
 		{
 			LeanTween.cancel(lastUsedSAButtonScript.gameObject);
 			LeanTween.scale(lastUsedSAButtonScript.gameObject, Vector3.one, .2f);
