@@ -38,11 +38,11 @@ public class CarouselPhonicsActions : MonoBehaviour, IObjectSpecificActions
 		audioSource.Stop();
 		LeanTween.cancel(gameObject);
 		LeanTween.value(gameObject, HorseF1Renderer.size.y, 1.96f, 0.6f).setOnUpdate((val) => { HorseF1Renderer.size = new Vector2(1.17f, val); }).setEaseOutSine();
-		LeanTween.value(gameObject, HorseF2Renderer.size.y, 2.51f, 0.6f).setOnUpdate((val) => { HorseF2Renderer.size = new Vector2(1.17f, val); }).setEaseOutSine();
+		LeanTween.value(gameObject, HorseF2Renderer.size.y, 2.51f, 0.6f).setOnUpdate((val) => { HorseF2Renderer.size = new Vector2(1.33f, val); }).setEaseOutSine();
 		LeanTween.value(gameObject, HorseF3Renderer.size.y, 1.99f, 0.6f).setOnUpdate((val) => { HorseF3Renderer.size = new Vector2(1.17f, val); }).setEaseOutSine();
 
-		LeanTween.value(gameObject, HorseB1Renderer.size.y, 1.92472f, 0.6f).setOnUpdate((val) => { HorseB1Renderer.size = new Vector2(1.17f, val); }).setEaseOutSine();
-		LeanTween.value(gameObject, HorseB2Renderer.size.y, 1.78f, 0.6f).setOnUpdate((val) => { HorseB2Renderer.size = new Vector2(1.17f, val); }).setEaseOutSine();
+		LeanTween.value(gameObject, HorseB1Renderer.size.y, 1.92472f, 0.6f).setOnUpdate((val) => { HorseB1Renderer.size = new Vector2(1.04f, val); }).setEaseOutSine();
+		LeanTween.value(gameObject, HorseB2Renderer.size.y, 2.00f, 0.6f).setOnUpdate((val) => { HorseB2Renderer.size = new Vector2(1.04f, val); }).setEaseOutSine();
 
 		yield return null;
 	}
