@@ -45,22 +45,34 @@ public class AvatarController : MonoBehaviour, ICreatePlayers
                     {
                         transform.GetChild(1).gameObject.SetActive(false);
                         transform.GetChild(2).gameObject.SetActive(false);
-                        transform.GetChild(3).gameObject.SetActive(false);
+                        if (transform.childCount == 4)
+                        {
+                            transform.GetChild(3).gameObject.SetActive(false);
+                        }
                         
                         SelectedAvatar[1] = -1;
                         SelectedAvatar[2] = -1;
-                        SelectedAvatar[3] = -1;
+                        if (transform.childCount == 4)
+                        {
+                            SelectedAvatar[3] = -1;
+                        }
                         break;
                     }
                 case 2:
                     {
                         transform.GetChild(1).gameObject.SetActive(true);
                         transform.GetChild(2).gameObject.SetActive(false);
-                        transform.GetChild(3).gameObject.SetActive(false);
+                        if (transform.childCount == 4)
+                        {
+                            transform.GetChild(3).gameObject.SetActive(false);
+                        }
 
                         SelectNextAvailableAvatar(1);
                         SelectedAvatar[2] = -1;
-                        SelectedAvatar[3] = -1;
+                        if (transform.childCount == 4)
+                        {
+                            SelectedAvatar[3] = -1;
+                        }
                         break;
                     }
                 case 3:
