@@ -141,16 +141,15 @@ public class MainMenuManager : MonoBehaviour
     {
         skyIsBlue = true;
         LeanTween.color(sky, Color.white, 0.7f);
-        LeanTween.color(sky, new Color(.56f, 0, 0, 1), 0.7f).setDelay(0.7f);
 
-        LeanTween.color(cityLine, new Color(1, .57f, 0, 1), 1.4f);
-        LeanTween.color(cityLine2, new Color(1, .57f, 0, 1), 1.4f);
+        LeanTween.color(cityLine, Color.white, 1.4f);
+        LeanTween.color(cityLine2, Color.white, 1.4f);
 
-        LeanTween.alpha(cloud1, 0, 0.7f);
-        LeanTween.alpha(cloud2, 0, 0.7f);
+        cloud1.SetActive(true);
+        cloud2.SetActive(true);
+        LeanTween.alpha(cloud1, 1, 0.7f);
+        LeanTween.alpha(cloud2, 1, 0.7f);
         yield return new WaitForSeconds(0.7f);
-        cloud1.SetActive(false);
-        cloud2.SetActive(false);
     }
 
     void GoStraightToTent()
