@@ -35,11 +35,11 @@ public class DrawSurface2 : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     {
         if (eventData.scrollDelta.y > 0f)
         {
-            drawable2.ScrollBar1.value = Mathf.Clamp(drawable2.ScrollBar1.value + (drawable2.ScrollBar1.value *0.1f), 0f, 1f);
+            drawable2.ScrollBar1.value = Mathf.Clamp(drawable2.ScrollBar1.value + 0.1f, 0f, 1f);
         }
         else if (eventData.scrollDelta.y < 0f)
         {
-            drawable2.ScrollBar1.value = Mathf.Clamp(drawable2.ScrollBar1.value - (drawable2.ScrollBar1.value * 0.1f), 0f, 1f);
+            drawable2.ScrollBar1.value = Mathf.Clamp(drawable2.ScrollBar1.value - 0.1f, 0f, 1f);
         }
     }
 }
