@@ -24,6 +24,7 @@ public class DrawTextController : MonoBehaviour
 
     public void ChangeFontSize(int value)
     {
+        reactivateInputField = false;
         if (myInput.gameObject.activeInHierarchy)
         {
             reactivateInputField = true;
@@ -53,6 +54,7 @@ public class DrawTextController : MonoBehaviour
 
     public void PassColor(Color color)
     {
+        reactivateInputField = false;
         if (myInput.gameObject.activeInHierarchy)
         {
             reactivateInputField = true;
@@ -70,6 +72,7 @@ public class DrawTextController : MonoBehaviour
 
     public void passFont(int Id)
     {
+        reactivateInputField = false;
         if (myInput.gameObject.activeInHierarchy)
         {
             reactivateInputField = true;
