@@ -20,6 +20,13 @@ public class DroneVideosController : MonoBehaviour
 
     public void OnEnable()
     {
+        if (DroneBladeRotationCoroutine != null)
+        {
+            StopCoroutine(DroneBladeRotationCoroutine);
+        }
+        LeanTween.cancel(DroneFlightProgramID);
+        GetComponent<PolygonCollider2D>().enabled = true;
+
         transform.position = new Vector3(9.45f, 6.5f, 0f);
 
         LeanTween.move(gameObject,  new Vector3(7.45f, 3.5f, 0f), 4f).setEaseInOutQuad();
@@ -91,6 +98,7 @@ public class DroneVideosController : MonoBehaviour
         StopCoroutine(DroneBladeRotationCoroutine);
 
         performingManouver = false;
+        GetComponent<PolygonCollider2D>().enabled = true;
 
     }
 
