@@ -76,6 +76,7 @@ public class PlayRandomAudioClips : MonoBehaviour, IPointerDownHandler
         {
             //save the reference of the last pressed tile
             lastpressedTile = tiles[tileIndex].transform.GetChild(1).GetComponent<Image>();
+            Image pressedImage = lastpressedTile;
 
             //Is it correct?
             if (tileIndex == numberOrder[counter])
@@ -84,22 +85,22 @@ public class PlayRandomAudioClips : MonoBehaviour, IPointerDownHandler
 
                 audioSource.PlayOneShot(correct);
                 //Animate green
-                LeanTween.value(tiles[tileIndex].transform.GetChild(1).gameObject, SetColorCallback, Color.green, Color.white, 0.55f);
+                LeanTween.value(tiles[tileIndex].transform.GetChild(1).gameObject, (Color c) => SetColorCallback(pressedImage, c), Color.green, Color.white, 0.55f);
             }
             else
             {
                 audioSource.PlayOneShot(wrong);
                 //Animate red
-                LeanTween.value(tiles[tileIndex].transform.GetChild(1).gameObject, SetColorCallback, Color.red, Color.white, 0.55f);
+                LeanTween.value(tiles[tileIndex].transform.GetChild(1).gameObject, (Color c) => SetColorCallback(pressedImage, c), Color.red, Color.white, 0.55f);
             }
         }
     }
 
-    private void SetColorCallback(Color c)
+    private void SetColorCallback(Image tile, Color c)
     {
         //No transparency please
         c.a = 1;
         //Set the color on the image
-        lastpressedTile.color = c;
+        tile.color = c;
     }
 }
