@@ -96,7 +96,7 @@ public class SmartContentContainerManager : MonoBehaviour
                         RowsUsed[j].anchoredPosition = Vector2.down * (downCounter + j - 1) * entryHeight;
                         RowsUsed[j].name = (downCounter + j).ToString();
                        
-                        RowsUsed[j].transform.GetChild(2).GetComponent<TMP_Text>().text = Infinite[downCounter + j];
+                        if (downCounter + j - 1 >= 0) { RowsUsed[j].transform.GetChild(2).GetComponent<TMP_Text>().text = Infinite[downCounter + j - 1]; }
 
                     }
                     // Update Counters
@@ -111,7 +111,7 @@ public class SmartContentContainerManager : MonoBehaviour
                 if (lastYposition - ContainerRect.anchoredPosition.y < entryHeight * 2)
                 {
                    
-                    if (ContainerRect.anchoredPosition.y  < highThresshold  +entryHeight) //part one check if thresshold reached
+                    if (ContainerRect.anchoredPosition.y  < highThresshold && upCounter > 0) //part one check if thresshold reached
                     {
                         highThresshold -= entryHeight;
                         lowThresshold -= entryHeight;
@@ -142,7 +142,7 @@ public class SmartContentContainerManager : MonoBehaviour
                         RowsUsed[j].anchoredPosition = Vector2.down * (downCounter + j - 1) * entryHeight;
                         RowsUsed[j].name = (downCounter + j).ToString();
 
-                        RowsUsed[j].transform.GetChild(2).GetComponent<TMP_Text>().text = Infinite[downCounter + j];
+                        if (downCounter + j - 1 >= 0) { RowsUsed[j].transform.GetChild(2).GetComponent<TMP_Text>().text = Infinite[downCounter + j - 1]; }
 
                     }
                     // Update Counters
