@@ -435,6 +435,7 @@ public class GameMaster : MonoBehaviour
                     buildIndex = 2;
                 }
             }
+            if (buildIndex == -1) return;
             LoadAndUnload(SceneUtility.GetScenePathByBuildIndex(buildIndex));
         }
     }
