@@ -32,7 +32,7 @@ public class ImportExcelData : MonoBehaviour
 
             newData.EnglishText = row[0];
 
-            if (row[1].Length - row[1].IndexOf(',') <= 2)
+            if (row[1].IndexOf(',') < 0 || row[1].Length - row[1].IndexOf(',') <= 2)
             {
                 newData.GreekText = row[1];
             }
