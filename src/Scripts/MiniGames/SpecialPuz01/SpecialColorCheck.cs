@@ -129,6 +129,7 @@ public class SpecialColorCheck : MonoBehaviour
                 Debug.Log(" activatedChecks=" + u.ToString());
 
                 int w = 0;
+                int other = 0;
                 for (int j = 0; j < itemsPerRow; j++)
                 {
                     if (!checkAgainstWhite)
@@ -136,6 +137,10 @@ public class SpecialColorCheck : MonoBehaviour
                         if (itemsToBeColoredByRow[i][j].color == ColorToBeUsedByRow[i])
                         {
                             w++;
+                        }
+                        else if (itemsToBeColoredByRow[i][j].color != Color.white)
+                        {
+                            other++;
                         }
                     }
                     else
@@ -148,7 +153,7 @@ public class SpecialColorCheck : MonoBehaviour
                     itemsToBeColoredByRow[i][j].raycastTarget = false;
                 }
 
-                if (w != correctNumberPerRow[i])
+                if (w != correctNumberPerRow[i] || other != 0)
                 {
                     result = false;
                     if (soloCheckButtons[i].GetComponent<Image>().raycastTarget)
