@@ -552,6 +552,7 @@ public class FlashcardsPresentationManager : MonoBehaviour
 
     void UpdateAudio_Title_selection()
     {
+        StopAllSounds();
         selectedFlashCard = FlashCardList[CompleteFlashCardListIndex];
         UpdateAudio();
         DisplayedWord.text = selectedFlashCard.sprite.name;
@@ -719,9 +720,13 @@ public class FlashcardsPresentationManager : MonoBehaviour
 
     public void StopAllSounds()
     {
-        StopCoroutine(PlayAllSoundsCoroutine);
+        if (PlayAllSoundsCoroutine != null) { StopCoroutine(PlayAllSoundsCoroutine); }
         PlayAllSoundsCoroutine = null;
+        if (LightUpTheTextCoroutine != null) { StopCoroutine(LightUpTheTextCoroutine); }
+        LightUpTheTextCoroutine = null;
         TurnOffLightedText();
+        audioSource.Stop();
+        playAllText.color = Color.black;
 
     }
 }
