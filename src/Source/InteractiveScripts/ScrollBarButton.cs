@@ -13,7 +13,7 @@ public class ScrollBarButton : MonoBehaviour, IPointerDownHandler, IPointerEnter
 
         if (AddToValue)
         {
-            if (mySlider.value > 0.9)
+            if (mySlider.value > 0)
             {
                 if (mySlider.value/ maxValue < 0.1)
                     mySlider.value = 0;
