@@ -18,7 +18,7 @@ public class PinAnimation : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        LeanTween.pause(loopingAnimation.id);
+        LeanTween.cancel(loopingAnimation.id);
         gameObject.transform.localScale = enlarged;
     }
 
