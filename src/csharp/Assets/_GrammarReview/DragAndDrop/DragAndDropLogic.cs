@@ -127,6 +127,14 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
                 Buttons[lastClickedSlot.selectedID].GetComponent<DragAndDropButton>().isEnabled = true;
                 ChangeToBlue(Buttons[lastClickedSlot.selectedID]);
             }
+            else
+            {
+                buttonUsageCounter[lastClickedSlot.selectedID] += -1;
+                if (buttonUsageCounter[lastClickedSlot.selectedID] + 1 == numberOfSlots)
+                {
+                    ChangeToBlue(Buttons[lastClickedSlot.selectedID]);
+                }
+            }
             lastClickedSlot.transform.GetChild(0).GetComponent<TMP_Text>().text = "";
             lastClickedSlot.selectedID = -1;
             ShowSoloCheckButton(false, lastClickedSlot.gameObject);
