@@ -209,6 +209,6 @@ public class DragAndDropPagesTests
         Tap(commands, ShowAll, ShowAll);
         Assert.Equal("Word grey", SpriteOf(C + "Words/Word dog"));
         Drag(commands, E + "Cell 1/Slot", "1800 900");
-        Assert.Equal("Word blue", SpriteOf(C + "Words/Word dog"));
+        Assert.Equal("Word grey", SpriteOf(C + "Words/Word dog"));
     }
 }

@@ -176,7 +176,16 @@ public class DragAndDropLogicForTable : MonoBehaviour, IInteractiveModuleLogic
             else
             {
                 // We just add the text
+                if (cellScript.selectedID != -1)
+                {
+                    buttonUsageCounter[cellScript.selectedID] -= 1;
+                }
+                else
+                {
+                    ShowSoloCheckButton(true, cellScript.soloCheckButton);
+                }
                 cellScript.selectedID = lastClickedDragButton.ID;
+                buttonUsageCounter[cellScript.selectedID] += 1;
 
                 cellScript.slot.transform.GetChild(0).GetComponent<TMP_Text>().text = words[cellScript.selectedID];
 
