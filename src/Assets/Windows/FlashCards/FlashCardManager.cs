@@ -1122,6 +1122,7 @@ public class FlashCardManager : MonoBehaviour
     }
 
     private void UpdateAudio_Title_selection() {
+        TurnOffPlayAll();
         switch (searchMode) {
 
             case FlashcardSearchMode.all:
