@@ -166,7 +166,11 @@ public class DragAndDropPagesTests
     {
         Commands commands = Open("Stickers", true);
         Drag(commands, C + "Stickers/Sticker dog", E + "Slot 2");
-        commands.Run("mouse 960 720", "press", "wait 0.2", "mouse 460 720", "wait 0.2", "release", "wait 0.2");
+        commands.Run("mouse 960 720", "press", "wait 0.2", "mouse 460 720", "wait 0.2");
+        // the copy that follows the mouse shows the sticker
+        Assert.NotNull(Commands.Find("Sticker(Clone)"));
+        Assert.Equal("Sticker dog", SpriteOf("Sticker(Clone)"));
+        commands.Run("release", "wait 0.2");
         Assert.Equal("Sticker dog", SpriteOf(E + "Slot 1/Sticker"));
         Assert.Equal("Dots", SpriteOf(E + "Slot 2"));
     }
@@ -204,6 +208,8 @@ public class DragAndDropPagesTests
 
         commands = Open("TableRepeat", true);
         Drag(commands, C + "Words/Word dog", E + "Cell 1/Slot");
+        Assert.Equal("Check available", SpriteOf(E + "Cell 1/Check"));
+        Assert.Equal("Check up", SpriteOf(Check));
         Drag(commands, E + "Cell 1/Slot", "1800 900");
         Drag(commands, C + "Words/Word dog", E + "Cell 1/Slot");
         Tap(commands, ShowAll, ShowAll);
