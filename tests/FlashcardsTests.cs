@@ -43,6 +43,10 @@ public class FlashcardsTests
         Assert.Contains("audio: play nut 2", Printed(commands, "wait 3"));
         commands.Run("wait 1");
         Assert.Equal(Color.black, Get<TMP_Text>("Game_canvas/Sounds/PlayAll/Text").color);
+        commands.Run("click Game_canvas/Sounds/PlayAll", "wait 0.5", "scroll Game_canvas/Cards/CardB/Picture 1", "wait 2");
+        Assert.Equal("owl", Word());
+        Assert.Equal(Color.black, Get<TMP_Text>("Game_canvas/Sounds/PlayAll/Text").color);
+        Assert.DoesNotContain("audio: play owl", Printed(commands, "wait 3"));
     }
 
     [Fact]
@@ -92,10 +96,11 @@ public class FlashcardsTests
     public void ThePresentationsCarouselGoesForwardAndBackWithItsWordList()
     {
         Commands commands = StartAt(FlashcardScenes.Presentation);
-        commands.Run("click Game_canvas/Cards/CardB", "wait 2");
+        commands.Run("click Game_canvas/Sounds/PlayAll", "wait 0.5", "click Game_canvas/Cards/CardB", "wait 2");
         Assert.Equal("apple", Word());
         Assert.Equal("apple", MainPicture().name);
-        commands.Run("click Game_canvas/Cards/CardC/Picture", "wait 2");
+        Assert.Equal(Color.black, Get<TMP_Text>("Game_canvas/Sounds/PlayAll/Text").color);
+        Assert.DoesNotContain("audio: play apple", Printed(commands, "click Game_canvas/Cards/CardC/Picture", "wait 2"));
         Assert.Equal("ant", Word());
         Assert.Equal("ant", MainPicture().name);
         Assert.Equal("apple", SpriteOf("Game_canvas/Cards/CardB/Picture"));
