@@ -146,6 +146,20 @@ public class SettingsAudioTimerTests
         commands.Run("wait 1.2");
         Assert.Contains("audio: stop Apple", Printed());
         Assert.Equal("Word blue", SpriteOf(Content + "Apple"));
+
+        // Speaker 1 stopped by a second press, then Play All started: a press on Speaker 1 plays its part again.
+        commands.Run("click \"" + Content + "Speaker 1\"", "click \"" + Content + "Speaker 1\"", "click " + Content + "PlayAll", "wait 0.5",
+            "click \"" + Content + "Speaker 1\"", "wait 0.5");
+        Assert.True(Get<AudioSource>("PageManager/Module").isPlaying);
+        Assert.Equal("Speaker orange", SpriteOf(Content + "Speaker 1"));
+
+        // Play All pressed again in the gap after its first part stops it: no part follows.
+        commands.Run("wait 2", "click " + Content + "PlayAll", "wait 2.5", "click " + Content + "PlayAll");
+        before = Printed().Length;
+        Assert.Equal("Play All", Text(Content + "PlayAll/Text"));
+        commands.Run("wait 3");
+        Assert.DoesNotContain("audio: play", Printed().Substring(before));
+        Assert.Equal("Play All", Text(Content + "PlayAll/Text"));
     }
 
     // The slip: the panel took its drag offset from the handle, so it jumped by the handle's place on it.
