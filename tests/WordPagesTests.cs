@@ -225,6 +225,12 @@ public class WordPagesTests
         commands.Run("scroll " + Task + "SimpleViewport -150");
         Assert.Equal("3", first.name);
         Assert.Equal("see", first.GetChild(2).GetComponent<TMP_Text>().text);
+
+        // past the top nothing wraps; a jump of rows fills each row with the verb of its place
+        commands.Run("scroll " + Task + "SimpleViewport 150");
+        Assert.DoesNotContain("Exception", Printed(commands, "scroll " + Task + "SimpleViewport 50", "wait 0.1"));
+        commands.Run("scroll " + Task + "SimpleViewport -300");
+        Assert.Equal(new[] { "go", "eat", "see", "write" }, verbs.Cast<Transform>().OrderByDescending(t => t.localPosition.y).Select(t => t.GetChild(2).GetComponent<TMP_Text>().text));
     }
 
     // ---- J34 ----
