@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-// The choice and tick task pages, three questions each: J20 multiple choice, J21 true or false, J22 tick the true
-// sentence (one answer), J23 tick several true sentences (a check per set). Content: ScrollView (ScrollRect) / Entries.
+// The choice and tick task pages, three questions each: multiple choice, true or false, tick the true
+// sentence (one answer), tick several true sentences (a check per set). Content: ScrollView (ScrollRect) / Entries.
 public static class ChoicePages
 {
     public const string Folder = "Assets/Scenes/Prejunior/Tasks/";
@@ -20,7 +20,7 @@ public static class ChoicePages
         StandIn.RegisterScene(TickSeveralPath, TickMultipleSentences);
     }
 
-    // ---- J20: a choice per question; Show All also shows the hidden picture ----
+    // ---- a choice per question; Show All also shows the hidden picture ----
 
     static void MultipleChoice()
     {
@@ -73,7 +73,7 @@ public static class ChoicePages
         logic.hideShowAndMoveComponents = hideShow;
     }
 
-    // ---- J21: True or False per statement; a statement's small check button checks the page ----
+    // ---- True or False per statement; a statement's small check button checks the page ----
 
     static void TrueOrFalse()
     {
@@ -105,7 +105,7 @@ public static class ChoicePages
         }
     }
 
-    // ---- J22: one true sentence; its picture shows when it is found or on Show All ----
+    // ---- one true sentence; its picture shows when it is found or on Show All ----
 
     static void TickTheTrueSentence()
     {
@@ -155,7 +155,7 @@ public static class ChoicePages
         example.selectedSprite = Kit.Sprite("Tick selected");
     }
 
-    // ---- J23: several true sentences per set, each set with its own check and "show correct" pen ----
+    // ---- several true sentences per set, each set with its own check and "show correct" pen ----
 
     static void TickMultipleSentences()
     {

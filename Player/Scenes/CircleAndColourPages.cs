@@ -5,7 +5,7 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-// The circle and colour task pages (J24-J27): circle the answer (with trace lines), circle the words (with a counter),
+// The circle and colour task pages: circle the answer (with trace lines), circle the words (with a counter),
 // colour in, colour the rows (a check per row) and colour a picture with the brush character.
 public static class CircleAndColourPages
 {
@@ -24,7 +24,7 @@ public static class CircleAndColourPages
         StandIn.RegisterScene(ColourPicture, BuildColourPicture);
     }
 
-    // ---- J24 ----
+    // ---- circle the answer ----
 
     static void BuildCircle()
     {
@@ -120,7 +120,7 @@ public static class CircleAndColourPages
         OnDown(image.gameObject, () => row.CheckButtonPressed(solo));
     }
 
-    // ---- J25 ----
+    // ---- colour in ----
 
     static void BuildColourIn()
     {
@@ -158,7 +158,7 @@ public static class CircleAndColourPages
         logic.inTaskCursorController.brushImageButton.gameObject.AddComponent<SwitchToUIPaintbrush>();
     }
 
-    // ---- J26 ----
+    // ---- colour the rows ----
 
     static void BuildColourRows()
     {
@@ -203,7 +203,7 @@ public static class CircleAndColourPages
         Palette(page, logic, Color.red, Color.blue, Color.yellow, Color.white);
     }
 
-    // ---- J27 ----
+    // ---- colour a picture ----
 
     static void BuildColourPicture()
     {

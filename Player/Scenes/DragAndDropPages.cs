@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-// The drag-and-drop task pages (J17 gap fill, J18 stickers, J19 table); the "Repeat" twins let a word fill several
+// The drag-and-drop task pages (gap fill, stickers, table); the "Repeat" twins let a word fill several
 // slots. Page content: ScrollArea (moduleLinks.ScrollAreaRect) / ScrollView (ScrollRect) / Entries;
 // the words or stickers below it; "Outside" behind all for a tap outside.
 public static class DragAndDropPages
@@ -21,7 +21,7 @@ public static class DragAndDropPages
         StandIn.RegisterScene(Folder + "TableRepeat.unity", () => Table(false));
     }
 
-    // ---- J17: "I ___ like fish." (do not, shown as don't); "She ___ milk and ___ apples." (drinks; eats or likes) ----
+    // ---- "I ___ like fish." (do not, shown as don't); "She ___ milk and ___ apples." (drinks; eats or likes) ----
 
     static void GapFill(bool onlyOne)
     {
@@ -83,7 +83,7 @@ public static class DragAndDropPages
         return component;
     }
 
-    // ---- J18: stickers of a cat, a dog, a bird and a parrot for three slots (the bird's slot also takes the parrot) ----
+    // ---- stickers of a cat, a dog, a bird and a parrot for three slots (the bird's slot also takes the parrot) ----
 
     static void Stickers()
     {
@@ -148,7 +148,7 @@ public static class DragAndDropPages
         return image;
     }
 
-    // ---- J19: a table of Animals | Colours; a word belongs to column ID % 2 (cat, red, dog, blue) ----
+    // ---- a table of Animals | Colours; a word belongs to column ID % 2 (cat, red, dog, blue) ----
 
     static void Table(bool onlyOne)
     {

@@ -120,7 +120,7 @@ public static class FlashcardScenes
         Kit.Set(manager, "audioSource", manager.gameObject.AddComponent<AudioSource>());
     }
 
-    // J47: tabs All / Lessons / Letters / Categories (the last three open their panels of buttons), the word list (two
+    // Tabs All / Lessons / Letters / Categories (the last three open their panels of buttons), the word list (two
     // text blocks of up to 100 links), the carousel and the sound buttons.
     static void BuildBrowser()
     {
@@ -215,7 +215,7 @@ public static class FlashcardScenes
         trigger.triggers.Add(entry);
     }
 
-    // J48: the word list (hover highlights a word, a click selects it) beside the carousel of six cards.
+    // The word list (hover highlights a word, a click selects it) beside the carousel of six cards.
     static void BuildPresentation()
     {
         Canvas canvas = Kit.Canvas("Game_canvas");
@@ -282,7 +282,7 @@ public static class FlashcardScenes
         return button.gameObject.AddComponent<T>();
     }
 
-    // J49: three cards dealt face down from the template (child 0), then laid out; one picked, its texts on the
+    // Three cards dealt face down from the template (child 0), then laid out; one picked, its texts on the
     // banner and its clips on the audio buttons.
     static void BuildReview()
     {
@@ -329,7 +329,7 @@ public static class FlashcardScenes
         Back(Kit.Canvas("Game_canvas").transform);
     }
 
-    // J50: ten face-down cards (the card's own RawImage shows the flipped card, child 0 its hover glow, child 1 its
+    // Ten face-down cards (the card's own RawImage shows the flipped card, child 0 its hover glow, child 1 its
     // back) for five pairs drawn from six flashcards; two 3D cards flip on their render textures.
     static void BuildMemory()
     {
@@ -374,7 +374,7 @@ public static class FlashcardScenes
         Back(canvas.transform);
     }
 
-    // J51: the cards of lesson 1 in a row (a frame, child 0 the picture); a click zooms one and greys the others.
+    // The cards of lesson 1 in a row (a frame, child 0 the picture); a click zooms one and greys the others.
     static void BuildBrief()
     {
         BriefReviewManager manager = new GameObject("BriefReview").AddComponent<BriefReviewManager>();

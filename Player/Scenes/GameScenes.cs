@@ -3,9 +3,9 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The games the games menu opens (J35 to J41), each a scene of its own: a page without toolbars whose header
+// The games the games menu opens, each a scene of its own: a page without toolbars whose header
 // shows the game's name in game mode, the back-to-games button, a camera for the 2D objects, the music button and,
-// for the team games, the panel where the teams and their avatars are chosen. Board games: GameScenes2.cs.
+// for the team games, the panel where the teams and their avatars are chosen. Board games: BoardGameScenes.cs.
 public static partial class GameScenes
 {
     public const string Folder = "Assets/Scenes/Prejunior/Games/";
@@ -189,7 +189,7 @@ public static partial class GameScenes
         Kit.Set(manager, "CelebrationCanvas", celebration);
     }
 
-    // ---- J35 Find it: six pictures of six things each, three on the left and three on the right; one of each
+    // ---- Find it: six pictures of six things each, three on the left and three on the right; one of each
     // side shows at a time. A thing's parent's parent's parent is the FindItManager. ----
 
     public static void BuildFindIt()
@@ -230,7 +230,7 @@ public static partial class GameScenes
         AnnouncerParts(page, manager);
     }
 
-    // ---- J36 Spot it: targets in one picture; child 0 the picture, child 1 the targets (their parent's parent is
+    // ---- Spot it: targets in one picture; child 0 the picture, child 1 the targets (their parent's parent is
     // the SpotItManager). ----
 
     public static void BuildSpotIt()
@@ -255,7 +255,7 @@ public static partial class GameScenes
         AnnouncerParts(page, manager);
     }
 
-    // ---- J40 Name it: the microphone check page, then things to name (their parent's parent is the
+    // ---- Name it: the microphone check page, then things to name (their parent's parent is the
     // NameItManager); the voice object hears their names. ----
 
     public static void BuildNameIt()
@@ -301,7 +301,7 @@ public static partial class GameScenes
         Music(page);
     }
 
-    // ---- J41 Face match: the monster asks for face parts; parts dragged onto the face lock in when right; a wrong
+    // ---- Face match: the monster asks for face parts; parts dragged onto the face lock in when right; a wrong
     // one stays with the monster until the throw-away button sends it back. The monster's own eyes (EyesController)
     // close when poked (FingerInEye: an eye's child, whose parent's parent holds the EyesController). ----
 

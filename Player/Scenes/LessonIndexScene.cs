@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The lesson index (J06) on a lesson page that LessonScene made: the Coursebook's pages have the unit's lessons as
+// The lesson index on a lesson page that LessonScene made: the Coursebook's pages have the unit's lessons as
 // tabs (LessonIndexTabController; the page's own lesson holds its task links, the stars swarm to the chosen tab,
 // each lesson's presentation stone button), and every lesson page has the stamping hand that stamps a dot on each
 // task link. The Activity Book's lesson pages have no tabs.

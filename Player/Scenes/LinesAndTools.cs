@@ -2,7 +2,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-// J53 crossword, J54 line tracing, J55 join the dots, J56 robot drawing (pages of their own), and J58 the authoring
+// Crossword, line tracing, join the dots, robot drawing (pages of their own), and the authoring
 // tools: a page whose inactive root "Tools" holds the editor's tool components, run by `call` as the editor runs them.
 public static class LinesAndTools
 {
@@ -34,7 +34,7 @@ public static class LinesAndTools
         return rect;
     }
 
-    // ---- J53: a 10-column letter grid from its text (cells of 35 px from the top-left corner), generated as the
+    // ---- a 10-column letter grid from its text (cells of 35 px from the top-left corner), generated as the
     // editor's button did; the highlights go into an overlay of the same corner. CrosswordLogic reads a TMP_Text on
     // the cell itself while CrosswordsCreator writes the letter into its child 0: the cell carries both. ----
 
@@ -62,7 +62,7 @@ public static class LinesAndTools
         logic.CrosswordTransform = grid.transform;
     }
 
-    // ---- J54: letters traced stroke by stroke. A letter: child 0 the pen's holder, the strokes (a LineRendererUI
+    // ---- letters traced stroke by stroke. A letter: child 0 the pen's holder, the strokes (a LineRendererUI
     // through its points), the player (child 0 shadow, child 1 the play button). ----
 
     static readonly float[][] CapitalRight = { new[] { 0f, 100f, -60f, -100f }, new[] { 0f, 100f, 60f, -100f }, new[] { -30f, 0f, 30f, 0f } };
@@ -153,7 +153,7 @@ public static class LinesAndTools
         dissapear.palletPosition = new Vector2(800f, -400f);
     }
 
-    // ---- J55: words (group A) and pictures (group B); a dot's child 0 grows when it is selected ----
+    // ---- words (group A) and pictures (group B); a dot's child 0 grows when it is selected ----
 
     static void BuildJoinTheDots()
     {
@@ -190,7 +190,7 @@ public static class LinesAndTools
         return area.gameObject;
     }
 
-    // ---- J56: the arm draws a zig-zag over the drawing's top-left corner while the patch over the picture
+    // ---- the arm draws a zig-zag over the drawing's top-left corner while the patch over the picture
     // shrinks from the top, 10 px a step ----
 
     static void BuildRobotDrawing()
@@ -217,7 +217,7 @@ public static class LinesAndTools
         robot.hidePatch = patch.rectTransform;
     }
 
-    // ---- J58: the inputs under Player/Resources/Tools; the outputs go where the code writes them, from the
+    // ---- the inputs under Player/Resources/Tools; the outputs go where the code writes them, from the
     // current folder (the editor's is the project's folder) ----
 
     static void BuildTools()

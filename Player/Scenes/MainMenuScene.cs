@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Video;
 
-// Build index 2, the main menu (J04): a 2D world seen by an orthographic camera (100 pixels a unit, (0,0) at the
+// Build index 2, the main menu: a 2D world seen by an orthographic camera (100 pixels a unit, (0,0) at the
 // screen's centre) with the items as sprites with colliders (MainMenuItemActions and their *Actions), the tent's
 // inside with its lesson buttons, the video boards the drone pans to and the celebrations the balloon flies to;
 // its PageManager holds MainMenuLogic.
@@ -233,7 +233,7 @@ public static class MainMenuScene
         return controller;
     }
 
-    // The video boards the drone flies to: the cinema (J52, Player/Scenes/VideoAndPopUps.cs).
+    // The video boards the drone flies to: the cinema (Player/Scenes/VideoAndPopUps.cs).
     static void VideoBoards(Page page, MainMenuManager manager)
     {
         VideoAndPopUps.Cinema(page.area, manager);

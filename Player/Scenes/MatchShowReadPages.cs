@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Task pages of Coursebook Unit 1 Lesson 1 under Tasks/: match with lines (J28), show in order (J29) and the reading
-// and speaking pages (J30), one page for each module logic.
+// Task pages of Coursebook Unit 1 Lesson 1 under Tasks/: match with lines, show in order and the reading
+// and speaking pages, one page for each module logic.
 public static class MatchShowReadPages
 {
     public const string Folder = "Assets/Scenes/Prejunior/Tasks/";
@@ -44,7 +44,7 @@ public static class MatchShowReadPages
         return Kit.Image(name, parent, x, y, 80f, 80f, "Blue pen");
     }
 
-    // ---- J28: letters matched to colour dots; a picture stands in the way of the first line ----
+    // ---- letters matched to colour dots; a picture stands in the way of the first line ----
 
     static void BuildMatch()
     {
@@ -110,7 +110,7 @@ public static class MatchShowReadPages
         return dot;
     }
 
-    // ---- J29: tiles (out of order on the page) clicked in order show the steps ----
+    // ---- tiles (out of order on the page) clicked in order show the steps ----
 
     static void BuildShowInOrder()
     {
@@ -138,7 +138,7 @@ public static class MatchShowReadPages
         page.Celebration(800f, 200f);
     }
 
-    // ---- J30: the reading and speaking pages ----
+    // ---- the reading and speaking pages ----
 
     static void BuildOralSummary()
     {

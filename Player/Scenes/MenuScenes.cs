@@ -3,7 +3,7 @@ using Coffee.UIEffects;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The pages the main menu opens besides the book: the games menu (J05: the camera flies to the games tent, a press
+// The pages the main menu opens besides the book: the games menu (the camera flies to the games tent, a press
 // on its entrance goes in; the game tiles slide in, shine on hover and load their games, which it puts in game mode)
 // and the posters (two tabs of nine posters that the slapping hand reveals; a poster grows on hover).
 public static class MenuScenes

@@ -4,7 +4,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-// J42 the number wheel, J43 the colour wheel, J44 listen and pick (small pages of their own), and J45/J46 phonics:
+// The number wheel, the colour wheel, listen and pick (small pages of their own), and phonics:
 // the page the main menu's carousel opens, where the selection (tabs, categories, words, go) hands its words to the
 // phonics game on the same page. Phonics words are Phonics assets that the Addressables stand-in loads by key.
 public static class PhonicsAndWheels
@@ -50,7 +50,7 @@ public static class PhonicsAndWheels
         return image;
     }
 
-    // ---- J42 and J43: the wheel (children 0-2 dissolve, 3 the lights), the spin button (under a parent whose
+    // ---- the wheel (children 0-2 dissolve, 3 the lights), the spin button (under a parent whose
     // child 0 is its shadow) and the tiles or the colour names. ----
 
     static void BuildWheel(bool numbers)
@@ -117,7 +117,7 @@ public static class PhonicsAndWheels
         Kit.Set(script, "audioSource", audio);
     }
 
-    // ---- J44: the speaker (child 0 its belly) plays a random word; tiles named by their index: child 0 the
+    // ---- the speaker (child 0 its belly) plays a random word; tiles named by their index: child 0 the
     // clicking boundary, child 1 the picture that flashes. ----
 
     static void BuildListenAndPick()
@@ -149,7 +149,7 @@ public static class PhonicsAndWheels
         }
     }
 
-    // ---- J45 and J46: Phonics. Page/Selection: 0 Tabs, 1 Panels (the manager: 0 by difficulty, 1 by vowel, 2 the
+    // ---- Phonics. Page/Selection: 0 Tabs, 1 Panels (the manager: 0 by difficulty, 1 by vowel, 2 the
     // words, five levels above each word button), 2 SelectedWords, 3 Go (child 0 the button), 4 the game. ----
 
     static void BuildPhonics()

@@ -4,10 +4,10 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-// J07 the settings panel, J08 the audio player's bar and handle, J09 the classroom timer (all three in the UI scene,
-// called from UIScene), and the pages they serve: J08 a page with the audio player (SAMasterPrejunior, dancing
+// The settings panel, the audio player's bar and handle, the classroom timer (all three in the UI scene,
+// called from UIScene), and the pages they serve: a page with the audio player (SAMasterPrejunior, dancing
 // speakers, the octopus-and-oranges glows) and a page with speakers and Play All (SAMaster, arrow, one-shot word);
-// J10 a sing-along game with its music button (MusicController).
+// A sing-along game with its music button (MusicController).
 public static class SettingsAudioTimer
 {
     public const string SpeakersPath = "Assets/Scenes/Prejunior/Tasks/Speakers.unity";
@@ -21,7 +21,7 @@ public static class SettingsAudioTimer
         StandIn.RegisterScene(SingAlongPath, SingAlong);
     }
 
-    // ---- J07: the gear on the UI canvas opens Settings_canvas (child 0 the block, child 1 the panel) ----
+    // ---- the gear on the UI canvas opens Settings_canvas (child 0 the block, child 1 the panel) ----
 
     public static void Settings(SettingsManager settings, Transform uiCanvas)
     {
@@ -104,7 +104,7 @@ public static class SettingsAudioTimer
         return slider;
     }
 
-    // ---- J08: the audio player's bar starts off; its pointer events seek; the grip's handle drags the player ----
+    // ---- the audio player's bar starts off; its pointer events seek; the grip's handle drags the player ----
 
     public static void AudioPlayer(AudioProgressBar bar, GameObject player)
     {
@@ -141,7 +141,7 @@ public static class SettingsAudioTimer
         trigger.triggers.Add(entry);
     }
 
-    // ---- J09: the timer canvas: child 0 the panel (DraggablePanel) holding the clock (child 0 minutes, 1 seconds,
+    // ---- the timer canvas: child 0 the panel (DraggablePanel) holding the clock (child 0 minutes, 1 seconds,
     // dragged up or down to set), Start, Reset and Close; the clock docks beside the toolbar's timer button ----
 
     public static void Timer(GameMaster gm, Canvas canvas)
@@ -193,7 +193,7 @@ public static class SettingsAudioTimer
         return text;
     }
 
-    // ---- J08 pages ----
+    // ---- the audio player's pages ----
 
     // A task page whose module (StaticDisplayLogic) has an AudioSource and the links to its scroll area (child 0 the
     // scroll view), where the settings reach the page.
@@ -291,7 +291,7 @@ public static class SettingsAudioTimer
         oneShot.Orange = Kit.Sprite("Word orange");
     }
 
-    // ---- J10: a game whose song a music button (MusicController) pauses and resumes ----
+    // ---- a game whose song a music button (MusicController) pauses and resumes ----
 
     public static void SingAlong()
     {

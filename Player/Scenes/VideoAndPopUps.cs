@@ -7,8 +7,8 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.Video;
 
-// J52 the main menu's video cinema that the drone flies to (built into the main menu by MainMenuScene.VideoBoards),
-// and J57 a plain page with two pictures that open in the pop-up window and the credits panel.
+// The main menu's video cinema that the drone flies to (built into the main menu by MainMenuScene.VideoBoards),
+// and a plain page with two pictures that open in the pop-up window and the credits panel.
 public static class VideoAndPopUps
 {
     public const string PopUps = "Assets/Scenes/Prejunior/Pop-ups.unity";
@@ -227,7 +227,7 @@ public static class VideoAndPopUps
         return texture;
     }
 
-    // ---- J57 ----
+    // ---- the pop-up pictures and the credits ----
 
     // Two pictures that open in the pop-up window (the second at a fixed offset) and the credits that slide in from
     // the right.

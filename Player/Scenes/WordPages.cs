@@ -65,7 +65,7 @@ public static class WordPages
         return scroll.content;
     }
 
-    // ---- J31: the word list window, opened by its button, with its 90 rows ----
+    // ---- the word list window, opened by its button, with its 90 rows ----
 
     static void BuildWordList(int unit, int lesson)
     {
@@ -144,7 +144,7 @@ public static class WordPages
         toggle.isPressed = english;
     }
 
-    // ---- J32: the word search window: search, letter and lesson tabs, the list, the chosen word ----
+    // ---- the word search window: search, letter and lesson tabs, the list, the chosen word ----
 
     static void BuildWordSearch()
     {
@@ -242,7 +242,7 @@ public static class WordPages
         return tab;
     }
 
-    // ---- J33: the irregular verbs table: recycled rows, eyes per cell and per column, sounds; the rest revealed ----
+    // ---- the irregular verbs table: recycled rows, eyes per cell and per column, sounds; the rest revealed ----
 
     static void BuildIrregularVerbs()
     {
@@ -340,7 +340,7 @@ public static class WordPages
         Kit.Button("ShowRest", page.content, 500f, -500f, 200f, 60f, remaining.ShowTheRemainingIrregularVerbs);
     }
 
-    // ---- J34: tap the tiles in order; the finished task starts a random celebration ----
+    // ---- tap the tiles in order; the finished task starts a random celebration ----
 
     static void BuildCelebration()
     {

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-// The board games (J37 Griniaris race, J38 Snakes and ladders, J39 Coin board game): a UI board ("Board", with the
+// The board games (Griniaris race, Snakes and ladders, Coin board game): a UI board ("Board", with the
 // game's manager, its AudioSource and the Celebration_withCrowd) holding the tiles, the hop paths, the pawns, the
 // team cards (child 1 the avatar, 2 the name, 3 the sleeping bee), the die or the coin, the question card, Honey the
 // bee that tells a team it misses a turn, and the celebration's cover.
@@ -163,7 +163,7 @@ public static partial class GameScenes
         Kit.Set(manager, "musicButton", Music(page));
     }
 
-    // ---- J37 Griniaris race: 14 tiles round the board, each team starts (and ends) on its own tile. ----
+    // ---- Griniaris race: 14 tiles round the board, each team starts (and ends) on its own tile. ----
 
     public static void BuildGriniaris()
     {
@@ -208,7 +208,7 @@ public static partial class GameScenes
         Teams(page, board, false);
     }
 
-    // ---- J38 Snakes and ladders: tiles 0 to 24 in five rows (dots from tile 1: the slides land on dots[11] for
+    // ---- Snakes and ladders: tiles 0 to 24 in five rows (dots from tile 1: the slides land on dots[11] for
     // tile 12); water slides 7 -> 12, 13 -> 16, 18 -> 21, snakes 5 -> 3, 10 -> 8, 20 -> 19. ----
 
     public static void BuildSnakesAndLadders()
@@ -253,7 +253,7 @@ public static partial class GameScenes
         Teams(page, board, false);
     }
 
-    // ---- J39 Coin board game: 30 dots in three rows, one position a dot; heads moves one dot, tails two. ----
+    // ---- Coin board game: 30 dots in three rows, one position a dot; heads moves one dot, tails two. ----
 
     public static void BuildCoinBoard()
     {
