@@ -10,13 +10,13 @@ public class ArrowCommands : MonoBehaviour
 
     public void Awake()
     {
-        this.ResetPosition = ((Transform) ((Component) this).transform as RectTransform).anchoredPosition;
+        this.ResetPosition = (this.transform as RectTransform).anchoredPosition;
     }
 
     public void GoHome()
     {
         LeanTween.cancel(this.gameObject);
-        LeanTween.move(((Transform) ((Component) this).transform as RectTransform), (Vector3) this.ResetPosition, 1f).setEaseInCirc();
+        LeanTween.move(this.transform as RectTransform, this.ResetPosition, 1f).setEaseInCirc();
     }
 
     public void GoToTarget(Transform target)
@@ -30,8 +30,8 @@ public class ArrowCommands : MonoBehaviour
 
     public IEnumerator BouncingArrow_coroutine(Transform target)
     {
-        LeanTween.move(((Component) this).gameObject, target.position, 1f).setEaseOutCirc();
-        LeanTween.moveX(((Component) this).gameObject, target.position.x - 22f, 1.2f).setEaseInOutQuint().setLoopPingPong(-1).setDelay(1f);
+        LeanTween.move(this.gameObject, target.position, 1f).setEaseOutCirc();
+        LeanTween.moveX(this.gameObject, target.position.x - 22f, 1.2f).setEaseInOutQuint().setLoopPingPong(-1).setDelay(1f);
         while (this.audioSource.isPlaying)
             yield return null;
         this.BouncingArrowCoroutine = null;

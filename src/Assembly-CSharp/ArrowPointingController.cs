@@ -7,7 +7,7 @@ public class ArrowPointingController : MonoBehaviour
 
     private void Awake()
     {
-        this.master = ((Component) this).GetComponent<SAMaster>();
+        this.master = this.GetComponent<SAMaster>();
     }
 
     public void PlayAllPressed()

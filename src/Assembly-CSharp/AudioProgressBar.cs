@@ -14,23 +14,23 @@ public class AudioProgressBar : MonoBehaviour
 
     public void EnableSlider()
     {
-        ((Graphic) ((Component) ((Component) this.slider).transform.GetChild(0)).GetComponent<Image>()).raycastTarget = true;
-        ((Component) ((Component) this.slider).transform.GetChild(1).transform).gameObject.SetActive(true);
-        ((Component) ((Component) this.slider).transform.GetChild(2).transform).gameObject.SetActive(true);
+        this.slider.transform.GetChild(0).GetComponent<Image>().raycastTarget = true;
+        this.slider.transform.GetChild(1).gameObject.SetActive(true);
+        this.slider.transform.GetChild(2).gameObject.SetActive(true);
     }
 
     public void DisableSlider()
     {
-        ((Graphic) ((Component) ((Component) this.slider).transform.GetChild(0)).GetComponent<Image>()).raycastTarget = false;
-        ((Component) ((Component) this.slider).transform.GetChild(1).transform).gameObject.SetActive(false);
-        ((Component) ((Component) this.slider).transform.GetChild(2).transform).gameObject.SetActive(false);
+        this.slider.transform.GetChild(0).GetComponent<Image>().raycastTarget = false;
+        this.slider.transform.GetChild(1).gameObject.SetActive(false);
+        this.slider.transform.GetChild(2).gameObject.SetActive(false);
     }
 
     public void TurnOnAudioBar()
     {
         this.EnableSlider();
         this.audioSliderBlocker.SetActive(false);
-        ((Selectable) this.slider).interactable = true;
+        this.slider.interactable = true;
     }
 
     public void StartAudioBar()
@@ -44,7 +44,7 @@ public class AudioProgressBar : MonoBehaviour
     {
         this.DisableSlider();
         this.audioSliderBlocker.SetActive(true);
-        ((Selectable) this.slider).interactable = false;
+        this.slider.interactable = false;
     }
 
     public void StopAudioBar() => this.TurnOffAudioBar();
@@ -52,12 +52,12 @@ public class AudioProgressBar : MonoBehaviour
     public void PauseAudioBar()
     {
         this.audioSliderBlocker.SetActive(true);
-        ((Selectable) this.slider).interactable = false;
+        this.slider.interactable = false;
     }
 
     public IEnumerator ActivateSoundBar_coroutine()
     {
-        while ((UnityEngine.Object) this.moduleAudioSource == (UnityEngine.Object) null)
+        while (this.moduleAudioSource == null)
             yield return null;
         while (!this.moduleAudioSource.isPlaying)
             yield return null;
@@ -79,8 +79,7 @@ public class AudioProgressBar : MonoBehaviour
 
     public void PointerUpOnSlider()
     {
-        float num = this.slider.value * this.moduleAudioSource.clip.length;
-        this.moduleAudioSource.time = num;
+        this.moduleAudioSource.time = this.slider.value * this.moduleAudioSource.clip.length;
         this.activateSoundBarCoroutine = this.ActivateSoundBar_coroutine();
         this.StartCoroutine(this.activateSoundBarCoroutine);
     }
@@ -89,11 +88,10 @@ public class AudioProgressBar : MonoBehaviour
     {
         this.StopCoroutine(this.activateSoundBarCoroutine);
         Vector2 localPoint;
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(((Component) this.slider).GetComponent<RectTransform>(), (Vector2) Input.mousePosition, (Camera) null, out localPoint);
-        float num1 = localPoint.x / ((Component) this.slider).GetComponent<RectTransform>().sizeDelta.x;
-        this.slider.value = (int) (num1 * 1000f) / 1000f;
-        float num2 = this.slider.value * this.moduleAudioSource.clip.length;
-        this.moduleAudioSource.time = num2;
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(this.slider.GetComponent<RectTransform>(), Input.mousePosition, null, out localPoint);
+        float pressedFraction = localPoint.x / this.slider.GetComponent<RectTransform>().sizeDelta.x;
+        this.slider.value = (int) (pressedFraction * 1000f) / 1000f;
+        this.moduleAudioSource.time = this.slider.value * this.moduleAudioSource.clip.length;
         this.activateSoundBarCoroutine = this.ActivateSoundBar_coroutine();
         this.StartCoroutine(this.activateSoundBarCoroutine);
         this.moduleAudioSource.Play();

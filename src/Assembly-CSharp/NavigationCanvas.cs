@@ -21,5 +21,5 @@ public class NavigationCanvas : MonoBehaviour
     public GameObject Pause;
     public GameObject Stop;
 
-    public void DisableButton(GameObject Button) => ((Component) Button.transform).GetComponent<IInteractiveButton>().TurnOffButton();
+    public void DisableButton(GameObject Button) => Button.transform.GetComponent<IInteractiveButton>().TurnOffButton();
 }
