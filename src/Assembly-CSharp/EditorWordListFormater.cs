@@ -27,62 +27,59 @@ public class EditorWordListFormater : MonoBehaviour
             if (this.AllLines[index][0] != '#')
             {
                 this.AllLines[index] = this.AllLines[index].Substring(3, this.AllLines[index].Length - 3);
-                string input1 = this.AllLines[index];
-                while (input1.IndexOf('<') != -1)
+                string untaggedLine = this.AllLines[index];
+                while (untaggedLine.IndexOf('<') != -1)
                 {
-                    int length = input1.Length;
-                    int startIndex1 = input1.IndexOf('<');
-                    int index1 = input1.IndexOf('>');
-                    input1 = input1.Substring(0, startIndex1) + input1.Substring(index1 + 1, length - (index1 + 1));
+                    int length = untaggedLine.Length;
+                    int tagStart = untaggedLine.IndexOf('<');
+                    int tagEnd = untaggedLine.IndexOf('>');
+                    untaggedLine = untaggedLine.Substring(0, tagStart) + untaggedLine.Substring(tagEnd + 1, length - (tagEnd + 1));
                 }
-                string str1 = input1;
-                int num1 = input1.IndexOf("=");
-                string str2 = input1.Substring(num1 + 1);
-                char ch = ' ';
-                for (int index2 = 0; index2 < this.AllLines[index].Length; ++index2)
+                string translation = untaggedLine.Substring(untaggedLine.IndexOf("=") + 1);
+                char previousChar = ' ';
+                for (int skipped = 0; skipped < this.AllLines[index].Length; ++skipped)
                 {
-                    if ((int) Convert.ToInt16(str2[0]) > 900 && (int) str2[0] != 8217 && (int) str2[0] != 8216)
+                    if (Convert.ToInt16(translation[0]) > 900 && translation[0] != 8217 && translation[0] != 8216)
                     {
-                        if (ch == '‘')
-                            str2 = "‘" + str2;
-                        if (ch == '(')
-                            str2 = "(" + str2;
+                        if (previousChar == '‘')
+                            translation = "‘" + translation;
+                        if (previousChar == '(')
+                            translation = "(" + translation;
                         break;
                     }
-                    ch = str2[0];
-                    str2 = str2.Substring(1, str2.Length - 1);
+                    previousChar = translation[0];
+                    translation = translation.Substring(1, translation.Length - 1);
                 }
-                int startIndex2 = str2.IndexOf("@");
-                string pattern = startIndex2 == -1 ? str2 : str2.Substring(0, startIndex2);
+                int atIndex = translation.IndexOf("@");
+                string pattern = atIndex == -1 ? translation : translation.Substring(0, atIndex);
                 this.AllLines[index] = this.ReplaceFirst(this.AllLines[index], pattern, string.Empty);
-                int startIndex3 = this.AllLines[index].LastIndexOf('$');
-                this.AllLines[index] = this.AllLines[index].Insert(startIndex3, pattern);
+                int lastDollar = this.AllLines[index].LastIndexOf('$');
+                this.AllLines[index] = this.AllLines[index].Insert(lastDollar, pattern);
                 while (this.AllLines[index][this.AllLines[index].Length - 1] == '@' || this.AllLines[index][this.AllLines[index].Length - 1] == '=' || this.AllLines[index][this.AllLines[index].Length - 1] == ' ')
                 {
                     this.AllLines[index] = this.AllLines[index].Substring(0, this.AllLines[index].Length - 1);
                 }
-                int startIndex4 = str1.IndexOf('$');
-                str1 = str1.Substring(0, startIndex4) + " ";
-                int startIndex5 = this.AllLines[index].LastIndexOf('$') + 1;
-                this.AllLines[index] = this.AllLines[index].Insert(startIndex5, "<b>" + str1 + "</b>");
+                string englishWord = untaggedLine.Substring(0, untaggedLine.IndexOf('$')) + " ";
+                int afterLastDollar = this.AllLines[index].LastIndexOf('$') + 1;
+                this.AllLines[index] = this.AllLines[index].Insert(afterLastDollar, "<b>" + englishWord + "</b>");
             }
         }
         FileInfo fileInfo = new FileInfo("Assets/TextFiles/Raw Wordlist/" + this.newFileName);
         try
         {
-            if (((FileSystemInfo) fileInfo).Exists)
-                ((FileSystemInfo) fileInfo).Delete();
+            if (fileInfo.Exists)
+                fileInfo.Delete();
             using (StreamWriter streamWriter = fileInfo.CreateText())
             {
                 for (int index = 0; index < this.AllLines.Count; ++index)
                 {
-                    ((TextWriter) streamWriter).WriteLine(this.AllLines[index]);
+                    streamWriter.WriteLine(this.AllLines[index]);
                 }
             }
         }
         catch (Exception ex)
         {
-            Console.WriteLine(((object) ex).ToString());
+            Console.WriteLine(ex.ToString());
         }
     }
 
@@ -92,10 +89,10 @@ public class EditorWordListFormater : MonoBehaviour
 
     public string ReplaceFirst(string text, string search, string replace)
     {
-        int length = text.IndexOf(search);
-        if (length < 0)
+        int position = text.IndexOf(search);
+        if (position < 0)
             return text;
-        return text.Substring(0, length) + replace + text.Substring(length + search.Length);
+        return text.Substring(0, position) + replace + text.Substring(position + search.Length);
     }
 
     public void MakeTheEnglishWordBold()
@@ -111,36 +108,36 @@ public class EditorWordListFormater : MonoBehaviour
         {
             if (this.AllLines[index][0] != '#')
             {
-                int startIndex1 = this.AllLines[index].LastIndexOf("$");
-                int index1 = -1;
-                for (int startIndex2 = 0; startIndex2 < 200; ++startIndex2)
+                int lastDollar = this.AllLines[index].LastIndexOf("$");
+                int tagIndex = -1;
+                for (int offset = 0; offset < 200; ++offset)
                 {
-                    if (this.AllLines[index][startIndex1 + startIndex2] == '<')
+                    if (this.AllLines[index][lastDollar + offset] == '<')
                     {
-                        index1 = startIndex1 + startIndex2;
+                        tagIndex = lastDollar + offset;
                         break;
                     }
                 }
-                this.AllLines[index] = this.AllLines[index].Insert(index1, "</b>");
-                this.AllLines[index] = this.AllLines[index].Insert(startIndex1, "<b>");
+                this.AllLines[index] = this.AllLines[index].Insert(tagIndex, "</b>");
+                this.AllLines[index] = this.AllLines[index].Insert(lastDollar, "<b>");
             }
         }
         FileInfo fileInfo = new FileInfo("Assets/TextFiles/Raw Wordlist/sortedWordlist2.txt");
         try
         {
-            if (((FileSystemInfo) fileInfo).Exists)
-                ((FileSystemInfo) fileInfo).Delete();
+            if (fileInfo.Exists)
+                fileInfo.Delete();
             using (StreamWriter streamWriter = fileInfo.CreateText())
             {
                 for (int index = 0; index < this.AllLines.Count; ++index)
                 {
-                    ((TextWriter) streamWriter).WriteLine(this.AllLines[index]);
+                    streamWriter.WriteLine(this.AllLines[index]);
                 }
             }
         }
         catch (Exception ex)
         {
-            Console.WriteLine(((object) ex).ToString());
+            Console.WriteLine(ex.ToString());
         }
     }
 }
