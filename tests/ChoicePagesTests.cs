@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J20 multiple choice, J21 true or false, J22 tick the true sentence, J23 tick several true sentences: task pages
+// Multiple choice, true or false, tick the true sentence, tick several true sentences: task pages
 // opened through GameMaster.LoadSceneByPath and driven by their buttons and the toolbar's Check and Show All.
 public class ChoicePagesTests
 {
@@ -14,7 +14,7 @@ public class ChoicePagesTests
         return Master().audioSource.clip.name;
     }
 
-    // ---- J20 ----
+    // ---- multiple choice ----
 
     [Fact]
     public void MultipleChoiceChecksEachAnswerCelebratesOnceAndShowsAll()
@@ -59,7 +59,7 @@ public class ChoicePagesTests
         Assert.Equal("Check grey", SpriteOf(Toolbar + "CheckSocket/Check"));
     }
 
-    // ---- J21 ----
+    // ---- true or false ----
 
     [Fact]
     public void TrueOrFalseSmallCheckShowsTheResultOfTheCheck()
@@ -100,7 +100,7 @@ public class ChoicePagesTests
         Assert.Equal("Check grey", SpriteOf(Toolbar + "CheckSocket/Check"));
     }
 
-    // ---- J22 ----
+    // ---- tick the true sentence ----
 
     [Fact]
     public void TickTheTrueSentenceChecksRefusesTicksWhileCheckedAndRevealsThePicture()
@@ -140,7 +140,7 @@ public class ChoicePagesTests
         Assert.Equal("Tick selected", SpriteOf(s + "2/Tick"));
     }
 
-    // ---- J23 ----
+    // ---- tick several true sentences ----
 
     [Fact]
     public void TickSeveralSentencesChecksEachSetAndShowsTheCorrectOnes()

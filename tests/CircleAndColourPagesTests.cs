@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J24 circle the answer, J25 colour in, J26 colour the rows, J27 colour a picture with the brush character: task pages
+// Circle the answer, colour in, colour the rows, colour a picture with the brush character: task pages
 // opened through GameMaster.LoadSceneByPath and driven by clicks, the toolbar's Check and Show All.
 public class CircleAndColourPagesTests
 {
@@ -23,7 +23,7 @@ public class CircleAndColourPagesTests
         return lines;
     }
 
-    // ---- J24 ----
+    // ---- circle the answer ----
 
     [Fact]
     public void CirclingTheAnswersAndCheckingDrawsTheTracesAndCelebrates()
@@ -82,7 +82,7 @@ public class CircleAndColourPagesTests
         Assert.Equal("Check wrong", SpriteOf(R2 + "SoloCheck"));
     }
 
-    // ---- J25 ----
+    // ---- colour in ----
 
     [Fact]
     public void PaintingWithThePaletteAndCheckingTheColours()
@@ -124,7 +124,7 @@ public class CircleAndColourPagesTests
         Assert.False(Get<Image>(C + "Sun key").enabled);
     }
 
-    // ---- J26 ----
+    // ---- colour the rows ----
 
     [Fact]
     public void EachRowIsCheckedByItsButtonAndTheMainCheckCelebrates()
@@ -161,7 +161,7 @@ public class CircleAndColourPagesTests
         Assert.Equal("Check available", SpriteOf(C + "Check 1"));
     }
 
-    // ---- J27 ----
+    // ---- colour a picture with the brush character ----
 
     [Fact]
     public void TheBrushCharacterPicksUpAColourPaintsAndThrowsBlobs()

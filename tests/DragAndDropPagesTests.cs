@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J17 gap fill, J18 stickers, J19 table: task pages opened through GameMaster.LoadSceneByPath, filled by tap-tap or
+// Gap fill, stickers, table: task pages opened through GameMaster.LoadSceneByPath, filled by tap-tap or
 // by drag (SettingsManager.isTapTap), driven by the small check buttons and the toolbar's Check and Show All.
 public class DragAndDropPagesTests
 {
@@ -45,7 +45,7 @@ public class DragAndDropPagesTests
         return Commands.Find(slot).transform.GetChild(0).GetComponent<TMP_Text>().text;
     }
 
-    // ---- J17 ----
+    // ---- drag and drop gap fill ----
 
     [Fact]
     public void GapFillByTapTapChecksShowsFinalFormAndCelebrates()
@@ -124,7 +124,7 @@ public class DragAndDropPagesTests
         Assert.Equal("likes", TextOf(S1 + "Slots/Slot1"));
     }
 
-    // ---- J18 ----
+    // ---- stickers ----
 
     [Fact]
     public void StickersByDragAcceptAnAlternativeAndCelebrateOnce()
@@ -175,7 +175,7 @@ public class DragAndDropPagesTests
         Assert.Equal("Dots", SpriteOf(E + "Slot 2"));
     }
 
-    // ---- J19 ----
+    // ---- table drag and drop ----
 
     [Fact]
     public void TableByTapTapChecksByColumnAndShowsAWordOfTheColumn()

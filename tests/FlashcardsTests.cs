@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J47 to J51: the flashcards browser (reached by the main menu's cart), the presentation, the review, the memory
+// The flashcards browser (reached by the main menu's cart), the presentation, the review, the memory
 // game and the brief review.
 public class FlashcardsTests
 {

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J35 to J41: the team, board, voice and face games, each opened as the games menu opens it (game mode, then
+// The team, board, voice and face games, each opened as the games menu opens it (game mode, then
 // GameMaster.LoadSceneByPath); a fixed Random seed where dice, coins or choices decide the outcome.
 public class GamesTests
 {
@@ -62,7 +62,7 @@ public class GamesTests
         return go != null && go.GetComponent<Image>().raycastTarget;
     }
 
-    // ---- J35 Find it ----
+    // ---- Find it ----
 
     [Fact]
     public void FindItTeamsTakeTurnsAndTheRobotNamesTheWinner()
@@ -108,7 +108,7 @@ public class GamesTests
         Assert.Equal(0, Commands.Find("TeamLabels/Team 1").transform.childCount + Commands.Find("TeamLabels/Team 2").transform.childCount);
     }
 
-    // ---- J36 Spot it ----
+    // ---- Spot it ----
 
     [Fact]
     public void SpotItEndsWhenEveryTargetIsSpotted()
@@ -144,7 +144,7 @@ public class GamesTests
         Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<SpottableObject>().Length);
     }
 
-    // ---- J37 Griniaris race ----
+    // ---- Griniaris race ----
 
     // Rolls the die for each turn and answers each question with `answer`, until the celebration or `turns` rolls.
     static void PlayBoard(Commands commands, string roll, string answer, Func<bool> over, int turns = 60)
@@ -224,7 +224,7 @@ public class GamesTests
         Assert.True(new Vector3(0.8f, 0.8f, 0f) == Commands.Find(Board + "Cards/Card 2").transform.localScale);
     }
 
-    // ---- J38 Snakes and ladders ----
+    // ---- Snakes and ladders ----
 
     [Fact]
     public void SnakesAndLaddersWinsOnTile24()
@@ -261,7 +261,7 @@ public class GamesTests
         Assert.True(Clickable(Board + "Die/Icon"));
     }
 
-    // ---- J39 Coin board game ----
+    // ---- Coin board game ----
 
     [Fact]
     public void CoinBoardGameReachesDot29()
@@ -297,7 +297,7 @@ public class GamesTests
         Assert.True(Vector3.one == Commands.Find(Board + "Cards/Card 2").transform.localScale);
     }
 
-    // ---- J40 Name it ----
+    // ---- Name it ----
 
     [Fact]
     public void NameItSaysTheMicrophoneAndNamedThingsVanish()
@@ -342,7 +342,7 @@ public class GamesTests
         Assert.NotNull(Commands.Find("Game_canvas/NoMicrophone"));
     }
 
-    // ---- J41 Face match ----
+    // ---- Face match ----
 
     [Fact]
     public void FaceMatchLocksTheRightPartAndTheMonsterHoldsAWrongOne()

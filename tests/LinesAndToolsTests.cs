@@ -6,8 +6,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// J53 crossword, J54 line tracing, J55 join the dots, J56 robot drawing, each a page opened through the GameMaster;
-// J58 the authoring tools run by `call` in a folder of their own (the code writes from the current folder).
+// Crossword, line tracing, join the dots, robot drawing, each a page opened through the GameMaster;
+// The authoring tools run by `call` in a folder of their own (the code writes from the current folder).
 public class LinesAndToolsTests
 {
     const string Area = "Game_canvas/Page/";
@@ -32,7 +32,7 @@ public class LinesAndToolsTests
         return Commands.Find(Area + letter).GetComponentsInChildren<LineRendererUI>().Sum(l => l.Points.Count(p => p.childCount > 0));
     }
 
-    // ---- J53 ----
+    // ---- crossword ----
 
     [Fact]
     public void CrosswordGridComesFromItsTextAndADragHighlightsTheCellsDraggedOver()
@@ -58,7 +58,7 @@ public class LinesAndToolsTests
         Assert.Equal(40, grid.childCount);
     }
 
-    // ---- J54 ----
+    // ---- line tracing ----
 
     [Fact]
     public void PlayDrawsTheStrokesOneAfterAnotherWithThePenThenStopClearsThem()
@@ -142,7 +142,7 @@ public class LinesAndToolsTests
         Assert.True(CursorControllerStatic.isCursorBrush);
     }
 
-    // ---- J55 ----
+    // ---- join the dots ----
 
     [Fact]
     public void APointOfGroupAThenOneOfGroupBDrawsTheirLine()
@@ -171,7 +171,7 @@ public class LinesAndToolsTests
         Assert.Null(Get<SimpleLineJoiner>(Area.TrimEnd('/')).lastClickedDot);
     }
 
-    // ---- J56 ----
+    // ---- robot drawing ----
 
     [Fact]
     public void TheRobotArmDrawsAndThePatchShrinksToRevealThePicture()
@@ -190,7 +190,7 @@ public class LinesAndToolsTests
         Assert.Equal(armStart, Commands.Find(Area + "Drawing/Arm").transform.position);
     }
 
-    // ---- J58 ----
+    // ---- authoring tools ----
 
     static void InFolder(bool withOutputFolders, Action action)
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J28 match with lines, J29 show in order, J30 the reading and speaking pages: task pages opened through
+// Match with lines, show in order, the reading and speaking pages: task pages opened through
 // GameMaster.LoadSceneByPath and driven by the toolbar's Check, Show All and its untoggling.
 public class MatchShowReadPagesTests
 {
@@ -15,7 +15,7 @@ public class MatchShowReadPagesTests
         commands.Run("click " + E + sender, "click " + E + receiver, "wait 0.5");
     }
 
-    // ---- J28 ----
+    // ---- match with lines ----
 
     [Fact]
     public void MatchDrawsLinesAndChecksEachPairAndAll()
@@ -118,7 +118,7 @@ public class MatchShowReadPagesTests
         Assert.Contains("audio: play Wrong", Printed(commands, "click " + C + "CheckColours"));
     }
 
-    // ---- J29 ----
+    // ---- show in order ----
 
     [Fact]
     public void TilesClickedInOrderShowTheStepsThenCelebrate()
@@ -169,7 +169,7 @@ public class MatchShowReadPagesTests
         Assert.Null(Commands.Find(C + "Answer 2"));
     }
 
-    // ---- J30 ----
+    // ---- reading and speaking pages ----
 
     [Fact]
     public void OralSummarySectionPlaysItsPartOrangeWhileItPlaysAndShowAllShowsTheEntries()

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J04 the main menu, J05 the games menu, J06 the lesson index (and the posters' slapping hand), from the start.
+// The main menu, the games menu, the lesson index (and the posters' slapping hand), from the start.
 public class MenusTests
 {
     const string Town = "Level2/Town/";
@@ -26,7 +26,7 @@ public class MenusTests
         return Commands.Find(path).transform.position.y;
     }
 
-    // ---- J04 ----
+    // ---- main menu ----
 
     [Fact]
     public void TentOpensItsLessonButtonsThatLoadTheirPagesBehindCurtains()
@@ -120,7 +120,7 @@ public class MenusTests
         Assert.True(Active("Drone"));
     }
 
-    // ---- J05 ----
+    // ---- games menu ----
 
     [Fact]
     public void GameTileShinesAndLoadsItsGameInGameModeAndBackReturns()
@@ -167,7 +167,7 @@ public class MenusTests
         Assert.True(Y("Game_canvas/Page/Inside/Title") < 1100f);
     }
 
-    // ---- J06 ----
+    // ---- lesson index ----
 
     [Fact]
     public void LessonTabsSwitchTheLessonPagesAndTheStarsFollow()

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J42 to J46: the number and colour wheels and listen and pick (opened by `load`), and phonics (from the main menu's
+// The number and colour wheels and listen and pick (opened by `load`), and phonics (from the main menu's
 // carousel): the selection hands its words to the game. A fixed Random seed where the order is random.
 public class PhonicsAndWheelsTests
 {
@@ -23,7 +23,7 @@ public class PhonicsAndWheelsTests
         return commands;
     }
 
-    // ---- J42 ----
+    // ---- number wheel ----
 
     [Fact]
     public void NumberWheelLightsEachNumberOnceThenDissolves()
@@ -49,7 +49,7 @@ public class PhonicsAndWheelsTests
         Assert.Contains("raycastTarget off", commands.Run(Spin));
     }
 
-    // ---- J43 ----
+    // ---- colour wheel ----
 
     [Fact]
     public void ColourWheelNamesSixColoursInTheirColourThenDissolves()
@@ -72,7 +72,7 @@ public class PhonicsAndWheelsTests
         Assert.Equal(1f, Get<UIDissolve>("Game_canvas/Page/Controls/SpinButton").effectFactor);
     }
 
-    // ---- J44 ----
+    // ---- listen and pick ----
 
     [Fact]
     public void ListenAndPickFlashesTheRightTileGreenAndAnotherRed()
@@ -114,7 +114,7 @@ public class PhonicsAndWheelsTests
         Assert.Equal("Speaker loud", speaker.sprite.name);
     }
 
-    // ---- J45 ----
+    // ---- phonics selection ----
 
     static Commands OpenPhonics()
     {
@@ -161,7 +161,7 @@ public class PhonicsAndWheelsTests
         Assert.False(Get<Image>(Selection + "Go/GoButton").raycastTarget);
     }
 
-    // ---- J46 ----
+    // ---- phonics game ----
 
     [Fact]
     public void PhonicsGameRevealsLettersWithTheirSoundsWordByWord()

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// J07 settings, J08 the audio player and the speakers, J09 the classroom timer, J10 the music button: the UI scene's
+// Settings, the audio player and the speakers, the classroom timer, the music button: the UI scene's
 // panels and the pages of Player/Scenes/SettingsAudioTimer.cs, driven through the Player's commands.
 public class SettingsAudioTimerTests
 {
@@ -19,7 +19,7 @@ public class SettingsAudioTimerTests
         return "drag \"" + Panel + name + "/Slider/Handle Slide Area/Handle\" " + x + " " + y;
     }
 
-    // ---- J07 ----
+    // ---- settings ----
 
     [Fact]
     public void SettingsAreKeptReadBackOnTheNextStartAndAppliedToPages()
@@ -67,7 +67,7 @@ public class SettingsAudioTimerTests
         Assert.Equal(0, PlayerPrefs.GetInt("TapTap", -1));
     }
 
-    // ---- J08 ----
+    // ---- audio player and speakers ----
 
     [Fact]
     public void AudioPlayerPlaysThePagesTracksItsBarFollowsAndAClickOnTheBarSeeks()
@@ -197,7 +197,7 @@ public class SettingsAudioTimerTests
         Assert.Equal(0f, Commands.Find(Player + "Info/InfoBubble").transform.localScale.x);
     }
 
-    // ---- J09 ----
+    // ---- classroom timer ----
 
     [Fact]
     public void TimerCountsDownPausesAndAtZeroShakesAndSounds()
@@ -264,7 +264,7 @@ public class SettingsAudioTimerTests
         Assert.Equal(new Vector3(0f, 200f, 0f), Commands.Find("Timer_canvas/TimerPanel").transform.position);
     }
 
-    // ---- J10 ----
+    // ---- music button ----
 
     [Fact]
     public void MusicButtonPausesAndResumesTheGamesMusicAndTheGamesEndStopsIt()

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// J01 the intro, J02 the book's pages, J03 the transitions; and BookNavigation's look-ups on a small build list.
+// The intro, the book's pages, the transitions; and BookNavigation's look-ups on a small build list.
 public class StartTests
 {
     [Fact]

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityEngine.Video;
 using Xunit;
 
-// J52 the video cinema the main menu's drone flies to, J57 the pop-up pictures and the credits.
+// The video cinema the main menu's drone flies to, the pop-up pictures and the credits.
 public class VideoAndPopUpsTests
 {
     const string V = "Game_canvas/Page/VideoBoards/";
@@ -30,7 +30,7 @@ public class VideoAndPopUpsTests
         return UnityEngine.Object.FindObjectOfType<VideoManager>().videoPlayer;
     }
 
-    // ---- J52 ----
+    // ---- video cinema ----
 
     [Fact]
     public void DroneOpensTheCinemaWhereAChosenVideoPlaysPausesSeeksAndStops()
@@ -152,7 +152,7 @@ public class VideoAndPopUpsTests
         Assert.True(Player().isPlaying);
     }
 
-    // ---- J57 ----
+    // ---- pop-up image and credits ----
 
     [Fact]
     public void PicturesOpenInThePopUpOneAfterTheOtherAndCloseByItsButton()

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// J11-J16 the whiteboard over the Coursebook's Unit 1 Lesson 1 Task 1: drawing, text boxes, the notepad, peek, hide and
+// The whiteboard over the Coursebook's Unit 1 Lesson 1 Task 1: drawing, text boxes, the notepad, peek, hide and
 // zoom, the web sticker, saving and loading; and DrawSurface on the line board.
 public class WhiteboardTests
 {

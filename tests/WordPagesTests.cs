@@ -7,7 +7,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
 
-// J31 word list, J32 word search, J33 irregular verbs, J34 task celebration, through the Player's word pages.
+// Word list, word search, irregular verbs, task celebration, through the Player's word pages.
 public class WordPagesTests
 {
     const string List = "Game_canvas/Page/WordList/";
@@ -23,7 +23,7 @@ public class WordPagesTests
         return string.Concat(words.Select((w, i) => "<link=" + (i + 1) + ">" + w + "</link>" + NL));
     }
 
-    // ---- J31 ----
+    // ---- word list ----
 
     [Fact]
     public void TheWordListShowsThePagesLessonAndHidesAndShowsByRowAndByLanguage()
@@ -86,7 +86,7 @@ public class WordPagesTests
         Assert.Equal(0f, Get<Image>(Rows + "Row 2/Picture/PhotoGlow").color.a);
     }
 
-    // ---- J32 ----
+    // ---- word search ----
 
     [Fact]
     public void WordSearchFiltersAsYouTypeAndShowsTheChosenWord()
@@ -168,7 +168,7 @@ public class WordPagesTests
         Assert.Equal(Links("apple", "cat", "dog", "(to) run").Replace("<link=2>cat</link>", "<color=#009900><link=2>cat</color=#009900></link>"), Text(Block));
     }
 
-    // ---- J33 ----
+    // ---- irregular verbs table ----
 
     [Fact]
     public void IrregularVerbsScrollInRecycledRowsThatKeepEachVerbsHiddenCells()
@@ -233,7 +233,7 @@ public class WordPagesTests
         Assert.Equal(new[] { "go", "eat", "see", "write" }, verbs.Cast<Transform>().OrderByDescending(t => t.localPosition.y).Select(t => t.GetChild(2).GetComponent<TMP_Text>().text));
     }
 
-    // ---- J34 ----
+    // ---- task celebration ----
 
     [Fact]
     public void FinishingTheTaskStartsACelebrationThatEndsByItself()
