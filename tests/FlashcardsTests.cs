@@ -90,6 +90,8 @@ public class FlashcardsTests
         Assert.NotNull(Commands.Find("Game_canvas/Sounds/Sound1"));
         Assert.Null(Commands.Find("Game_canvas/Sounds/Sound2"));
         Assert.Null(Commands.Find("Game_canvas/Sounds/PlayAll"));
+        Get<RectTransform>("Game_canvas/FlashCardManager").sizeDelta = new Vector2(1600f, 900f);
+        Assert.Contains("audio: play cup 1", Printed(commands, "click Game_canvas/Sounds/Sound1"));
     }
 
     [Fact]

@@ -146,7 +146,9 @@ public class FlashCardManager : MonoBehaviour
         }
         LtoC = new LTBezierPath(leftPositions);
 
-        selectedFlashCard = FlashCardList[0];
+        if (selectedFlashCard == null) {
+            selectedFlashCard = FlashCardList[0];
+        }
     }
 
     #region Search by Wordlist related Operations
