@@ -228,6 +228,7 @@ public class MatchShowReadPagesTests
         Assert.NotNull(Commands.Find(C + "Write 1/Answer"));
         Assert.Null(Commands.Find(C + "Write 2/Answer"));
         Assert.Equal("Blue pen", SpriteOf(C + "Write 2/Write_button1"));
+        Assert.Null(MyGameUtilities.ReturnDecendantOfParent(Commands.Find(C + "Write 2"), "Pen"));
 
         commands.Run("load " + MatchShowReadPages.CrossOff, "wait 3");
         commands.Run("click " + C + "Row 1/Pen");

@@ -63,11 +63,13 @@ public class MyGameUtilities : MonoBehaviour
             if (child.name == descendantName)
             {
                 descendant = child.gameObject;                
-                break;
+                return descendant;
             }
-            ReturnDecendantOfParent(child.gameObject, descendantName);            
+            GameObject deeper = ReturnDecendantOfParent(child.gameObject, descendantName);
+            if (deeper != null)
+                return deeper;
         }
-        return descendant;
+        return null;
     }
 
     public static void Copy(string sourceDirectory, string targetDirectory)
