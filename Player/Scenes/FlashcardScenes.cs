@@ -315,8 +315,8 @@ public static class FlashcardScenes
         environment.banner = banner.gameObject;
         manager.enviromentScript = environment;
 
-        environment.returnButton = WorldButton<ReviewReturnButton>("Return", null, 5.8f, -4f).gameObject;
-        environment.returnButton.GetComponent<ReviewReturnButton>().manager = manager;
+        environment.returnButton = WorldButton<ReviewTenReturnButton>("Return", null, 5.8f, -4f).gameObject;
+        environment.returnButton.GetComponent<ReviewTenReturnButton>().manager = manager;
         Transform buttons = World("AudioButtons", null, 0f, 0f);
         manager.buttonsContainer = buttons;
         for (int i = 0; i < 5; i++)

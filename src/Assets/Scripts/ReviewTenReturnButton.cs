@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ReviewReturnButton : MonoBehaviour
+public class ReviewTenReturnButton : MonoBehaviour
 {
     /// <summary>
     /// This is the return button within the flashcard game that makes you go back to the page selection screen.
